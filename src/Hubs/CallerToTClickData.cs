@@ -1,0 +1,4 @@
+namespace lanviNix.Hubs;
+public class CallerToTClickData : TClickCallerInfo
+{
+}

@@ -1,0 +1,12 @@
+using pelnodexCalculateStructure;
+
+namespace lanviNix
+{
+    public interface IChildGrowthListener
+    {
+        /// <summary>
+        /// Called with the chart number when growth data should reload.
+        /// </summary>
+        void LoadData(string Chart);
+    }
+}

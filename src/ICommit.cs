@@ -1,0 +1,10 @@
+namespace lanviNix
+{
+    public interface ICommit
+    {
+        /// <summary>
+        /// Single step that finalises pending work.
+        /// </summary>
+        void Commit();
+    }
+}

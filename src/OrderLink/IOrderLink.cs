@@ -1,0 +1,12 @@
+using pelnodexCalculateStructure;
+
+namespace lanviNix.OrderLink
+{
+    public interface IOrderLink
+    {
+        /// <summary>
+        /// hanbang flags a herbal-medicine order.
+        /// </summary>
+        void OrderLink(clsCalculateStructure.jyRecord jy, bool hanbang);
+    }
+}

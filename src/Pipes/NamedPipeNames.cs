@@ -1,0 +1,10 @@
+namespace lanviNix.Pipes
+{
+    public enum NamedPipeNames 
+    {
+        /// <summary>
+        /// Member name gives the pipe name.
+        /// </summary>
+        REMOTE_SIGN
+    }
+}

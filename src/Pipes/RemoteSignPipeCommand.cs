@@ -1,0 +1,11 @@
+namespace lanviNix.Pipes
+{
+    public enum RemoteSignPipeCommand
+    {
+        /// <summary>
+        /// Commands sent over the remote-sign pipe.
+        /// </summary>
+        Reload,
+        Close,
+    }
+}

@@ -1,0 +1,10 @@
+using pelnodexModel.DataModel;
+
+
+namespace lanviNix
+{
+	/// <summary>
+	/// Event signature carrying ProgressManagementEventArgs.
+	/// </summary>
+	public delegate void ProgressManagementEventHandler(object sender, ProgressManagementEventArgs e);
+}

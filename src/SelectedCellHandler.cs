@@ -1,0 +1,7 @@
+namespace lanviNix
+{
+    /// <summary>
+    /// Takes only the event args, with no sender.
+    /// </summary>
+    public delegate void SelectedCellHandler(SelectedCellEventArgs e);
+}
