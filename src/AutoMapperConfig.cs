@@ -2,11 +2,9 @@ namespace lanviNix
 {
     using AutoMapper;
     using cspCalculateStructure;
-    using cspModels.Models;
     using Dapper;
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.SuperGrid;
-    using DevComponents.DotNetBar.SuperGrid.Style;
     using FarPoint.Win.Spread;
     using FarPoint.Win.Spread.CellType;
     using Microsoft.VisualBasic;

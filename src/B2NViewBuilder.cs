@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using static lanviNix.modCommon;
-using static lanviNix.modCommon.WSREC;
 
 namespace lanviNix
 {
@@ -1286,7 +1285,7 @@ AND jy_gu <> '8' ";
             IEnumerable<string> queries = InformationSchemaRepository.GetLaTables().Select(laTbl => GetNeulLabInfQuery(laTbl));
             // Unlike the other merged views, this one executes against DBDir, not SCHEMA, and its
             // tables are joined under the cs2002 prefix.
-            CreateViewByQueries(queries, viewName, DBDir);
+            CreateViewByQueries(queries, viewName, WSREC.DBDir);
         }
         private string GetNeulLabInfQuery(string laTbl)
         {
@@ -1295,7 +1294,7 @@ AND jy_gu <> '8' ";
             // not just a prefix. A lab table without its partner result table is skipped by
             // returning an empty string, which CreateViewByQueries drops.
             string chTbl = laTbl.Replace("la", "ch");
-            if (!TableManagement.Instance.Exists(DBDir, chTbl))
+            if (!TableManagement.Instance.Exists(WSREC.DBDir, chTbl))
             {
                 result = "";
             }

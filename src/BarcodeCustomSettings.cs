@@ -1,4 +1,3 @@
-using pelnodexModel;
 
 namespace lanviNix
 {

@@ -9,6 +9,8 @@ namespace lanviNix
 
 		주사,
 
-		투약
+		투약,
+
+		Large
 	}
 }

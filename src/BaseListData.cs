@@ -344,13 +344,13 @@ WHERE 1 = 1 ", fromQuery);
             public static List<CodeNameModel> StatSearchCodeNames
             {
                 // The list is kept as JSON in `bl_etc1`, not in `bl_myung`.
-                get { return (List<CodeNameModel>) JsonConvert.DeserializeObject(clsBaseList.Seeks("정신과", "StatSearchCodeNames", bl_etc_column: "bl_etc1"), typeof(List<CodeNameModel>)); }
+                get { return (List<CodeNameModel>) JsonConvert.DeserializeObject(clsBaseList.Seeks("정신과", "StatSearchCodeNames", "bl_etc1"), typeof(List<CodeNameModel>)); }
                 set
                 {
                     // A null list is serialized as the text "null", which reads back as a null
                     // list.
                     var data = JsonConvert.SerializeObject(value);
-                    clsBaseList.Replace("정신과", "StatSearchCodeNames", bl_etc1: data);
+                    clsBaseList.Replace("정신과", "StatSearchCodeNames", "", data);
                 }
             }
         }
@@ -414,7 +414,7 @@ WHERE 1 = 1 ", fromQuery);
                 // Each barcode type gets its own row, keyed by the enum name from `ToString()`.
                 // Renaming an enum member therefore leaves the saved layout under the old key. The
                 // whole object is stored as JSON in `bl_etc1`.
-                clsBaseList.Replace2("처방바코드", customSettings.BarcodeType.ToString(), bl_etc1: data);
+                clsBaseList.Replace2("처방바코드", customSettings.BarcodeType.ToString(), "", data);
             }
 
             /// <summary>
@@ -424,7 +424,7 @@ WHERE 1 = 1 ", fromQuery);
             /// <returns></returns>
             public static BarcodeCustomSettings GetSettings(BarcodeType barcodeType)
             {
-                var data = clsBaseList.Seeks("처방바코드", barcodeType.ToString(), bl_etc_column: "bl_etc1");
+                var data = clsBaseList.Seeks("처방바코드", barcodeType.ToString(), "bl_etc1");
                 // If there is no saved layout, or the JSON deserializes to null, a new default
                 // object is returned with its `BarcodeType` filled in. This method never returns
                 // null. Invalid JSON is not caught here and the exception propagates to the
@@ -769,7 +769,7 @@ WHERE 1 = 1 ", fromQuery);
                     }
                     else
                     {
-                        clsBaseList.Replace2(IO_GUBUN, "PW", bl_etc2: value);
+                        clsBaseList.Replace2(IO_GUBUN, "PW", "", "", value);
                     }
                 }
             }
@@ -802,7 +802,7 @@ WHERE 1 = 1 ", fromQuery);
                 // Uses the same `bl_etc2` / `GetEncData` pairing as `SocketDaemon.PW`. The ID next
                 // to it is stored as plain text through `Replace2`.
                 get { return clsBaseList.GetEncData(GUBUN, "포털비밀번호"); }
-                set { clsBaseList.Replace2(GUBUN, "포털비밀번호", bl_etc2: value); }
+                set { clsBaseList.Replace2(GUBUN, "포털비밀번호", "", "", value); }
             }
         }
 
@@ -856,7 +856,7 @@ WHERE 1 = 1 ", fromQuery);
                 get => clsBaseList.Seeks("정신과협진조제료", "산정시점", "bl_myung");
                 // The string is written with `Replace2` into `bl_myung` and read from the same
                 // column. The `산정안함` switch beside it is stored as a row-presence flag instead.
-                set => clsBaseList.Replace2("정신과협진조제료", "산정시점", bl_myung: value);
+                set => clsBaseList.Replace2("정신과협진조제료", "산정시점", value);
             }
         }
 

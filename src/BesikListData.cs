@@ -7,7 +7,6 @@ using MySql.Data.MySqlClient;
 
 using Newtonsoft.Json;
 
-using static ConvenientLib.QueryHelper;
 using static lanviNix.modCommon;
 
 namespace lanviNix {

@@ -3,7 +3,7 @@ namespace lanviNix;
 using System;
 using System.IO;
 using System.Reflection;
-using pelnodexRefInterface.Interfaces;
+using cspRefInterface.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 
 public class Bootstrapper

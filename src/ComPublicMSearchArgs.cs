@@ -1,7 +1,6 @@
 namespace lanviNix
 {
     using cspCalculateStructure;
-    using cspModels.Models;
 
     /// <summary>
     /// Argument object passed to date-based search screens; each flag tells the receiving screen

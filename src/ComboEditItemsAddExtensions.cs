@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using cspModels;
 using cspRefInterface;
 using DevExpress.XtraEditors;
-using DevExpressLib.ComboBoxEditL.Extensions;
 
 namespace lanviNix
 {

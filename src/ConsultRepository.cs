@@ -1,4 +1,4 @@
-using pelnodexModels;
+using cspModels;
 using MySql.Data.MySqlClient;
 using static lanviNix.modStringHelper;
 

@@ -1,5 +1,5 @@
 using System;
-using pelnodexModels;
+using cspModels;
 using Microsoft.VisualBasic;
 using MySql.Data.MySqlClient;
 

@@ -1,7 +1,3 @@
-using lanviNix.dba;
-using cspRepositories.BaseList;
-using cspRepositories.MA.INFECT;
-using cspRepositories.Parameters;
 using cspVarSetup;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;

@@ -98,7 +98,7 @@ namespace lanviNix
             // The empty-row case also sets Msg, so every false result shows a message.
             if (!rtnVal & Operators.CompareString(Strings.Trim(Msg), "", false) != 0)
             {
-                modCommon.Msg(Msg + "\r\n\r\n확인 후 저장하세요!!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, "");
+                modCommon.Msg(Msg + "\r\n\r\n확인 후 저장하세요!!", MessageBoxButtons.OK, 1, "");
             }
 
             return rtnVal;

@@ -1,7 +1,7 @@
 namespace lanviNix
 {
     using lanviNix.My;
-    using pelnodexVarSetup;
+    using cspVarSetup;
     using Microsoft.VisualBasic;
     using Microsoft.VisualBasic.CompilerServices;
     using MySql.Data.MySqlClient;

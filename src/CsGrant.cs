@@ -1,4 +1,3 @@
-using lanviNix.Modules;
 using System;
 using System.Windows.Forms;
 using Microsoft.VisualBasic;

@@ -3,7 +3,6 @@ using System.IO.MemoryMappedFiles;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Text;
-using lanviNix.Modules;
 using ConvenientLib.Common.Converts;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;

@@ -1,4 +1,3 @@
-using lanviNix.Modules;
 using Microsoft.VisualBasic;
 using System;
 using System.IO;

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using lanviNix;
-using pelnodexVarSetup;
+using cspVarSetup;
 using static lanviNix.modCommon;
 
 namespace lanviNix

@@ -176,8 +176,8 @@ namespace lanviNix
                 string[] vSplit = Strings.Split(Version, ".");
 
                 string ver_major = vSplit[0];
-                string ver_minor = Modules.modCommon.get(vSplit, 1)?.Trim();
-                string ver_rev = Strings.Left(Modules.modCommon.get(vSplit, 2), 1)?.Trim();
+                string ver_minor = modCommon.get(vSplit, 1)?.Trim();
+                string ver_rev = Strings.Left(modCommon.get(vSplit, 2), 1)?.Trim();
 
                 string minor = string.IsNullOrEmpty(ver_minor) ? "" : $".{ver_minor}";
                 string rev = string.IsNullOrEmpty(ver_minor) || string.IsNullOrEmpty(ver_rev) ? "" : $".{ver_rev}";

@@ -6,14 +6,6 @@ using System.Runtime.CompilerServices;
 using Microsoft.VisualBasic.CompilerServices;
 using Newtonsoft.Json;
 using ComBase; //항상 상위에
-using ComLibb;
-using ComHosp;
-using ComEmr;
-using ComQuery;
-using ComEtc;
-using ComDbB;
-using ComLib;
-using ComseBase;
 
 namespace lanviNix
 {

@@ -3,14 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Microsoft.VisualBasic;
 using ComBase; //항상 상위에
-using ComLibb;
-using ComHosp;
-using ComEmr;
-using ComQuery;
-using ComEtc;
-using ComDbB;
-using ComLib;
-using ComseBase;
 
 namespace lanviNix
 {

@@ -4,14 +4,6 @@ using System.Data;
 using System.IO;
 using System.Xml;
 using ComBase; //항상 상위에
-using ComLibb;
-using ComHosp;
-using ComEmr;
-using ComQuery;
-using ComEtc;
-using ComDbB; //DB연결
-using ComLib;
-using ComseBase;
 using lanviNix;
 
 namespace lanviNix

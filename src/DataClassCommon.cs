@@ -3,7 +3,6 @@ using ConvenientLib.Common.Sqls;
 using Dapper;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;
-using GrapeCity.Win.PluginInputMan;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;

@@ -11,6 +11,8 @@ namespace lanviNix
 
 		CHANGE,
 		
-		DELETE
+		DELETE,
+
+		None = NOCHANGE
 	}
 }

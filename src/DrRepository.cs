@@ -1,4 +1,4 @@
-using pelnodexModels;
+using cspModels;
 using System.Collections.Generic;
 using MySql.Data.MySqlClient;
 

@@ -1,4 +1,4 @@
-using pelnodexModels;
+using cspModels;
 using Microsoft.VisualBasic;
 using MySql.Data.MySqlClient;
 using static lanviNix.modStringHelper;

@@ -12,13 +12,10 @@ using Microsoft.VisualBasic.CompilerServices;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 
-using static modPublic.modPublic;
-using static modPublic.modPublic.modPubDB;
-using static lanviNix.Cert.clsCert;
+using static lanviNix.clsCert;
 using System.Xml;
-using pelnodexRepositories.MedicalStaff.Default;
 using static Spread_Utility.SpreadUtility;
-using pelnodexRepositories.EMR;
+using cspRepositories.EMR;
 using System.Runtime.CompilerServices;
 
 /// <summary>
@@ -652,7 +649,7 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
       /// <param name="mAttr"></param>
       /// <param name="ecfkey"></param>
       /// <param name="mUsrR"></param>
-      static void InjukInsert(ref FormAttribute mAttr, EMRChartFormsModel ecfkey, pelnodexVarSetup.clsVarSetup.userRecord mUsrR)
+      static void InjukInsert(ref FormAttribute mAttr, EMRChartFormsModel ecfkey, cspVarSetup.clsVarSetup.userRecord mUsrR)
       {
         var struInjukBuj = new
         {
@@ -1542,13 +1539,13 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
       #endregion
 
       #region 객체별 입력값 처리
-      public static void ElementValueInsert(FpSpread sprObj, FormAttribute mAttr, string NewGubun, pelnodexVarSetup.clsVarSetup.userRecord mUsrR
+      public static void ElementValueInsert(FpSpread sprObj, FormAttribute mAttr, string NewGubun, cspVarSetup.clsVarSetup.userRecord mUsrR
         , int nSheet = 0, string Jinchal = "", string Ymd = "", Image EMRSignImage = null)
       {
         ElementValueInsert(sprObj, mAttr, NewGubun, mUsrR, nSheet, Jinchal, Ymd, EMRSignImage, default(EMRChartFormsModel));
       }
       public static void ElementValueInsert(FpSpread sprObj, FormAttribute mAttr, string NewGubun, 
-        pelnodexVarSetup.clsVarSetup.userRecord mUsrR, int nSheet, string Jinchal, string Ymd, 
+        cspVarSetup.clsVarSetup.userRecord mUsrR, int nSheet, string Jinchal, string Ymd, 
         Image EMRSignImage, EMRChartFormsModel ecf)
       {
         int tmpRow;
@@ -1731,7 +1728,7 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
       /// <param name="isTabletPC"></param>
       /// <param name="images"></param>
       /// <returns></returns>
-      public static bool Save(FpSpread sprForm, ref EMRChartFormsModel ecfKey, string ymd, pelnodexVarSetup.clsVarSetup.userRecord mUsrR, bool isTabletPC = false, Image[] images = null)
+      public static bool Save(FpSpread sprForm, ref EMRChartFormsModel ecfKey, string ymd, cspVarSetup.clsVarSetup.userRecord mUsrR, bool isTabletPC = false, Image[] images = null)
       {
         // When certification is on, a user without permission stops the save before any table or
         // record is touched.
@@ -1982,7 +1979,7 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
       }
       #endregion
       #region 삭제하기
-      public static void Delete(string mrfCode, pelnodexVarSetup.clsVarSetup.userRecord mUsrR, long ecfAuto)
+      public static void Delete(string mrfCode, cspVarSetup.clsVarSetup.userRecord mUsrR, long ecfAuto)
       {
         // An ecfAuto of 0 means nothing was saved, so nothing is deleted.
         if (ecfAuto != 0)

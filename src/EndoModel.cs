@@ -235,7 +235,7 @@ namespace lanviNix     // Class Name :=> [Endo] <= Table Name
         /// throwaway EndoModel. Each property is copied by hand, which means a column added to the
         /// entity stays unmapped here until a line is added for it.
         /// </summary>
-        public EndoModel GetEndoModel(pelnodexModels.Cs2002.Endo endo)
+        public EndoModel GetEndoModel(cspModels.Cs2002.Endo endo)
         {
             // A null endo throws NullReferenceException on the first property read; callers must
             // filter nulls before this call.
@@ -282,7 +282,7 @@ namespace lanviNix     // Class Name :=> [Endo] <= Table Name
         /// Returns an empty list, never null, when endoList is null or empty. Order follows
         /// endoList one to one, so index 2 of the input becomes index 2 of the result.
         /// </summary>
-        public List<EndoModel> GetEndoModelList(List<pelnodexModels.Cs2002.Endo> endoList)
+        public List<EndoModel> GetEndoModelList(List<cspModels.Cs2002.Endo> endoList)
         {
             var endoArray = new List<EndoModel>();
             // The null-conditional skips a null list, but a null element inside the list still
@@ -297,13 +297,13 @@ namespace lanviNix     // Class Name :=> [Endo] <= Table Name
         /// names YkAuto, YkYmd, CancelDate and so on differ in case from Ykauto, Ykymd and
         /// Canceldate here, so those values are not copied by this method.
         /// </summary>
-        void MapEndoToEndoModel(pelnodexModels.Cs2002.Endo endo, ref EndoModel endoModel)
+        void MapEndoToEndoModel(cspModels.Cs2002.Endo endo, ref EndoModel endoModel)
         {
             #region Mapping                                                                                                
 
             // Walks the entity's public properties rather than this model's, so an EndoModel
             // property with no same-named entity property keeps its current value.
-            var propertyInfosEndo_With_PropertyInfosEndoModel = typeof(pelnodexModels.Cs2002.Endo).GetProperties();
+            var propertyInfosEndo_With_PropertyInfosEndoModel = typeof(cspModels.Cs2002.Endo).GetProperties();
 
             for(var index=0;index< propertyInfosEndo_With_PropertyInfosEndoModel.Length; index++)
             {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using pelnodexModels;
+using cspModels;
 using MySql.Data.MySqlClient;
 using Microsoft.VisualBasic;
 

@@ -1,14 +1,11 @@
 using System;
 using System.Threading.Tasks;
-using cspModels.Header;
 using cspRefInterface;
 using static cspVarSetup.clsVarSetup;
 using MySql.Data.MySqlClient;
 using static cspCalculateStructure.clsCalculateStructure;
 using System.Reflection;
 using cspModels.Dtos;
-using static cspModels.messages.PatientReceivedMessage;
-using ConvenientLib.Extensions;
 namespace lanviNix
 {
     public class FormManager

@@ -1,4 +1,4 @@
-using pelnodexModels.Cs2002;
+using cspModels.Cs2002;
 using System.Collections.Generic;
 
 namespace lanviNix

@@ -1,4 +1,4 @@
-using pelnodexVarSetup;
+using cspVarSetup;
 
 namespace lanviNix
 {

@@ -1,4 +1,4 @@
-using pelnodexCalculateStructure;
+using cspCalculateStructure;
 
 namespace lanviNix
 {

@@ -1,7 +1,6 @@
 using Dapper;
 
-using pelnodexModel.DataModel;
-using pelnodexVarSetup;
+using cspVarSetup;
 
 namespace lanviNix
 {

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using static modCommon;
+using static lanviNix.modCommon;
 
 namespace lanviNix
 {

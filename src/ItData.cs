@@ -27,7 +27,7 @@ using Microsoft.VisualBasic.CompilerServices;
                 {
                     return list[0];
                 }
-                return null;
+                return default;
             }
 
             public static List<ItModel> GetList(string fromQuery = "*", string whereQuery = null)
@@ -96,7 +96,7 @@ WHERE 1 = 1 ", fromQuery);
                     }
                     else
                     {
-                        return null;
+                        return default;
                     }
 
                 };

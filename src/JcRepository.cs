@@ -1,4 +1,4 @@
-using pelnodexModels;
+using cspModels;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
@@ -70,7 +70,7 @@ AND jc_chgubun = '1'
 AND jc_spgubun  = '1' ";
 
             // An empty jinchal means no filter on that column.
-            if (Strings.Compare(jinchal, "", false) != 0)
+            if (Operators.CompareString(jinchal, "", false) != 0)
             {
                 sql += $@"
 AND jc_jinchal = '{Esc(jinchal)}'";
@@ -94,7 +94,7 @@ ORDER BY jc_ymd, jc_spcode ";
                     JcModel jc = new JcModel(Reader);
                     // With distinct set, only the first row of each spcode is kept, compared
                     // case-insensitively; the ORDER BY makes that the earliest date.
-                    if (distinct == false || result.Exists(x => Strings.Compare(x.Spcode?.ToUpper(), jc.Spcode?.ToUpper(), false) == 0) == false)
+                    if (distinct == false || result.Exists(x => Operators.CompareString(x.Spcode?.ToUpper(), jc.Spcode?.ToUpper(), false) == 0) == false)
                     {
                         result.Add(jc);
                     }

@@ -12,7 +12,7 @@ namespace lanviNix
             get
             {
                 // A non-numeric Saup reads as 0 through Val, so it picks the first setup entry.
-                return Strings.Compare(modCommon.WKSREC[(int)Math.Round(Conversion.Val(Saup))].kSetup11, "Y", false) == 0;
+                return Microsoft.VisualBasic.CompilerServices.Operators.CompareString(modCommon.WKSREC[(int)Math.Round(Conversion.Val(Saup))].kSetup11, "Y", false) == 0;
             }
         }
         protected string JinDb

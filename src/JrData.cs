@@ -1,4 +1,4 @@
-using pelnodexCalculateStructure;
+using cspCalculateStructure;
 using System.Collections.Generic;
 using System.Data;
 

@@ -1,4 +1,4 @@
-using pelnodexModels;
+using cspModels;
 using Dapper;
 using MySql.Data.MySqlClient;
 using System.Collections.Generic;

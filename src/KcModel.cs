@@ -50,7 +50,7 @@ namespace lanviNix
         public KcModel(DataRow dRc)
         {
             this = new KcModel();
-            ak<object, object> f = colNm =>
+            System.Func<object, object> f = colNm =>
                 dRc.Table.Columns.Contains(Conversions.ToString(colNm))
                     ? dRc[Conversions.ToString(colNm)]
                     : null;

@@ -3,7 +3,7 @@ namespace lanviNix;
 using System.Collections.Generic;
 using System.Linq;
 
-using pelnodexModels.Cs2002;
+using cspModels.Cs2002;
 
 public class KgsRepository
 {

@@ -22,7 +22,7 @@ namespace lanviNix
         public KtModel(DataRow dRc)
         {
             this = new KtModel();
-            ak<object, object> f = colNm => dRc.Table.Columns.Contains(Conversions.ToString(colNm)) ? dRc[Conversions.ToString(colNm)] : null;
+            System.Func<object, object> f = colNm => dRc.Table.Columns.Contains(Conversions.ToString(colNm)) ? dRc[Conversions.ToString(colNm)] : null;
             code = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(f("kt_code"), "")));
 
             myung = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(f("kt_myung"), "")));

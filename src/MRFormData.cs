@@ -3,7 +3,7 @@ using System.Data;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
-using pelnodexVarSetup;
+using cspVarSetup;
 
 namespace lanviNix;
 

@@ -7,7 +7,7 @@ using Microsoft.VisualBasic.CompilerServices;
 using static lanviNix.modCommon;
 using static lanviNix.Medchart;
 using static lanviNix.MemberData;
-using pelnodexModels;
+using cspModels;
 using static lanviNix.ProgVal;
 
 namespace lanviNix

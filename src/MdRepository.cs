@@ -1,8 +1,5 @@
 using ConvenientLib.Common.Sqls;
 using lanviNix.Models;
-using cspRepositories.BaseAdos;
-using cspRepositories.Cs2002;
-using cspRepositories.Cs2002Log;
 using ConvenientLib;
 using Microsoft.VisualBasic;
 using MySql.Data.MySqlClient;

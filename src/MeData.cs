@@ -1,4 +1,3 @@
-using ConvenientLib.MyBase;
 using Dapper;
 using FarPoint.Win;
 using Microsoft.VisualBasic;

@@ -1,9 +1,9 @@
-using pelnodexVarSetup;
+using cspVarSetup;
 using ConvenientLib;
 using ConvenientLib.URIs;
 using System.Windows.Forms;
 using static lanviNix.modCommon;
-using static pelnodexVarSetup.clsVarSetup;
+using static cspVarSetup.clsVarSetup;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
@@ -88,7 +88,7 @@ namespace lanviNix
             {
                 // A launch failure is shown to the user, not thrown to the caller.
                 string msg = ex.Message;
-                modCommon.Msg(msg, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                modCommon.Msg(msg, MessageBoxButtons.OK, 1);
             }
         }
     }

@@ -1,16 +1,13 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using AutoItX3Lib;
 using DevComponents.DotNetBar.SuperGrid;
 using FarPoint.Win.Spread;
 using MySql.Data.MySqlClient;
-using pelnodexModels.table;
 using Newtonsoft.Json;
 using System.Drawing.Printing;
 using static lanviNix.modCommon;
 using static lanviNix.ProgVal;
-using pelnodexRepositories.dbString;
 
 namespace lanviNix
 {

@@ -1,4 +1,3 @@
-using cspRepositories.BaseAdos;
 using MySql.Data.MySqlClient;
 using System.Collections.Generic;
 

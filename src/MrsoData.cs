@@ -1,5 +1,4 @@
 using ConvenientLib.Common.Sqls;
-using ConvenientLib.MyBase;
 using Microsoft.VisualBasic;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,3 @@
-using ConvenientLib.SetAttribute;
 
 namespace lanviNix
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Linq;
-using pelnodexModels.Cs2002;
+using cspModels.Cs2002;
 using Microsoft.VisualBasic;
 
 namespace lanviNix

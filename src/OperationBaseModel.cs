@@ -7,7 +7,7 @@ using System;
 using Dapper;
 using Microsoft.VisualBasic.CompilerServices;
 
-using static modCommon;
+using static lanviNix.modCommon;
 
 public struct OperationBaseModel
 {

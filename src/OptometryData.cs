@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
-using pelnodexRepositories;
+using cspRepositories;
 using Microsoft.VisualBasic;
 using MySql.Data.MySqlClient;
 using static lanviNix.modCommon;

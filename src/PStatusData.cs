@@ -230,7 +230,7 @@ WHERE 1 = 1 ";
 
             if (ret != "" && msg != "")//프로그램 제작 의도에 따른 마감 수정 혹은 확인이 가능합니다.
             {
-                modCommon.Msg(msg, MessageBoxButtons.OK, Icon: 1);
+                modCommon.Msg(msg, MessageBoxButtons.OK, 1);
             }
 
             return ret;
@@ -619,7 +619,7 @@ AND ps_dc <> '1' ";
 
                 if (message != "")
                 {
-                    modCommon.Msg(message, MessageBoxButtons.OK, Icon: 1);
+                    modCommon.Msg(message, MessageBoxButtons.OK, 1);
                 }                
             }
 

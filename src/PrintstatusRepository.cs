@@ -20,13 +20,13 @@ namespace lanviNix {
             return DpQueryFirst<bool>(myCon, query, new {Ymd = ymd, JyAuto = jyAuto, BuCode = buCode, Chk = chkGubun}, "cs2002");
         }
 
-        public static pelnodexModels.Cs2002.Printstatus Find(string ymd, long jyAuto, string buCode, string chkGubun = "") {
+        public static cspModels.Cs2002.Printstatus Find(string ymd, long jyAuto, string buCode, string chkGubun = "") {
             var query = @"SELECT * FROM printstatus 
                  WHERE ps_ymd = @Ymd 
                AND ps_jyauto = @JyAuto 
                AND ps_bucode = @BuCode";
             query += Operators.CompareString(chkGubun, "", false) == 0 ? "" : " AND ps_chk = @Chk";
-            return DpQueryFirst<pelnodexModels.Cs2002.Printstatus>(myCon, query,
+            return DpQueryFirst<cspModels.Cs2002.Printstatus>(myCon, query,
                                                               new {
                                                                       Ymd    = ymd, JyAuto = jyAuto, BuCode = buCode,
                                                                       Chk    = chkGubun
@@ -46,7 +46,7 @@ namespace lanviNix {
         /// The existence check ignores ps_chk, so any row with the same date, jyauto and bucode is
         /// updated.
         /// </summary>
-        public static void Save(pelnodexModels.Cs2002.Printstatus ps) {
+        public static void Save(cspModels.Cs2002.Printstatus ps) {
             if (Exists(ps.Ymd, ps.JyAuto, ps.BuCode)) {
                 PsUpdate(ps);
             } else {
@@ -54,7 +54,7 @@ namespace lanviNix {
             }
         }
 
-        private static void PsSave(pelnodexModels.Cs2002.Printstatus ps) {
+        private static void PsSave(cspModels.Cs2002.Printstatus ps) {
             const string query = @"
         REPLACE INTO printstatus (
       ps_ymd, ps_jyauto, ps_bucode, ps_chk, ps_indate, ps_inuser
@@ -71,7 +71,7 @@ namespace lanviNix {
         /// <summary>
         /// Only ps_chk and the update stamp change, while the key columns select the row.
         /// </summary>
-        public static void PsUpdate(pelnodexModels.Cs2002.Printstatus ps) {
+        public static void PsUpdate(cspModels.Cs2002.Printstatus ps) {
             const string query = @"
         UPDATE printstatus SET
             ps_chk = @Chk,

@@ -1,10 +1,7 @@
 using System;
-using DpUtil;
-using DpUtil.DataConvert;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
 using Dapper;
-using MyBase;
 namespace lanviNix {
     public class ReadonlyRepository {
         public ReadonlyRepository() {

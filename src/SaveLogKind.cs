@@ -9,6 +9,16 @@ namespace lanviNix
 
 		Update = 20,
 
-		Delete = 30		
+		Delete = 30,
+
+		Add = Create,
+
+		Insert = Create,
+
+		INSERT = Create,
+
+		Modify = Update,
+
+		UPDATE = Update
 	}
 }

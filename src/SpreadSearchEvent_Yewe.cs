@@ -6,7 +6,7 @@ using FarPoint.Win.Spread;
 using MySql.Data.MySqlClient;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using static pelnodexVarSetup.clsVarSetup;
+using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix
 {

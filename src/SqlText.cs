@@ -13,5 +13,13 @@ namespace lanviNix
         {
             return value == null ? "" : MySqlHelper.EscapeString(Convert.ToString(value));
         }
+        /// <summary>
+        /// Null becomes "" so the text can always be placed inside quotes. The result is meant only
+        /// for single-quoted SQL literals.
+        /// </summary>
+        public static string Escape(string value)
+        {
+            return value == null ? "" : MySql.Data.MySqlClient.MySqlHelper.EscapeString(value);
+        }
     }
 }

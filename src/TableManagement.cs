@@ -1,9 +1,8 @@
 using MySql.Data.MySqlClient;
-using pelnodexModels.CommonTable;
 using System;
 using System.Collections.Generic;
 using ConvenientLib;
-using pelnodexVarSetup;
+using cspVarSetup;
 using System.Windows.Forms;
 using static lanviNix.modCommon;
 using Microsoft.VisualBasic;

@@ -38,7 +38,7 @@ WHERE 1 = 1 ";
       sql += whereQuery;
     }
 
-    using var dr = modCommon.MyReader(modCommon.myCon, sql, database: "emr");
+    using var dr = modCommon.MyReader(modCommon.myCon, sql, Database: "emr");
     if (dr.HasRows)
     {
       while (dr.Read())
@@ -61,7 +61,7 @@ WHERE 1 = 1 ";
 SELECT ti_image FROM tablet_image
 WHERE ti_auto = {tiAuto}";
 
-    using var dr = modCommon.MyReader(modCommon.myCon, sql, database: "emr");
+    using var dr = modCommon.MyReader(modCommon.myCon, sql, Database: "emr");
     if (dr.Read())
     {
       return modCommon.ImgLoad(modCommon.DecompressByte_FromByte((byte[])dr["ti_image"]));
@@ -83,7 +83,7 @@ WHERE ti_auto = {tiAuto}";
 SELECT ti_image FROM tablet_image
 WHERE ti_tpauto = {tpAuto}";
 
-    using var dr = modCommon.MyReader(modCommon.myCon, sql, database: "emr");
+    using var dr = modCommon.MyReader(modCommon.myCon, sql, Database: "emr");
 
     var images = new List<Image>();
     while (dr.Read())

@@ -36,7 +36,7 @@ WHERE 1 = 1 ";
       sql += whereQuery;
     }
 
-    using var dr = modCommon.MyReader(modCommon.myCon, sql, database: "emr");
+    using var dr = modCommon.MyReader(modCommon.myCon, sql, Database: "emr");
     if (dr.HasRows)
     {
       while (dr.Read())

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
 using ConvenientLib.Common.Sqls;
-using ConvenientLib.Common.Types;
 using Microsoft.VisualBasic;
 
 namespace lanviNix

@@ -1,6 +1,5 @@
 using ConvenientLib.Common.Sqls;
 using Dapper;
-using ConvenientLib.IrumData;
 using MySql.Data.MySqlClient;
 
 namespace lanviNix

@@ -7,18 +7,6 @@ using System.Linq;
 
 namespace lanviNix
 {
-    internal static class SqlText
-    {
-        /// <summary>
-        /// Null becomes "" so the text can always be placed inside quotes. The result is meant only
-        /// for single-quoted SQL literals.
-        /// </summary>
-        public static string Escape(string value)
-        {
-            return value == null ? "" : MySql.Data.MySqlClient.MySqlHelper.EscapeString(value);
-        }
-    }
-
     public struct IchModel
     {
         public long auto;

@@ -4,7 +4,7 @@ using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
 
-using pelnodexVarSetup;
+using cspVarSetup;
 
 namespace lanviNix
 {

@@ -10,7 +10,7 @@ namespace lanviNix
     /// Maps fee item codes (hCode major, mCode minor) to the category codes written on an
     /// electronic claim (ehCode, emCode).
     /// </summary>
-    public class clsCalcModule
+    public partial class clsCalcModule
     {
         /// <summary>
         /// Every branch puts the item under hCode "14" with ehCode "L", and emCode always equals

@@ -1,7 +1,7 @@
 using System;
 using Microsoft.VisualBasic;
 using MySql.Data.MySqlClient;
-using pelnodexModels;
+using cspModels;
 
 namespace lanviNix {
     public partial class clsCalcModule {

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using DevExpress.Utils;
 using System.Data;
 using MySql.Data.MySqlClient;
 

@@ -182,13 +182,6 @@ namespace lanviNix
             return carePatientCheck;
         }
 
-        private static string escapeSqlValue(string value)
-        {
-            // A null value is escaped as an empty string, so the query then matches on '' rather
-            // than on NULL.
-            return MySqlHelper.EscapeString(value ?? "");
-        }
-
         // oStarymd: 이전 진료시작일
         public static string spStartymdSeek(string Chart, string Ibymd, string oStarymd)
         {

@@ -5,7 +5,7 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace lanviNix
 {
-    public class clsCalcModule
+    public partial class clsCalcModule
     {
         /// <summary>
         /// Maps a category and sub-code to a new sub-code that stands for a coarse group, "10",

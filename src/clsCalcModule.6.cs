@@ -5,20 +5,12 @@ using System;
 
 using cspRepositories;
 
-using cspModels.CalculateStructure;
-using cspModels.Models;
 using cspModels;
-using cspReferenceInterface;
-using cspCalculateStructure.ServiceInterface;
 using cspCalculateStructure;
 using cspVarSetup;
 using Newtonsoft.Json;
-using cspConstants.StructAndEnums;
 using System.ComponentModel.Design;
-using cspModels.DesignModels;
 using System.Windows.Forms;
-using DevExpressReports.UserControl;
-using cspCalculateStructure.ReferencedClass;
 
 
 namespace lanviNix

@@ -1,8 +1,5 @@
 using ConvenientLib;
-using cspDataRepository;
 using cspModels;
-using cspModels.Common;
-using cspModels.Views;
 using Dapper;
 using MySql.Data.MySqlClient;
 using System;

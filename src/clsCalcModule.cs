@@ -1,4 +1,4 @@
-using pelnodexCalculateStructure;
+using cspCalculateStructure;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;

@@ -1,8 +1,8 @@
 using AutoMapper;
 using ConvenientLib;
-using pelnodexModels.Cs2002;
-using pelnodexRepositories;
-using pelnodexVarSetup;
+using cspModels.Cs2002;
+using cspRepositories;
+using cspVarSetup;
 using Microsoft.VisualBasic;
 using MySql.Data.MySqlClient;
 using System;
@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
-using static pelnodexVarSetup.clsVarSetup;
+using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix
 {

@@ -1,4 +1,4 @@
-using pelnodexVarSetup;
+using cspVarSetup;
 using Microsoft.VisualBasic;
 using System;
 using System.Data;

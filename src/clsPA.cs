@@ -1,7 +1,5 @@
 using cspCalculateStructure;
-using lanviNix.CsModCommonFunc;
 using cspRepositories;
-using DataBaseInterface;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
@@ -9,7 +7,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Runtime.InteropServices;
-using static lanviNix.CsModCommonFunc.modCommon;
+using static lanviNix.modCommon;
 
 namespace lanviNix
 {

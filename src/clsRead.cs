@@ -185,7 +185,7 @@ namespace lanviNix
             My_EXECUTE(myCon, SQL, WSREC.DBDir);
         }
 
-        public static string MakeQuery(string FieldName, pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu)
+        public static string MakeQuery(string FieldName, cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu)
         {
             string RetVal;
             // An empty end date widens to 99991231, so every readable range is included.
@@ -211,12 +211,12 @@ namespace lanviNix
             return RetVal;
         }
 
-        public static bool CanReading(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Ymd)
+        public static bool CanReading(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Ymd)
         {
             return CanReading(mUsrR, Chart, Weibgu, Ymd, false);
         }
 
-        private static bool CanReading(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Ymd, bool isCalledBack)
+        private static bool CanReading(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Ymd, bool isCalledBack)
         {
             bool CR = false;
             
@@ -477,17 +477,17 @@ ORDER BY re_request_symd, re_request_eymd ", modCommon.SqlString(Chart), modComm
             return CR;
         }
 
-        public static List<string> ReadingDays(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu)
+        public static List<string> ReadingDays(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu)
         {
             return ReadingDays(mUsrR, Chart, Weibgu, "", "");
         }
 
-        public static List<string> ReadingDays(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Symd, string Eymd)
+        public static List<string> ReadingDays(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Symd, string Eymd)
         {
             return ReadingDays(mUsrR, Chart, Weibgu, Symd, Eymd, "");
         }
 
-        public static List<string> ReadingDays(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Symd, string Eymd, string Jymd)
+        public static List<string> ReadingDays(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Weibgu, string Symd, string Eymd, string Jymd)
         {
             // An empty or non-date bound widens the window to 19950101..99991231.
             if (Information.IsDate(modCommon.sFormat(Symd, "0000-00-00")) == false)
@@ -800,7 +800,7 @@ SELECT '{0}' re_request_symd, '{1}' re_request_eymd ", it.ibymd, it.teymd);
         ///<summary>
         /// 차트내용보기를 켜고 끔.
         /// </summary>
-        public static void EMRViewerLoad(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Ibymd = "", bool isChartLoading = false)
+        public static void EMRViewerLoad(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Ibymd = "", bool isChartLoading = false)
         {
             EMRViewerLoad(mUsrR, Chart, Ibymd, isChartLoading, null, null);
         }
@@ -808,12 +808,12 @@ SELECT '{0}' re_request_symd, '{1}' re_request_eymd ", it.ibymd, it.teymd);
         ///<summary>
         /// 차트내용보기를 켜고 끔.
         /// </summary>
-        public static void EMRViewerLoad(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Ibymd, bool isChartLoading, string startYmd, string endYmd)
+        public static void EMRViewerLoad(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Ibymd, bool isChartLoading, string startYmd, string endYmd)
         {
             EMRViewerLoad(mUsrR, Chart, Ibymd, isChartLoading, startYmd, endYmd, null, "");
         }
 
-        public static void EMRViewerLoad(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Ibymd, bool isChartLoading, string startYmd, string endYmd, string[] formCodes, string weibgu = "")
+        public static void EMRViewerLoad(cspVarSetup.clsVarSetup.userRecord mUsrR, string Chart, string Ibymd, bool isChartLoading, string startYmd, string endYmd, string[] formCodes, string weibgu = "")
         {
             // An open viewer or list form is reloaded in place; a new viewer is created only when
             // neither is open and isChartLoading is false.
@@ -849,7 +849,7 @@ SELECT '{0}' re_request_symd, '{1}' re_request_eymd ", it.ibymd, it.teymd);
         /// <summary>
         /// 화면열람 요청
         /// </summary>
-        public static void Request(pelnodexVarSetup.clsVarSetup.userRecord mUsrR)
+        public static void Request(cspVarSetup.clsVarSetup.userRecord mUsrR)
         {
             var argform2 = modCommon.DllReflection("pelnodexEMRManagement.dll", "clsEMRManagement");
             NewLateBinding.LateCall(argform2, null, "Permit", new object[] { mUsrR, null }, null, null, null, true);
@@ -858,7 +858,7 @@ SELECT '{0}' re_request_symd, '{1}' re_request_eymd ", it.ibymd, it.teymd);
         /// <summary>
         /// 화면열람요청(환자정보로 의뢰대기환자 가능한 쿼리 호출 후 사유기재)
         /// </summary>
-        public static void Request(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string chart)
+        public static void Request(cspVarSetup.clsVarSetup.userRecord mUsrR, string chart)
         {
             var argform2 = modCommon.DllReflection("pelnodexEMRManagement.dll", "clsEMRManagement");
             NewLateBinding.LateCall(argform2, null, "Request", new object[] { mUsrR, chart }, null, null, null, true);
@@ -868,7 +868,7 @@ SELECT '{0}' re_request_symd, '{1}' re_request_eymd ", it.ibymd, it.teymd);
         /// 열람요청승인요청환자의 경우 승인없이 바로 열람가능하도록 조회
         /// 의뢰대기적극권고환자도 조회
         /// </summary>
-        public static void Permit(pelnodexVarSetup.clsVarSetup.userRecord mUsrR)
+        public static void Permit(cspVarSetup.clsVarSetup.userRecord mUsrR)
         {
             var argform2 = modCommon.DllReflection("pelnodexEMRManagement.dll", "clsEMRManagement");
             NewLateBinding.LateCall(argform2, null, "Permit", new object[] { mUsrR }, null, null, null, true);

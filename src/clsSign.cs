@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
-using pelnodexVarSetup;
+using cspVarSetup;
 
 namespace lanviNix
 {

@@ -370,8 +370,9 @@ namespace lanviNix
                 if (B.Count == 0)
                     return GcB.gcComboCellType;
 
-                foreach (var T in B)
+                foreach (var bItem in B)
                 {
+                    var T = bItem;
                     T.secode = Operators.CompareString(T.secode, "1", false) != 0 ? "0" : T.secode;
                     var C = BesikCodeData.GetList("bc_secode, bc_semyung", $@"
                 AND bc_index = '1' 
@@ -381,8 +382,9 @@ namespace lanviNix
                     if (C.Count > 0)
                     {
                         GcB.ItemsAdd(new object[] { fnReturn(T.gubun), "------", "" }, Color.Black, Color.LightSteelBlue);
-                        foreach (var T2 in C)
+                        foreach (var cItem in C)
                         {
+                            var T2 = cItem;
                             if (Operators.CompareString(T.secode, "1", false) == 0)
                                 T2.semyung = $"선택-{T2.semyung}";
 

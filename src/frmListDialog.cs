@@ -2,19 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using ComBase;
-using ComSupList;
-using ComBase.Controls;
-using ComLibb.PrintUtil;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
-using ComLibb;
-using ComHosp;
-using ComEmr;
-using ComQuery;
-using ComEtc;
-using ComDbB;
-using ComLib;
-using ComseBase;
 using lanviNix;
 
 namespace lanviNix

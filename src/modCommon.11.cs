@@ -6,13 +6,13 @@ using System.Collections.Generic;
 using System.Data;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using pelnodexVarSetup;
+using cspVarSetup;
 using DevComponents.Editors;
 using FarPoint.Win.Spread;
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         public static void ComboSaupSet3(object ComObj, bool AllInsert = false, bool Hanbang = false)
         {

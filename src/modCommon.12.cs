@@ -1,10 +1,9 @@
 using lanviNix;
 using lanviNix.Common;
-using pelnodexRefInterface;
-using pelnodexVarSetup;
+using cspRefInterface;
+using cspVarSetup;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
-using DevExpress.Data;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
@@ -21,7 +20,7 @@ using Cursor = System.Windows.Forms.Cursor;
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         /// <summary>
         /// This maps an insurance type (Yuhyung) and its sub-codes to a display label. dispType 1

@@ -6,7 +6,7 @@ using System.Text;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-using pelnodexVarSetup.clsVarSetup;
+using static cspVarSetup.clsVarSetup;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.DotNetBar.Controls;
@@ -718,6 +718,12 @@ namespace lanviNix
         }
 
         /// <summary>
+        /// The search popup whose selected cell goes to selectedCellCallback.
+        /// </summary>
+        public static void ShowSheetNodeSearch(FarPoint.Win.Spread.FpSpread spread, int sheetIndex, int column, string title, int Sort, FrmSpreadSearch.SelectInfo sinfo, System.Drawing.Point popupLocation, SelectedCellHandler selectedCellCallback)
+            => ShowSheetSearch(spread, sheetIndex, column, title, Sort, sinfo, popupLocation, selectedCellCallback: selectedCellCallback);
+
+        /// <summary>
         /// 스프레드검색
         /// 소팅 : 1= asc, 2 = desc
         /// </summary>
@@ -727,9 +733,11 @@ namespace lanviNix
         /// <param name="title"></param>
         /// <param name="Sort"></param>
         /// <param name="sinfo"></param>
-        static void ShowSheetSearch(FarPoint.Win.Spread.FpSpread spread, int sheetIndex, int column, string title, int Sort, FrmSpreadSearch.SelectInfo sinfo, System.Drawing.Point popupLocation)
+        static void ShowSheetSearch(FarPoint.Win.Spread.FpSpread spread, int sheetIndex, int column, string title, int Sort, FrmSpreadSearch.SelectInfo sinfo, System.Drawing.Point popupLocation, System.Windows.Forms.ImeMode imeMode = System.Windows.Forms.ImeMode.Hangul, SelectedCellHandler selectedCellCallback = null)
         {
             FrmSpreadSearch frmSearch = new FrmSpreadSearch();
+            frmSearch.txtSearch.ImeMode = imeMode;
+            if (selectedCellCallback != null) frmSearch.CellSelected += e => selectedCellCallback(e);
             frmSearch.sInfo = sinfo;
             frmSearch.Spread = spread;
             frmSearch.SheetIdx = sheetIndex;

@@ -1,7 +1,7 @@
-using pelnodexCalculateStructure;
-using pelnodexModels;
-using pelnodexRepositories;
-using pelnodexVarSetup;
+using cspCalculateStructure;
+using cspModels;
+using cspRepositories;
+using cspVarSetup;
 using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors.DateTimeAdv;
 using Microsoft.VisualBasic;
@@ -13,11 +13,11 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
-using static pelnodexVarSetup.clsVarSetup;
+using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         /// <summary>
         /// Null becomes an empty string before escaping, so callers can pass nullable fields.

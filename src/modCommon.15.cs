@@ -17,14 +17,12 @@ using static lanviNix.modCommon;
 using System.Collections.Generic;
 using System.Drawing;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Keyboard;
 using System.Data;
 using System.Linq;
 using FarPoint.Win.Spread;
 using MySql.Data.MySqlClient;
 using System.Net.Http;
 using Newtonsoft.Json.Linq;
-using DevComponents.DotNetBar.SuperGrid.Style;
 using DevComponents.DotNetBar.SuperGrid;
 using cspRepositories;
 using DevComponents.Editors;
@@ -33,7 +31,7 @@ using FarPoint.Win.Spread.CellType;
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         public static string bsGubunSeek(string Ward, string Room, string Ymd)
         {

@@ -13,7 +13,6 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.DotNetBar.Rendering;
 
 using ConvenientLib;
 
@@ -28,14 +27,12 @@ using Dapper;
 using cspVarSetup;
 using cspRefInterface;
 using cspModels;
-using cspModels.Original;
-using cspModels.Original.XRFc;
 using cspRepositories;
 using System.Drawing;
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         public static List<string> GetList_WjBunryu(string chart)
         {
@@ -94,7 +91,7 @@ namespace lanviNix
                                 // A match needs the name to be equal ignoring case. An empty
                                 // DisplayVersion accepts any version. Otherwise the version must
                                 // be equal to the registry value.
-                                if (Conversions.ToBoolean(Operators.OrObject(Strings.Compare(DisplayVersion, "", false) == 0, Operators.AndObject(Strings.Compare(DisplayVersion, "", false) != 0, Operators.CompareObjectEqual(DisplayVersion, DVersion, false)))))
+                                if (Conversions.ToBoolean(Operators.OrObject(Operators.CompareString(DisplayVersion, "", false) == 0, Operators.AndObject(Operators.CompareString(DisplayVersion, "", false) != 0, Operators.CompareObjectEqual(DisplayVersion, DVersion, false)))))
                                 {
                                     APP_FLAG = true;
                                     break;
@@ -192,12 +189,12 @@ namespace lanviNix
                 // false, it holds all the others.
                 if (hanbang)
                 {
-                    if (Strings.Compare(WKSREC[i].kSetup11, "Y", false) == 0)
+                    if (Operators.CompareString(WKSREC[i].kSetup11, "Y", false) == 0)
                         ret.Add(i.ToString("00"));
                 }
                 else
                 {
-                    if (Strings.Compare(WKSREC[i].kSetup11, "Y", false) != 0)
+                    if (Operators.CompareString(WKSREC[i].kSetup11, "Y", false) != 0)
                         ret.Add(i.ToString("00"));
                 }
                 i++;
@@ -624,7 +621,7 @@ namespace lanviNix
                 string DateFormat = "yyyyMMdd";
                 DateTime SD = DateTime.ParseExact(Ymd, DateFormat, System.Globalization.CultureInfo.InvariantCulture);
                 DateTime ED;
-                if (Strings.Compare(NowDays, "", false) == 0)
+                if (Operators.CompareString(NowDays, "", false) == 0)
                 {
                     ED = DateTime.Now;
                 }
@@ -847,12 +844,6 @@ namespace lanviNix
             // Numeric codes of up to 8 characters are zero-padded to 8 digits, so "123" becomes
             // "00000123". Other input is only trimmed.
             return (IsNumerics(code) && code.Length <= 8) ? Strings.Format(Conversion.Val(code), "00000000") : code;
-        }
-
-        private static string SqlEscape(string value)
-        {
-            // A null value becomes an empty string, so the SQL compares against ''.
-            return value == null ? "" : MySqlHelper.EscapeString(value);
         }
 
         private static string FilterEscape(string value)

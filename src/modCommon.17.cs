@@ -6,7 +6,7 @@ using Dapper;
 namespace lanviNix
 {
 
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
 
         /// <summary>

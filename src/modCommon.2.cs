@@ -1,6 +1,5 @@
 using ConvenientLib.Common.Sqls;
 using cspRefInterface;
-using cspRepositories.Server;
 using MySql.Data.MySqlClient;
 using System;
 using System.Collections.Generic;

@@ -10,8 +10,8 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using lanviNix.My;
 using ConvenientLib.MessageSocket;
-using pelnodexRefInterface;
-using pelnodexRefInterface.Interfaces;
+using cspRefInterface;
+using cspRefInterface.Interfaces;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
@@ -371,7 +371,7 @@ namespace lanviNix
         /// Each access resolves the service from the DI container again; nothing is cached here.
         /// </summary>
         public static IRef Ref => Bootstrapper.Services.GetRequiredService<IRef>();
-        public static pelnodexRepositories.MySql.IInfoSchemaRepository InfoSchemaRepository => Bootstrapper.Services.GetRequiredService<pelnodexRepositories.MySql.IInfoSchemaRepository>();
+        public static cspRepositories.MySql.IInfoSchemaRepository InfoSchemaRepository => Bootstrapper.Services.GetRequiredService<cspRepositories.MySql.IInfoSchemaRepository>();
 
         /// <summary>
         /// Created once on first access for the local call manager port and reused after that. The
@@ -540,7 +540,7 @@ namespace lanviNix
                     }
                     // A null setup result resets WSREC to its default value instead of leaving the
                     // previous record in place.
-                    WSREC = setupResult == null ? default(pelnodexVarSetup.clsVarSetup.SuRec) : (pelnodexVarSetup.clsVarSetup.SuRec)setupResult;
+                    WSREC = setupResult == null ? default(cspVarSetup.clsVarSetup.SuRec) : (cspVarSetup.clsVarSetup.SuRec)setupResult;
 
                     //'serverName, 'dbname - SaupDb Database
                     parameters = new object[]
@@ -567,7 +567,7 @@ namespace lanviNix
                     }
                     // This is a direct cast, so a null result leaves WKSREC null, and any other
                     // type throws.
-                    WKSREC = (pelnodexVarSetup.clsVarSetup.KwaSuRec[])saupResult;
+                    WKSREC = (cspVarSetup.clsVarSetup.KwaSuRec[])saupResult;
                 }
 
                 functionReturnValue = true;
@@ -660,10 +660,10 @@ namespace lanviNix
         /// </summary>
         public static void TableCreate(MySqlConnection tCon, string dataDir, string database, string[] tables)
         {
-            var ctrList = new List<pelnodexVarSetup.clsVarSetup.CreateTableRecord>();
+            var ctrList = new List<cspVarSetup.clsVarSetup.CreateTableRecord>();
             foreach (var table in tables)
             {
-                ctrList.Add(new pelnodexVarSetup.clsVarSetup.CreateTableRecord(database, table, dataDir));
+                ctrList.Add(new cspVarSetup.clsVarSetup.CreateTableRecord(database, table, dataDir));
             }
 
             TableCreate(tCon, ctrList);
@@ -671,8 +671,8 @@ namespace lanviNix
 
         public static void TableCreate(MySqlConnection tCon, string DataDir, string DBname, string TbName)
         {
-            var varList = new pelnodexVarSetup.clsVarSetup.CreateTableRecord(DBname, TbName, DataDir);
-            TableCreate(tCon, new List<pelnodexVarSetup.clsVarSetup.CreateTableRecord>() { varList });
+            var varList = new cspVarSetup.clsVarSetup.CreateTableRecord(DBname, TbName, DataDir);
+            TableCreate(tCon, new List<cspVarSetup.clsVarSetup.CreateTableRecord>() { varList });
         }
 
         /// <summary>

@@ -16,7 +16,7 @@ using Microsoft.VisualBasic.CompilerServices;
 /// </modInfo>
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         #region Method
 
@@ -224,7 +224,7 @@ namespace lanviNix
 
             // Parameters are bound by Dapper from the anonymous object; eymd is passed even when
             // the SQL does not reference it.
-            var doctor = DpQueryFirst<pelnodexModels.Cs2002.Doctor>(myCon, sql, new { jinchal, ymd, eymd }, "cs2002");
+            var doctor = DpQueryFirst<cspModels.Cs2002.Doctor>(myCon, sql, new { jinchal, ymd, eymd }, "cs2002");
             // No matching row yields empty strings for both the name and the returned kwamok.
             jinMyung = doctor?.Myung ?? "";
             return doctor?.Kwamok ?? "";
@@ -549,7 +549,7 @@ AND (( doctor_jungji = '' AND doctor_ymd <= @Ymd )
 OR ( doctor_jungji <> '' AND doctor_ymd <= @Ymd AND doctor_jungji >= @Ymd )) 
 ORDER BY doctor_ymd DESC ";
             
-            var doctor = DpQueryFirst<pelnodexModels.Cs2002.Doctor>(myCon, sql, new { Jinchal, Ymd }, "cs2002");
+            var doctor = DpQueryFirst<cspModels.Cs2002.Doctor>(myCon, sql, new { Jinchal, Ymd }, "cs2002");
 
             if (doctor == null)
             {
@@ -607,7 +607,7 @@ AND (( doctor_jungji = '' AND doctor_ymd <= @Ymd )
 OR ( doctor_jungji <> '' AND doctor_ymd <= @Ymd AND doctor_jungji >= @Ymd )) 
 ORDER BY doctor_ymd DESC ";
 
-            var doctor = DpQueryFirst<pelnodexModels.Cs2002.Doctor>(myCon, sql, new { Jinchal, Ymd }, "cs2002");
+            var doctor = DpQueryFirst<cspModels.Cs2002.Doctor>(myCon, sql, new { Jinchal, Ymd }, "cs2002");
 
             if (doctor == null)
             {
@@ -668,7 +668,7 @@ ORDER BY doctor_ymd DESC ";
                          "                OR ( doctor_jungji <> '' AND doctor_ymd <= @Ymd AND doctor_jungji >= @Ymd )) \r\n" +
                          "                ORDER BY doctor_ymd DESC ";
             
-            var doctor = DpQueryFirst<pelnodexModels.Cs2002.Doctor>(myCon, sql, new { Jinchal, Ymd }, "cs2002");
+            var doctor = DpQueryFirst<cspModels.Cs2002.Doctor>(myCon, sql, new { Jinchal, Ymd }, "cs2002");
 
             saup = doctor?.Saup ?? "";
             kwamok = doctor?.Kwamok ?? "";

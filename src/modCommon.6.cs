@@ -15,18 +15,17 @@ using System.Data.SqlClient;
 using ConvenientLib;
 using Microsoft.VisualBasic;
 using ctlExPage = Microsoft.VisualBasic.Collection;
-using pelnodexCalculateStructure;
-using pelnodexVarSetup;
+using cspCalculateStructure;
+using cspVarSetup;
 
-using pelnodexRepositories;
-using pelnodexModels;
+using cspRepositories;
+using cspModels;
 using Dapper;
-using GrapeCity.Win.PluginInputMan;
 
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         /// <summary>
         /// Returns a display label for a category code. Weibgu "1" picks the admission tables and

@@ -13,20 +13,13 @@ using System.Windows.Forms;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-using pelnodexModels;
-using pelnodexModels.Common;
-using pelnodexModels.Model;
+using cspModels;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
 using MySql.Data.MySqlClient;
-using static pelnodexModels.Database.DatabaseHelper;
 
-using AutoItX3Lib;
 
 using Dapper;
-using static pelnodexRepositories.extDatabase;
-using static pelnodexModels.Common.CommonConvert;
-using DevExpress.XtraPrinting;
 
 namespace lanviNix
 {
@@ -556,7 +549,7 @@ namespace lanviNix
                 {
                     // The popup is shown before the file is written, so the entry is logged only
                     // after the user closes the message box.
-                    Msg(Message, MessageBoxButtons.OK, MsgBoxStyle.Critical, "");
+                    Msg(Message, MessageBoxButtons.OK, 1, "");
                 }
 
                 if (!System.IO.Directory.Exists(Dir))
@@ -601,7 +594,7 @@ namespace lanviNix
             {
                 if (PopupMsg)
                 {
-                    Msg(Message, MessageBoxButtons.OK, MsgBoxStyle.Critical, "");
+                    Msg(Message, MessageBoxButtons.OK, 1, "");
                 }
 
                 if (!System.IO.Directory.Exists(Dir))

@@ -1,5 +1,5 @@
-using pelnodexModels;
-using pelnodexVarSetup;
+using cspModels;
+using cspVarSetup;
 using ConvenientLib;
 using DevComponents.DotNetBar;
 
@@ -259,7 +259,7 @@ namespace lanviNix
                 // told. Failures inside a business are silent.
                 if (XnodeList1 == null)
                 {
-                    Msg("사업자 환경설정변수가 설정 되지 않았습니다.", MessageBoxButtons.OK, MessageBoxIcon.Question, "");
+                    Msg("사업자 환경설정변수가 설정 되지 않았습니다.", MessageBoxButtons.OK, 1, "");
                 }
             }
         }

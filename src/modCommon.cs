@@ -1,4 +1,3 @@
-using cspCalculateModel.ListModel;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -8,33 +7,19 @@ using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using AutoItX3Lib;
 using ConvenientLib;
 using ConvenientLib.MessageSocket;
-using cspCalculateModel;
-using cspComDB;
 using cspModels;
-using cspModels.Settings;
 using cspRefInterface.Interfaces;
 using cspRefInterface;
-using cspSqlExecutor;
 using cspVarSetup;
-using cspApiClientCore;
-using cspApiClients.Logs;
-using cspApiClients.Settings;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using static cspRefInterface.Method;
-using static cspRepositories.User.UserRepository;
-using static ConvenientLib.Class1;
-using static LogMessageEncryptor;
-using static cspRepositories.Settings.EmrSettingRepository;
-using static cspRepositories.Settings.EmrSettingRepository.SearchCondition;
 
 namespace lanviNix
 {
-    public sealed partial class modCommon
+    public static partial class modCommon
     {
         public static clsVarSetup.BaseListRecord BaseListR;
         private static bool _applicationExited = false;

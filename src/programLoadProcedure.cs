@@ -11,7 +11,7 @@ public class programLoadProcedure
     /// run time, so a renamed method or changed signature fails only when called. The result is
     /// converted to bool.
     /// </summary>
-    public static bool programLogInsert(string logGubun, string tProgram, string tSubProgram, pelnodexVarSetup.clsVarSetup.userRecord tusrR)
+    public static bool programLogInsert(string logGubun, string tProgram, string tSubProgram, cspVarSetup.clsVarSetup.userRecord tusrR)
     {
         return Microsoft.VisualBasic.CompilerServices.Conversions.ToBoolean(Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateGet(modCommon.DllReflection("pelnodexLogin.dll", "clsProgramLog"), null, "programLogInsert", new object[]
         {

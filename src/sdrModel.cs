@@ -1,6 +1,5 @@
 using System.Data;
 using ConvenientLib.Common.Sqls;
-using ConvenientLib.Interfaces;
 
 namespace lanviNix
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using lanviNix.Classes;
 using Microsoft.VisualBasic.CompilerServices;
 using MySql.Data.MySqlClient;
 using static lanviNix.modCommon;
@@ -45,7 +44,7 @@ namespace lanviNix.Cert
         /// <summary>
         /// 사용자 정보
         /// </summary>
-        private readonly pelnodexVarSetup.clsVarSetup.userRecord mUsrR;
+        private readonly cspVarSetup.clsVarSetup.userRecord mUsrR;
         /// <summary>
         /// 요청종류
         /// </summary>
@@ -55,7 +54,7 @@ namespace lanviNix.Cert
         /// </summary>
         private readonly RequestKey key;
 
-        public CertRequest(pelnodexVarSetup.clsVarSetup.userRecord mUsrR, SaveLogKind kind, RequestKind reqkind, RequestKey key, string code, string name)
+        public CertRequest(cspVarSetup.clsVarSetup.userRecord mUsrR, SaveLogKind kind, RequestKind reqkind, RequestKey key, string code, string name)
         {
             this.mUsrR = mUsrR;
             this.reqkind = reqkind;

@@ -316,7 +316,7 @@ WHERE 1=1
                 modCommon.My_EXECUTE(modCommon.myCon, query, modCommon.WSREC.DBDir);
                 // The same where text is stored with the delete log, so the log records exactly
                 // which rows were targeted.
-                CsLog.Save(modCommon.WSREC.DBDir, "md", EnumList.SaveLogKind.Delete, mUsrR.ID, where);
+                CsLog.Save(modCommon.WSREC.DBDir, "md", SaveLogKind.Delete, mUsrR.ID, where);
 
             }
         }

@@ -1,6 +1,6 @@
-using pelnodexCalculateStructure;
-using pelnodexModels;
-using pelnodexRepositories;
+using cspCalculateStructure;
+using cspModels;
+using cspRepositories;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using System;
@@ -11,7 +11,7 @@ namespace lanviNix.Jinryo
 {
     public abstract class OrderSaveBase : OrderCommon
     {
-        public OrderSaveBase(OrderLocation loc, object data, pelnodexVarSetup.clsVarSetup.userRecord mUsrR, string saup, string ymd, string chart, string weibgu, string yuhyung, string jinchal, string ysCode, string EMRSignAuto) : base(loc, data, mUsrR, saup, ymd, chart, weibgu, yuhyung, jinchal, ysCode, EMRSignAuto)
+        public OrderSaveBase(OrderLocation loc, object data, cspVarSetup.clsVarSetup.userRecord mUsrR, string saup, string ymd, string chart, string weibgu, string yuhyung, string jinchal, string ysCode, string EMRSignAuto) : base(loc, data, mUsrR, saup, ymd, chart, weibgu, yuhyung, jinchal, ysCode, EMRSignAuto)
         {
         }
 
