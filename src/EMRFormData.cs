@@ -1777,7 +1777,7 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
             string msg = "이미 저장된 서식이 존재합니다. 새로 저장하시겠습니까?";
             if (isTabletPC)
             {
-              frmMessageBox.CsMessageResult result = CsMsg.Show("저장", msg, "예($Y)", "아니오($N)", null, 0);
+              frmMessageBox.CsMessageResult result = (frmMessageBox.CsMessageResult)CsMsg.Show("저장", msg, "예($Y)", "아니오($N)", null, 0);
               if (result != frmMessageBox.CsMessageResult.SelectButton1)
               {
                 return false;
@@ -1812,7 +1812,7 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
             string msg = $"`{ecfKey.mrfName}` 서식은 유효기간({Strings.Format(ecfKey.YuhyoSDate, "yyyy-MM-dd")}~{Strings.Format(ecfKey.YuhyoEDate, "yyyy-MM-dd")})동안 1회 이상 작성되었습니다.\r\n 새로 저장하시겠습니까? ";
             if (isTabletPC)
             {
-              frmMessageBox.CsMessageResult result = CsMsg.Show("저장", msg, "예($Y)", "아니오($N)", null, 0);
+              frmMessageBox.CsMessageResult result = (frmMessageBox.CsMessageResult)CsMsg.Show("저장", msg, "예($Y)", "아니오($N)", null, 0);
               if (result != frmMessageBox.CsMessageResult.SelectButton1)
               {
                 return false;

@@ -5,10 +5,8 @@ using System.Linq;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 using static lanviNix.modCommon;
-using static lanviNix.Medchart;
 using static lanviNix.MemberData;
 using cspModels;
-using static lanviNix.ProgVal;
 
 namespace lanviNix
 {

@@ -7,7 +7,6 @@ using MySql.Data.MySqlClient;
 using Newtonsoft.Json;
 using System.Drawing.Printing;
 using static lanviNix.modCommon;
-using static lanviNix.ProgVal;
 
 namespace lanviNix
 {

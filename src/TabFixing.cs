@@ -21,6 +21,24 @@ namespace lanviNix
         {
             AddEvent();
         }
+        /// <summary>
+        /// Right-click on each tab pins it; a selection change on the control clears the pins.
+        /// </summary>
+        private void AddEvent()
+        {
+            if (tabCtrl != null)
+            {
+                tabCtrl.SelectedTabChanged += TabControl_SelectedTabChanged;
+                foreach (TabItem tabi in tabCtrl.Tabs)
+                    tabi.MouseUp += MouseUpEvent;
+            }
+            else if (sTabCtrl != null)
+            {
+                sTabCtrl.SelectedTabChanged += SuperTabControl_SelectedTabChanged;
+                foreach (TabItem tabi in sTabCtrl.Tabs)
+                    tabi.MouseUp += MouseUpEvent;
+            }
+        }
         private void MouseUpEvent(object sender, MouseEventArgs e)
         {
             // Holding Ctrl skips pinning entirely.

@@ -41,6 +41,20 @@ namespace lanviNix
             SetLockTabItem(LockTabItems);
         }
 
+        /// <summary>
+        /// Ctrl + right-click on a tab opens the hide/show menu; the form's key events (KeyPreview)
+        /// keep ctrlKeyPressed in step with the Ctrl key.
+        /// </summary>
+        private void AddEvent(Form parentForm) {
+            parentForm.KeyDown += (s, e) => ctrlKeyPressed = e.Control;
+            parentForm.KeyUp += (s, e) => ctrlKeyPressed = e.Control;
+            foreach (object tabi in (IEnumerable)NewLateBinding.LateGet(tabControl, null, "Tabs", new object[0], null, null, null)) {
+                if (tabi is DevComponents.DotNetBar.TabItem item) {
+                    item.MouseUp += MouseUpEvent;
+                }
+            }
+        }
+
         private void MouseUpEvent(object sender, MouseEventArgs e) {
             // The menu opens only on Ctrl plus right-click. The clicked tab travels in the menu's
             // Tag so the click handlers know which tab to act on.

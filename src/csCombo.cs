@@ -154,4 +154,13 @@ public class csCombo
             }
         }
     }
+
+    // VB property-accessor forms of SelectedValue(Cmb, index) / SelectedValueDev(Cmb, index), as the callers name them.
+    public static Object get_SelectedValue(dynamic ComboBox, int ValueIndex = 0) => SelectedValue(ComboBox, ValueIndex);
+
+    public static void set_SelectedValue(dynamic ComboBox, int ValueIndex, object value) => SelectedValue(ComboBox, ValueIndex, value);
+
+    public static Object get_SelectedValueDev(dynamic ComboBox, int ValueIndex = 0) => SelectedValueDev(ComboBox, ValueIndex);
+
+    public static void set_SelectedValueDev(dynamic ComboBox, int ValueIndex, object value) => SelectedValueDev(ComboBox, ValueIndex, value);
 }

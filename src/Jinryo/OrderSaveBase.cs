@@ -104,6 +104,117 @@ namespace lanviNix.Jinryo
             }
         }
 
+        /// <summary>
+        /// 처방(jy) 구조체: the order code ysCode as valid on ymd (yj = ys + jk), its unit price, one
+        /// unit per visit, tied to the order row through jy_etc12 (data.auto, as JyWhereQuery reads it).
+        /// False when the code is unknown or stopped on ymd. notSchedule is applied later, by SaveCh
+        /// and SaveGd.
+        /// </summary>
+        protected bool SetJyStruct(string notSchedule)
+        {
+            string code = Escape(this.ysCode ?? "");
+            YjModel yj = YjData.GetModel("*", $"AND ys_code = '{code}' AND ( ys_jungji = '' OR ys_jungji > '{Escape(this.ymd)}' )", this.hanbang);
+            if (Operators.CompareString(yj.code, "", false) == 0)
+            {
+                return false;
+            }
+            YsModel ys = YsData.GetModel("*", $"AND ys_code = '{code}'", this.hanbang);
+
+            var record = new clsCalculateStructure.jyRecord
+            {
+                jrAuto = this.jr.Auto,
+                Ymd = this.jr.Ymd,
+                Dup = GetJyMaxDup(this.jinryoDB, this.jyTbl, this.jr.Saup, this.jr.Ymd, this.jr.Chart, this.jr.Weibgu, this.jr.Yuhyung, this.jr.Jinchal) + 1,
+                ysCode = yj.code,
+                Myung = yj.kormyung,
+                Gu = "0",
+                Wecode = "",
+                hCode = yj.hcode,
+                mCode = yj.mcode,
+                Danga = Conversion.Val(yj.bodanga),
+                Ilto = Conversion.Val(ys.ilto) > 0 ? Conversion.Val(ys.ilto) : 1,
+                Haesu = Conversion.Val(ys.haesu) > 0 ? Conversion.Val(ys.haesu) : 1,
+                Chongto = 1,
+                Yongbup = ys.yongbup,
+                Simya = "0",
+                Extendcode = "",
+                Gumsaymd = "",
+                Changeymd = "",
+                gsChk = "0",
+                Username = this.mUsrR.ID,
+                Giwang = "",
+                dpGubun = "",
+                dpCode = "",
+                SutakKiho = "",
+                Send = "0",
+                bCode = "",
+                jCode = "",
+                Chamgo = ys.chamgo,
+                Bs = this.it.bscode ?? "",
+                ybChasu = "",
+                Jy6 = "", Jy7 = "", Jy8 = "", Jy10 = "", Jy11 = "",
+                OrderDay = this.jr.Ymd,
+                OrderChongto = 1,
+                TewonYak = "",
+                inCert = "",
+                Etc12 = Conversions.ToString(NewLateBinding.LateGet(this.data, null, "auto", new object[0], null, null, null)),
+                orderNumber = ""
+            };
+            record.Kumak = Math.Round(record.Danga * record.Ilto * record.Haesu * record.Chongto);
+            this.jy = record;
+            return true;
+        }
+
+        /// <summary>
+        /// 수납대기(sd) 저장: the visit's order total (jy_kumak; 비급여 = jy_gu '2') less what the
+        /// patient already paid that day (TryGetSunabKuamk), rounded by KumakRound, written to the
+        /// visit's sd row (SdData.Insert upserts). A row already received keeps its sunapchk.
+        /// </summary>
+        protected void SaveSd()
+        {
+            DataTable table = modCommon.My_SELECT(modCommon.myCon, $@"
+SELECT IFNULL(SUM(jy_kumak), 0) AS chong, IFNULL(SUM(IF(jy_gu = '2', jy_kumak, 0)), 0) AS bigup FROM {this.jyTbl}
+WHERE jy_jrauto = {this.jr.Auto} AND jy_dc <> '1' ", this.jinryoDB);
+            decimal chong = table.Rows.Count > 0 ? Conversions.ToDecimal(table.Rows[0]["chong"]) : decimal.Zero;
+            decimal bigup = table.Rows.Count > 0 ? Conversions.ToDecimal(table.Rows[0]["bigup"]) : decimal.Zero;
+            table.Dispose();
+
+            decimal sunab = decimal.Zero;
+            if (!this.TryGetSunabKuamk(chong, bigup, ref sunab))
+            {
+                sunab = new decimal(this.SnRound(Convert.ToDouble(chong)));
+            }
+
+            string where = $@"
+AND sd_saup = '{Escape(this.jr.Saup)}' AND sd_weibgu = '{Escape(this.jr.Weibgu)}' AND sd_chart = '{Escape(this.jr.Chart)}'
+AND sd_yuhyung = '{Escape(this.jr.Yuhyung)}' AND sd_jinchal = '{Escape(this.jr.Jinchal)}' AND sd_ymd = '{Escape(this.jr.Ymd)}' ";
+            SdModel old = SdData.GetModel("sd_sunapchk", where);
+
+            SdModel sd = new SdModel
+            {
+                saup = this.jr.Saup,
+                weibgu = this.jr.Weibgu,
+                chart = this.jr.Chart,
+                yuhyung = this.jr.Yuhyung,
+                jinchal = this.jr.Jinchal,
+                ymd = this.jr.Ymd,
+                time = Strings.Format(DateTime.Now, "HH:mm:ss"),
+                sunapchk = string.IsNullOrEmpty(old.sunapchk) ? "0" : old.sunapchk,
+                sunapkumak = Convert.ToDouble(sunab),
+                boninkumak = Convert.ToDouble(decimal.Subtract(chong, bigup)),
+                username = this.mUsrR.ID,
+                chongkumak = Convert.ToDouble(chong),
+                chungkumak = 0,
+                bigupkumak = Convert.ToDouble(bigup),
+                suname = this.jr.Suname,
+                jumin = this.jr.Jumin,
+                kwamok = this.jr.Kwamok,
+                etc1 = "", etc2 = "", etc3 = "", duty = "",
+                etc4 = "", etc5 = "", etc6 = "", etc7 = "", etc8 = "", etc9 = "", etc10 = ""
+            };
+            SdData.Insert(sd);
+        }
+
         protected bool SetJrStruct_Reload()
         {
             bool found;

@@ -1,0 +1,98 @@
+// The program's setup reader (pelnodexSetupRead.dll, and cspSetupRead.dll built from the same file):
+// opens the MariaDB connection from the settings file in the program's folder and loads the setup
+// records from the setup table (su_kwamok '00': su_no 'XML' for WSREC, 'SAUPXML' for WKSREC).
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using lanviNix;
+using MySql.Data.MySqlClient;
+using static cspVarSetup.clsVarSetup;
+
+namespace pelnodexSetupRead
+{
+    public class clsSetupRead
+    {
+        /// <summary>The server settings: ServerPath, DBPort, DBUser, DBPassword and DBDir as &lt;Setup&gt; elements.</summary>
+        public const string SetupFile = "Setup.xml";
+
+        static string ReadSetting(string file) => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
+
+        static string ReadSetupRow(MySqlConnection tCon, string suNo)
+        {
+            using (var cmd = new MySqlCommand("SELECT su_value FROM setup WHERE su_kwamok = '00' AND su_no = @no", tCon))
+            {
+                cmd.Parameters.AddWithValue("@no", suNo);
+                return Convert.ToString(cmd.ExecuteScalar()) ?? "";
+            }
+        }
+
+        static string Value(XmlDocument doc, string name, string fallback)
+        {
+            var node = doc.SelectSingleNode($"Setup/{name}/@Value");
+            return node == null ? fallback : node.Value;
+        }
+
+        /// <summary>Opens tCon on the server and database that Setup.xml names; false when it cannot.</summary>
+        public bool ConnectionOpen(ref MySqlConnection tCon, ref bool MsgShow)
+        {
+            try
+            {
+                var doc = new XmlDocument();
+                doc.LoadXml(ReadSetting(SetupFile));
+                var builder = new MySqlConnectionStringBuilder
+                {
+                    Server = Value(doc, "ServerPath", "localhost"),
+                    Port = uint.Parse(Value(doc, "DBPort", "3306")),
+                    UserID = Value(doc, "DBUser", ""),
+                    Password = Value(doc, "DBPassword", ""),
+                    Database = Value(doc, "DBDir", ""),
+                    CharacterSet = "utf8mb4",
+                    AllowUserVariables = true,
+                    SslMode = MySqlSslMode.None,
+                    PersistSecurityInfo = true
+                };
+                if (tCon != null && tCon.State != System.Data.ConnectionState.Closed) tCon.Close();
+                tCon = new MySqlConnection(builder.ConnectionString);
+                tCon.Open();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                if (MsgShow) MessageBox.Show("데이터베이스에 연결하지 못했습니다.\r\n" + ex.Message);
+                return false;
+            }
+        }
+
+        public object SetupRead(bool serverSetup, ref MySqlConnection tCon, ref string BasePath, bool msgShow)
+        {
+            string xmlStr = "";
+            return SetupRead(serverSetup, ref tCon, ref BasePath, msgShow, ref xmlStr);
+        }
+
+        /// <summary>Reads the server setup XML into WSREC through modCommon.XmlReadToSurec and returns the record.</summary>
+        public object SetupRead(bool serverSetup, ref MySqlConnection tCon, ref string BasePath, bool msgShow, ref string xmlStr)
+        {
+            xmlStr = ReadSetupRow(tCon, "XML");
+            modCommon.WSREC = default(SuRec);
+            modCommon.XmlReadToSurec(xmlStr);
+            if (string.IsNullOrEmpty(BasePath)) BasePath = Application.StartupPath;
+            return modCommon.WSREC;
+        }
+
+        public object saupsetupRead(ref MySqlConnection tCon, ref string BasePath, bool msgShow)
+        {
+            string xmlStr = "";
+            return saupsetupRead(ref tCon, ref BasePath, msgShow, ref xmlStr);
+        }
+
+        /// <summary>Reads the department setup XML into the records 1 to 4 (slot 0 stays empty).</summary>
+        public object saupsetupRead(ref MySqlConnection tCon, ref string BasePath, bool msgShow, ref string xmlStr)
+        {
+            xmlStr = ReadSetupRow(tCon, "SAUPXML");
+            modCommon.WKSREC = new KwaSuRec[5];
+            modCommon.XmlReadToKwaSuRec(xmlStr);
+            return modCommon.WKSREC;
+        }
+    }
+}
