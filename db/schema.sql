@@ -5554,7 +5554,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`plversion` (
   `pl_key` varchar(100)  NOT NULL DEFAULT '',
   `pl_name` varchar(255) DEFAULT '',
   `pl_version` int DEFAULT 0,
-  PRIMARY KEY (`pl_key`)
+  PRIMARY KEY (`pl_key`, `pl_name`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`po` (
@@ -5589,11 +5589,12 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`programlicense` (
   `pl_etc1` varchar(255) DEFAULT '',
   `pl_etc2` varchar(255) DEFAULT '',
   `pl_etc3` varchar(255) DEFAULT '',
-  `pl_gubun` varchar(255) DEFAULT '',
+  `pl_gubun` varchar(100) NOT NULL DEFAULT '',
   `pl_license` varchar(255) DEFAULT '',
-  `pl_local` varchar(255) DEFAULT '',
-  `pl_version` varchar(255) DEFAULT '',
-  `pl_yh` varchar(255) DEFAULT ''
+  `pl_local` varchar(100) NOT NULL DEFAULT '',
+  `pl_version` varchar(100) NOT NULL DEFAULT '',
+  `pl_yh` varchar(100) NOT NULL DEFAULT '',
+  PRIMARY KEY (`pl_yh`, `pl_local`, `pl_gubun`, `pl_version`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`progressnote` (
@@ -7369,6 +7370,11 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`zhrt0010` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`baselistlog` (
+  `bl_logcomputer` varchar(255) DEFAULT '',
+  `bl_logdatetime` varchar(255) DEFAULT '',
+  `bl_loggubun` varchar(255) DEFAULT '',
+  `bl_logtext` varchar(255) DEFAULT '',
+  `bl_loguser` varchar(255) DEFAULT '',
   `bl_blob` longblob,
   `bl_code` varchar(255) DEFAULT '',
   `bl_encdata` longblob,
@@ -7383,6 +7389,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`baselistlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`besiklistlog` (
+  `bl_logcomputer` varchar(255) DEFAULT '',
+  `bl_logdatetime` varchar(255) DEFAULT '',
+  `bl_loggubun` varchar(255) DEFAULT '',
+  `bl_logtext` varchar(255) DEFAULT '',
+  `bl_loguser` varchar(255) DEFAULT '',
   `bl_auto` bigint NOT NULL AUTO_INCREMENT,
   `bl_b_bgubun` varchar(255) DEFAULT '',
   `bl_b_gubun` varchar(255) DEFAULT '',
@@ -7424,12 +7435,22 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`besiklistlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistattrlog` (
+  `cla_logcomputer` varchar(255) DEFAULT '',
+  `cla_logdatetime` varchar(255) DEFAULT '',
+  `cla_loggubun` varchar(255) DEFAULT '',
+  `cla_logtext` varchar(255) DEFAULT '',
+  `cla_loguser` varchar(255) DEFAULT '',
   `cla_attrcode` varchar(255) DEFAULT '',
   `cla_clauto` bigint DEFAULT 0,
   `cla_value` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistlog` (
+  `cl_logcomputer` varchar(255) DEFAULT '',
+  `cl_logdatetime` varchar(255) DEFAULT '',
+  `cl_loggubun` varchar(255) DEFAULT '',
+  `cl_logtext` varchar(255) DEFAULT '',
+  `cl_loguser` varchar(255) DEFAULT '',
   `cl_age` varchar(255) DEFAULT '',
   `cl_auto` bigint NOT NULL AUTO_INCREMENT,
   `cl_balhang` varchar(255) DEFAULT '',
@@ -7446,6 +7467,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`doctorlog` (
+  `doctor_logcomputer` varchar(255) DEFAULT '',
+  `doctor_logdatetime` varchar(255) DEFAULT '',
+  `doctor_loggubun` varchar(255) DEFAULT '',
+  `doctor_logtext` varchar(255) DEFAULT '',
+  `doctor_loguser` varchar(255) DEFAULT '',
   `doctor_bubcode` varchar(255) DEFAULT '',
   `doctor_bunji` varchar(255) DEFAULT '',
   `doctor_code` varchar(255) DEFAULT '',
@@ -7489,6 +7515,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`doctorlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamcodelog` (
+  `eec_logcomputer` varchar(255) DEFAULT '',
+  `eec_logdatetime` varchar(255) DEFAULT '',
+  `eec_loggubun` varchar(255) DEFAULT '',
+  `eec_logtext` varchar(255) DEFAULT '',
+  `eec_loguser` varchar(255) DEFAULT '',
   `eec_auto` bigint NOT NULL AUTO_INCREMENT,
   `eec_code` varchar(255) DEFAULT '',
   `eec_colindex` double DEFAULT 0,
@@ -7502,6 +7533,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamcodelog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamlog` (
+  `ee_logcomputer` varchar(255) DEFAULT '',
+  `ee_logdatetime` varchar(255) DEFAULT '',
+  `ee_loggubun` varchar(255) DEFAULT '',
+  `ee_logtext` varchar(255) DEFAULT '',
+  `ee_loguser` varchar(255) DEFAULT '',
   `ee_auto` bigint NOT NULL AUTO_INCREMENT,
   `ee_chart` varchar(255) DEFAULT '',
   `ee_chk` varchar(255) DEFAULT '',
@@ -7527,6 +7563,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamsublog` (
+  `ees_logcomputer` varchar(255) DEFAULT '',
+  `ees_logdatetime` varchar(255) DEFAULT '',
+  `ees_loggubun` varchar(255) DEFAULT '',
+  `ees_logtext` varchar(255) DEFAULT '',
+  `ees_loguser` varchar(255) DEFAULT '',
   `ees_auto` bigint NOT NULL AUTO_INCREMENT,
   `ees_chk` varchar(255) DEFAULT '',
   `ees_code` varchar(255) DEFAULT '',
@@ -7543,6 +7584,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamsublog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyemclog` (
+  `em_logcomputer` varchar(255) DEFAULT '',
+  `em_logdatetime` varchar(255) DEFAULT '',
+  `em_loggubun` varchar(255) DEFAULT '',
+  `em_logtext` varchar(255) DEFAULT '',
+  `em_loguser` varchar(255) DEFAULT '',
   `em_auto` bigint NOT NULL AUTO_INCREMENT,
   `em_bigo` varchar(255) DEFAULT '',
   `em_chart` varchar(255) DEFAULT '',
@@ -7552,6 +7598,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyemclog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
+  `eo_logcomputer` varchar(255) DEFAULT '',
+  `eo_logdatetime` varchar(255) DEFAULT '',
+  `eo_loggubun` varchar(255) DEFAULT '',
+  `eo_logtext` varchar(255) DEFAULT '',
+  `eo_loguser` varchar(255) DEFAULT '',
   `eo_anes` varchar(255) DEFAULT '',
   `eo_asst` varchar(255) DEFAULT '',
   `eo_asst2` varchar(255) DEFAULT '',
@@ -7600,6 +7651,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformlog` (
+  `ff_logcomputer` varchar(255) DEFAULT '',
+  `ff_logdatetime` varchar(255) DEFAULT '',
+  `ff_loggubun` varchar(255) DEFAULT '',
+  `ff_logtext` varchar(255) DEFAULT '',
+  `ff_loguser` varchar(255) DEFAULT '',
   `ff_auto` bigint NOT NULL AUTO_INCREMENT,
   `ff_chart` varchar(100) DEFAULT '',
   `ff_dc` varchar(100) DEFAULT '',
@@ -7669,6 +7725,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformsignlog` (
+  `ff_logcomputer` varchar(255) DEFAULT '',
+  `ff_logdatetime` varchar(255) DEFAULT '',
+  `ff_loggubun` varchar(255) DEFAULT '',
+  `ff_logtext` varchar(255) DEFAULT '',
+  `ff_loguser` varchar(255) DEFAULT '',
   `ff_auto` bigint NOT NULL AUTO_INCREMENT,
   `ff_chart` varchar(100) DEFAULT '',
   `ff_dc` varchar(100) DEFAULT '',
@@ -7738,6 +7799,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformsignlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`foodstafflog` (
+  `fs_logcomputer` varchar(255) DEFAULT '',
+  `fs_logdatetime` varchar(255) DEFAULT '',
+  `fs_loggubun` varchar(255) DEFAULT '',
+  `fs_logtext` varchar(255) DEFAULT '',
+  `fs_loguser` varchar(255) DEFAULT '',
   `fs_etc1` varchar(255) DEFAULT '',
   `fs_etc2` varchar(255) DEFAULT '',
   `fs_etc3` varchar(255) DEFAULT '',
@@ -7762,6 +7828,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`foodstafflog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`glasseslog` (
+  `gl_logcomputer` varchar(255) DEFAULT '',
+  `gl_logdatetime` varchar(255) DEFAULT '',
+  `gl_loggubun` varchar(255) DEFAULT '',
+  `gl_logtext` varchar(255) DEFAULT '',
+  `gl_loguser` varchar(255) DEFAULT '',
   `gl_add` varchar(255) DEFAULT '',
   `gl_auto` bigint NOT NULL AUTO_INCREMENT,
   `gl_axis` varchar(255) DEFAULT '',
@@ -7779,6 +7850,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`glasseslog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`hmdlog` (
+  `md_logcomputer` varchar(255) DEFAULT '',
+  `md_logdatetime` varchar(255) DEFAULT '',
+  `md_loggubun` varchar(255) DEFAULT '',
+  `md_logtext` varchar(255) DEFAULT '',
+  `md_loguser` varchar(255) DEFAULT '',
   `md_auto` bigint NOT NULL AUTO_INCREMENT,
   `md_bscode` varchar(255) DEFAULT '',
   `md_cert1` varchar(255) DEFAULT '',
@@ -7850,6 +7926,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`hmdlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`incompletelog` (
+  `ic_logcomputer` varchar(255) DEFAULT '',
+  `ic_logdatetime` varchar(255) DEFAULT '',
+  `ic_loggubun` varchar(255) DEFAULT '',
+  `ic_logtext` varchar(255) DEFAULT '',
+  `ic_loguser` varchar(255) DEFAULT '',
   `ic_auto` bigint NOT NULL AUTO_INCREMENT,
   `ic_chart` varchar(255) DEFAULT '',
   `ic_chk` varchar(255) DEFAULT '',
@@ -7865,6 +7946,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`incompletelog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`mdlog` (
+  `md_logcomputer` varchar(255) DEFAULT '',
+  `md_logdatetime` varchar(255) DEFAULT '',
+  `md_loggubun` varchar(255) DEFAULT '',
+  `md_logtext` varchar(255) DEFAULT '',
+  `md_loguser` varchar(255) DEFAULT '',
   `md_auto` bigint NOT NULL AUTO_INCREMENT,
   `md_bscode` varchar(255) DEFAULT '',
   `md_cert1` varchar(255) DEFAULT '',
@@ -7982,6 +8068,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`memberlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`operationsublog` (
+  `os_logcomputer` varchar(255) DEFAULT '',
+  `os_logdatetime` varchar(255) DEFAULT '',
+  `os_loggubun` varchar(255) DEFAULT '',
+  `os_logtext` varchar(255) DEFAULT '',
+  `os_loguser` varchar(255) DEFAULT '',
   `os_anesthetist` varchar(255) DEFAULT '',
   `os_asst1` varchar(255) DEFAULT '',
   `os_asst2` varchar(255) DEFAULT '',
@@ -7999,6 +8090,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`operationsublog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`printstatuslog` (
+  `ps_logcomputer` varchar(255) DEFAULT '',
+  `ps_logdatetime` varchar(255) DEFAULT '',
+  `ps_loggubun` varchar(255) DEFAULT '',
+  `ps_logtext` varchar(255) DEFAULT '',
+  `ps_loguser` varchar(255) DEFAULT '',
   `ps_bucode` varchar(255) DEFAULT '',
   `ps_chk` varchar(255) DEFAULT '',
   `ps_indate` varchar(255) DEFAULT '',
@@ -8010,6 +8106,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`printstatuslog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`programlog` (
+  `pl_logcomputer` varchar(255) DEFAULT '',
+  `pl_logdatetime` varchar(255) DEFAULT '',
+  `pl_loggubun` varchar(255) DEFAULT '',
+  `pl_logtext` varchar(255) DEFAULT '',
+  `pl_loguser` varchar(255) DEFAULT '',
   `pl_auto` bigint NOT NULL AUTO_INCREMENT,
   `pl_bigo` varchar(255) DEFAULT '',
   `pl_chart` varchar(255) DEFAULT '',
@@ -8033,6 +8134,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`programlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`tblog` (
+  `tb_logcomputer` varchar(255) DEFAULT '',
+  `tb_logdatetime` varchar(255) DEFAULT '',
+  `tb_loggubun` varchar(255) DEFAULT '',
+  `tb_logtext` varchar(255) DEFAULT '',
+  `tb_loguser` varchar(255) DEFAULT '',
   `tb_auto` bigint NOT NULL AUTO_INCREMENT,
   `tb_chk` varchar(255) DEFAULT '',
   `tb_gubun` varchar(255) DEFAULT '',
@@ -8041,7 +8147,33 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`tblog` (
   PRIMARY KEY (`tb_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+CREATE TABLE IF NOT EXISTS `cs2002log`.`tclog` (
+  `tc_logcomputer` varchar(255) DEFAULT '',
+  `tc_logdatetime` varchar(255) DEFAULT '',
+  `tc_loggubun` varchar(255) DEFAULT '',
+  `tc_logtext` varchar(255) DEFAULT '',
+  `tc_loguser` varchar(255) DEFAULT '',
+  `tc_ap` varchar(255) DEFAULT '',
+  `tc_bfr` varchar(255) DEFAULT '',
+  `tc_bt` varchar(255) DEFAULT '',
+  `tc_chart` varchar(255) DEFAULT '',
+  `tc_dbp` varchar(255) DEFAULT '',
+  `tc_dfr` varchar(255) DEFAULT '',
+  `tc_hr` varchar(255) DEFAULT '',
+  `tc_sbp` varchar(255) DEFAULT '',
+  `tc_time` varchar(255) DEFAULT '',
+  `tc_ufr` varchar(255) DEFAULT '',
+  `tc_username` varchar(255) DEFAULT '',
+  `tc_vp` varchar(255) DEFAULT '',
+  `tc_ymd` varchar(255) DEFAULT ''
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 CREATE TABLE IF NOT EXISTS `cs2002log`.`toorecordlog` (
+  `tr_logcomputer` varchar(255) DEFAULT '',
+  `tr_logdatetime` varchar(255) DEFAULT '',
+  `tr_loggubun` varchar(255) DEFAULT '',
+  `tr_logtext` varchar(255) DEFAULT '',
+  `tr_loguser` varchar(255) DEFAULT '',
   `tr_amount` double DEFAULT 0,
   `tr_anticoagulant` varchar(255) DEFAULT '',
   `tr_anticoagulant_stop_time` varchar(255) DEFAULT '',
@@ -8076,6 +8208,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`toorecordlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_baselog` (
+  `tb_logcomputer` varchar(255) DEFAULT '',
+  `tb_logdatetime` varchar(255) DEFAULT '',
+  `tb_loggubun` varchar(255) DEFAULT '',
+  `tb_logtext` varchar(255) DEFAULT '',
+  `tb_loguser` varchar(255) DEFAULT '',
   `tb_auto` bigint NOT NULL AUTO_INCREMENT,
   `tb_dc` varchar(255) DEFAULT '',
   `tb_name` varchar(255) DEFAULT '',
@@ -8084,6 +8221,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_baselog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_headlog` (
+  `th_logcomputer` varchar(255) DEFAULT '',
+  `th_logdatetime` varchar(255) DEFAULT '',
+  `th_loggubun` varchar(255) DEFAULT '',
+  `th_logtext` varchar(255) DEFAULT '',
+  `th_loguser` varchar(255) DEFAULT '',
   `th_auto` bigint NOT NULL AUTO_INCREMENT,
   `th_chart` varchar(255) DEFAULT '',
   `th_time` varchar(255) DEFAULT '',
@@ -8093,6 +8235,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_headlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_valuelog` (
+  `tv_logcomputer` varchar(255) DEFAULT '',
+  `tv_logdatetime` varchar(255) DEFAULT '',
+  `tv_loggubun` varchar(255) DEFAULT '',
+  `tv_logtext` varchar(255) DEFAULT '',
+  `tv_loguser` varchar(255) DEFAULT '',
   `tv_auto` bigint NOT NULL AUTO_INCREMENT,
   `tv_tbauto` bigint DEFAULT 0,
   `tv_thauto` bigint DEFAULT 0,
@@ -8101,6 +8248,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_valuelog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`vslog` (
+  `vs_logcomputer` varchar(255) DEFAULT '',
+  `vs_logdatetime` varchar(255) DEFAULT '',
+  `vs_loggubun` varchar(255) DEFAULT '',
+  `vs_logtext` varchar(255) DEFAULT '',
+  `vs_loguser` varchar(255) DEFAULT '',
   `vs_aspiration` varchar(255) DEFAULT '',
   `vs_auto` bigint NOT NULL AUTO_INCREMENT,
   `vs_blood` varchar(255) DEFAULT '',
@@ -8161,6 +8313,11 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`vslog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`yklog` (
+  `yk_logcomputer` varchar(255) DEFAULT '',
+  `yk_logdatetime` varchar(255) DEFAULT '',
+  `yk_loggubun` varchar(255) DEFAULT '',
+  `yk_logtext` varchar(255) DEFAULT '',
+  `yk_loguser` varchar(255) DEFAULT '',
   `yk_auto` bigint NOT NULL AUTO_INCREMENT,
   `yk_cancelcert` varchar(255) DEFAULT '',
   `yk_canceldate` varchar(255) DEFAULT '',
@@ -9142,6 +9299,11 @@ CREATE TABLE IF NOT EXISTS `emrlog`.`emrflog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emrlog`.`tablet_imagelog` (
+  `ti_logcomputer` varchar(255) DEFAULT '',
+  `ti_logdatetime` varchar(255) DEFAULT '',
+  `ti_loggubun` varchar(255) DEFAULT '',
+  `ti_logtext` varchar(255) DEFAULT '',
+  `ti_loguser` varchar(255) DEFAULT '',
   `ti_auto` bigint NOT NULL AUTO_INCREMENT,
   `ti_image` longblob,
   `ti_tpauto` bigint DEFAULT 0,
@@ -9149,6 +9311,11 @@ CREATE TABLE IF NOT EXISTS `emrlog`.`tablet_imagelog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emrlog`.`tablet_patientlog` (
+  `tp_logcomputer` varchar(255) DEFAULT '',
+  `tp_logdatetime` varchar(255) DEFAULT '',
+  `tp_loggubun` varchar(255) DEFAULT '',
+  `tp_logtext` varchar(255) DEFAULT '',
+  `tp_loguser` varchar(255) DEFAULT '',
   `tp_auto` bigint NOT NULL AUTO_INCREMENT,
   `tp_chart` varchar(255) DEFAULT '',
   `tp_inuser` varchar(255) DEFAULT '',
@@ -9216,3 +9383,19 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`gd09` LIKE `cs2002`.`gd`;
 CREATE TABLE IF NOT EXISTS `cs2002`.`gd20` LIKE `cs2002`.`gd`;
 CREATE TABLE IF NOT EXISTS `cs2002`.`gd22` LIKE `cs2002`.`gd`;
 CREATE TABLE IF NOT EXISTS `cs2002`.`gd23` LIKE `cs2002`.`gd`;
+
+-- Change logs of the herbal tables (CsLog.Save copies the rows with {prefix}_loggubun/_loguser/_logcomputer/_logtext; a row may be logged more than once, so the source key is not a key here).
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbscalclog` LIKE `cs2002`.`herbscalc`;
+ALTER TABLE `cs2002log`.`herbscalclog` ADD COLUMN IF NOT EXISTS `hc_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logtext` text;
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbscdlog` LIKE `cs2002`.`herbscd`;
+ALTER TABLE `cs2002log`.`herbscdlog` ADD COLUMN IF NOT EXISTS `hc_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logtext` text;
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbscdllog` LIKE `cs2002`.`herbscdl`;
+ALTER TABLE `cs2002log`.`herbscdllog` MODIFY `hcl_auto` bigint NOT NULL DEFAULT 0, DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `hcl_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hcl_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hcl_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hcl_logtext` text;
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsroomlog` LIKE `cs2002`.`herbsroom`;
+ALTER TABLE `cs2002log`.`herbsroomlog` ADD COLUMN IF NOT EXISTS `hr_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_logtext` text;
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsrxlog` LIKE `cs2002`.`herbsrx`;
+ALTER TABLE `cs2002log`.`herbsrxlog` MODIFY `rx_auto` bigint NOT NULL DEFAULT 0, DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `rx_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rx_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rx_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rx_logtext` text;
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsrxllog` LIKE `cs2002`.`herbsrxl`;
+ALTER TABLE `cs2002log`.`herbsrxllog` MODIFY `rxl_auto` bigint NOT NULL DEFAULT 0, DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `rxl_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rxl_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rxl_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rxl_logtext` text;
+CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsinlog` LIKE `cs2002`.`herbsin`;
+ALTER TABLE `cs2002log`.`herbsinlog` MODIFY `hi_auto` bigint NOT NULL DEFAULT 0, DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `hi_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hi_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hi_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hi_logtext` text;

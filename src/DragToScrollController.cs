@@ -70,6 +70,7 @@ namespace lanviNix
             {
                 RemoveHandlerToControl(control);
             }
+            dragToControlList.Clear();
         }
 
         private void AddHandlerToControl(Control control)

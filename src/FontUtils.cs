@@ -6,9 +6,13 @@ namespace lanviNix
 {
     public class FontUtils
     {
+        // The collections stay alive: a family from a disposed collection can no longer be drawn.
+        private static readonly System.Collections.Generic.List<PrivateFontCollection> collections = new System.Collections.Generic.List<PrivateFontCollection>();
+
         public static FontFamily GetFamily(CFontFamily cFontFamily)
         {
-            using (PrivateFontCollection privateFontCollection = new PrivateFontCollection())
+            PrivateFontCollection privateFontCollection = new PrivateFontCollection();
+            lock (collections) collections.Add(privateFontCollection);
             {
                 // Reads the .ttf named by cFontFamily's string form from the font folder beside
                 // the executable.

@@ -136,8 +136,7 @@ namespace lanviNix
 					// 전체행  표시
 					activeSheet.Rows[0, activeSheet.RowCount - 1].Visible = true;
 
-					// Rows that don't match are hidden, while i is reset to 0 afterwards so the
-					// selection lands on row 0, which may be hidden.
+					// Rows that don't match are hidden; the selection lands on the first row shown.
 					for (i = 0; i <= activeSheet.RowCount - 1; i++)
 					{
 						string find_Value = (activeSheet.Cells[i, Column].Value + "").ToString();
@@ -150,6 +149,7 @@ namespace lanviNix
 					}
 				}
 				i = 0;
+				while (i < activeSheet.RowCount - 1 && !activeSheet.Rows[i].Visible) i++;
 			}
 			else
 			{

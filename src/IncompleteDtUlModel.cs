@@ -88,14 +88,13 @@ AND dul_mrfcode = '{2}' ", Escape(Chart), Escape(Ymd), Escape(Mrfcode));
 
         /// <summary>
         /// When Auto is 0, the existing key is looked up first so an upsert reuses that row instead
-        /// of adding a duplicate; a nonzero Auto is sent as 0 and relies on the other unique
-        /// columns to hit the duplicate-key path.
+        /// of adding a duplicate; a nonzero Auto is sent as it is and updates that row.
         /// </summary>
         public void Save()
         {
-            var temp = Auto == 0 ? GetAuto() : 0;
+            var temp = Auto == 0 ? GetAuto() : Auto;
             var qry = string.Format(@"
-INSERT IncompleteDtul SET 
+INSERT incompletedtul SET 
   dul_auto = {0}
 , dul_chart = '{1}'
 , dul_ymd = '{2}'

@@ -66,24 +66,23 @@ ORDER BY vs_time ASC, vs_auto ASC ";
 
                     if (bpFlg)
                     {
-                        // All columns of one row share the same slot index because each array
-                        // advances in step, and a blank value still fills its slot. High pressure
-                        // reads Hulap2 and low reads Hulap1.
-                        VsTimeAdd(vt.BpHigh, row.Hulap2, 3);
-                        VsTimeAdd(vt.BpLow, row.Hulap1, 3);
-                        VsTimeAdd(vt.Temperature, row.Cheon, 3);
-                        VsTimeAdd(vt.Pulse, row.Maekbak, 3);
-                        VsTimeAdd(vt.Respire, row.Hohup, 3);
-                        VsTimeAdd(vt.VsTime, row.Time, 3);
+                        // All columns of one row share the slot of the row's count, so a blank
+                        // value keeps its slot. High pressure reads Hulap2 and low reads Hulap1.
+                        VsTimeAdd(vt.BpHigh, row.Hulap2, bpCnt - 1);
+                        VsTimeAdd(vt.BpLow, row.Hulap1, bpCnt - 1);
+                        VsTimeAdd(vt.Temperature, row.Cheon, bpCnt - 1);
+                        VsTimeAdd(vt.Pulse, row.Maekbak, bpCnt - 1);
+                        VsTimeAdd(vt.Respire, row.Hohup, bpCnt - 1);
+                        VsTimeAdd(vt.VsTime, row.Time, bpCnt - 1);
                         // Only three signature slots exist, so the fourth kept reading has no
                         // signer stored.
-                        VsTimeAdd(vt.NurseSign, row.Username, 2);
+                        VsTimeAdd(vt.NurseSign, row.Username, bpCnt - 1);
                     }
 
                     if (bstFlg)
                     {
-                        VsTimeAdd(vt.Glucose, row.Glucose, 3);
-                        VsTimeAdd(vt.BstTime, row.Time, 3);
+                        VsTimeAdd(vt.Glucose, row.Glucose, bstCnt - 1);
+                        VsTimeAdd(vt.BstTime, row.Time, bstCnt - 1);
                     }
                 }
             }
@@ -98,7 +97,7 @@ WHERE ntpr_chart = @Chart
 AND ntpr_ymd = @Ymd ";
             // A result of 0 means no chart row yet exists for this patient and day, which picks
             // insert over update below.
-            int ntprAuto = modCommon.DpQueryFirst<int>(modCommon.myCon, cnSql, args, "cs2002");
+            int ntprAuto = modCommon.DpQuery<int>(modCommon.myCon, cnSql, args, "cs2002").FirstOrDefault();
 
             // The admission-day term counts the admission day as day 1: admitted today gives 1,
             // and two days after admission gives 3.
@@ -339,21 +338,14 @@ WHERE ntpr_auto = @Auto ";
         }
 
         /// <summary>
-        /// Puts the value in the first empty slot from 0 to Inxs inclusive, so Inxs must be the
-        /// array length minus one (3 for four slots, 2 for three). When every slot is full, the
-        /// value is dropped.
+        /// Puts the value in slot Inxs; a slot past the end of the array (the fourth signature)
+        /// is dropped, and a null value leaves the slot "".
         /// </summary>
         private static void VsTimeAdd(string[] vsTimes, string vsValue, long Inxs)
         {
-            for (int xs = 0; xs <= Inxs; xs++)
+            if (Inxs < vsTimes.Length)
             {
-                // A slot holding "" or null counts as free, which is why the record starts with
-                // every slot set to "".
-                if (string.IsNullOrEmpty(vsTimes[xs]))
-                {
-                    vsTimes[xs] = vsValue;
-                    break;
-                }
+                vsTimes[Inxs] = vsValue ?? "";
             }
         }
 

@@ -135,6 +135,8 @@ namespace lanviNix {
             
             _color = Color.Black;
             _font = new Font("굴림", 9f);
+            // Copied before SetSizeModeToNormal clears (and disposes) the picture's image.
+            Bitmap argBmp = drawPictureBox.Image != null ? new Bitmap(drawPictureBox.Image) : null;
             pic = drawPictureBox;
             SetSizeModeToNormal();
             _pen = new Pen(Color.Black, 3f) {
@@ -142,8 +144,7 @@ namespace lanviNix {
             };
             // An image already in the box is copied into a fresh history, so the controller owns
             // every step it later disposes.
-            if (pic.Image != null) {
-                Bitmap argBmp = new Bitmap(pic.Image);
+            if (argBmp != null) {
                 SetClear();
                 SetImage(argBmp);
             }

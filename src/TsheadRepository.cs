@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Collections.Generic;
 using cspModels.Cs2002;
 using Microsoft.VisualBasic.CompilerServices;
@@ -21,7 +22,7 @@ SELECT 1 FROM ts_head
 WHERE th_chart = @chart 
  AND th_ymd = @ymd
  AND th_time = @time " ;
-            return modCommon.DpQueryFirst<bool>(modCommon.myCon, sql, new { chart, ymd, time } , "cs2002") ;
+            return modCommon.DpQuery<bool>(modCommon.myCon, sql, new { chart, ymd, time } , "cs2002").FirstOrDefault() ;
         }
 
         public static Tshead FindByChart(string chart, string ymd, string time)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using MySql.Data.MySqlClient;
 using System.Data;
 using System.Data.Odbc;
@@ -719,7 +720,7 @@ namespace lanviNix
               WHERE table_schema = '{MySqlHelper.EscapeString(DBName ?? "")}' 
               AND table_name = '{MySqlHelper.EscapeString(TbName ?? "")}' ";
 
-                Res = DpQueryFirst<bool>(myCon, argsql, null, "mysql");
+                Res = DpQuery<bool>(myCon, argsql, null, "mysql").FirstOrDefault();
             }
 
             if (Res == false)
@@ -749,7 +750,7 @@ namespace lanviNix
                 WHERE table_schema = '{MySqlHelper.EscapeString(DBName ?? "")}' 
                 AND table_name = '{MySqlHelper.EscapeString(TblName ?? "")}' ";
 
-            return DpQueryFirst<bool>(myCon, argsql, null, "mysql");
+            return DpQuery<bool>(myCon, argsql, null, "mysql").FirstOrDefault();
         }
         /// <summary>
         /// Returns the table's column names joined by ", ", for example "a, b". An empty table
