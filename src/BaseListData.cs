@@ -758,8 +758,8 @@ WHERE 1 = 1 ", fromQuery);
 
             public static string PW
             {
-                // The password is written to `bl_etc2` through `Replace2` and read back through
-                // `GetEncData`. The getter and setter must keep using this same pair.
+                // The password is stored encrypted in `bl_encdata` and read back through
+                // `GetEncData`.
                 get { return clsBaseList.GetEncData(IO_GUBUN, "PW"); }
                 set
                 {
@@ -769,7 +769,7 @@ WHERE 1 = 1 ", fromQuery);
                     }
                     else
                     {
-                        clsBaseList.Replace2(IO_GUBUN, "PW", "", "", value);
+                        clsBaseList.Replace2(IO_GUBUN, "PW", "", "", "", "", "", "", value);
                     }
                 }
             }
@@ -799,10 +799,10 @@ WHERE 1 = 1 ", fromQuery);
             }
             public static string 포털비밀번호
             {
-                // Uses the same `bl_etc2` / `GetEncData` pairing as `SocketDaemon.PW`. The ID next
-                // to it is stored as plain text through `Replace2`.
+                // Stored encrypted like `SocketDaemon.PW`. The ID next to it is stored as plain
+                // text through `Replace2`.
                 get { return clsBaseList.GetEncData(GUBUN, "포털비밀번호"); }
-                set { clsBaseList.Replace2(GUBUN, "포털비밀번호", "", "", value); }
+                set { clsBaseList.Replace2(GUBUN, "포털비밀번호", "", "", "", "", "", "", value); }
             }
         }
 

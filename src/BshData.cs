@@ -138,9 +138,8 @@ GROUP BY bsh_chart, bsh_ibymd, bsh_ymd ";
 			{
 				// 메모리에 이미 Model 객체를 생성하여 담고 있는지 체크
 				{
-					// The cache key ignores Ibymd, so after one call for a chart and date, later
-					// calls with another Ibymd return that same cached model.
-					string key = $@"{chart}/{ymd}";
+					// The cache key includes Ibymd ('#' keeps it apart from GetList's keys).
+					string key = $@"{chart}/{ymd}#{Ibymd}";
 					if (dataDict.ContainsKey(key))
 					{
 						return dataDict[key] == null ? new BshModel() : (BshModel)dataDict[key];
@@ -163,7 +162,7 @@ GROUP BY bsh_chart, bsh_ibymd, bsh_ymd ";
 					{
 						// Only found rows are cached; a miss returns a default model and is
 						// searched again next time.
-						dataDict.Add($"{chart}/{ymd}", model);
+						dataDict.Add($"{chart}/{ymd}#{Ibymd}", model);
 					}
 				}
 				return model;

@@ -155,6 +155,7 @@ namespace lanviNix
         {
             string tmpChar = "\\par" + Environment.NewLine;
             int cnt = Strings.InStrRev(rtf, tmpChar);
+            if (cnt == 0) return rtf;
             string left = Strings.Left(rtf, cnt - 1);
             string right = Strings.Mid(rtf, cnt)?.Replace(tmpChar, "");
             return left + right;
@@ -169,6 +170,7 @@ namespace lanviNix
         {
             string tmpChar = @"\par ";
             int cnt = Strings.InStrRev(rtf, tmpChar);
+            if (cnt == 0) return rtf;
             string left = Strings.Left(rtf, cnt - 1);
             string right = Strings.Mid(rtf, cnt)?.Replace(tmpChar, "");
             return left + right;

@@ -128,7 +128,7 @@ namespace lanviNix
                             if (string.IsNullOrWhiteSpace(bsCode)) return "";
 
                             string ward = Strings.Left(bsCode, 3).Val().ToString();
-                            string room = Strings.Mid(bsCode, 4, 4).Val().ToString();
+                            double room = Strings.Mid(bsCode, 4, 4).Val();
                             switch (key)
                             {
                                 case "1":

@@ -399,7 +399,7 @@ WHERE 1=1 ";
 					if (codeArray != null)
 					{
 						sql += $@"
-AND op_chart IN ('{string.Join("','", codeArray.Select(code => MySqlHelper.EscapeString(Conversions.ToString(code) ?? "")))}') ";
+AND jd_chart IN ('{string.Join("','", codeArray.Select(code => MySqlHelper.EscapeString(Conversions.ToString(code) ?? "")))}') ";
 					}
 					sql += whereQuery;
 

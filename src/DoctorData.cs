@@ -355,9 +355,9 @@ AND doctor_kwamok = '03'";
                 // Clearing first means that if the load throws, the list stays null and the next
                 // access retries.
                 Clear();
-                // Code, start date, name and myung are always loaded. Extra columns from fromQuery
-                // are appended after a comma.
-                DocList = DoctorData.GetList("doctor_code, doctor_ymd, doctor_name, doctor_myung" + (string.IsNullOrEmpty(fromQuery?.Trim()) ? "" : ", " + fromQuery));
+                // Code, start and end dates, name and myung are always loaded. Extra columns from
+                // fromQuery are appended after a comma.
+                DocList = DoctorData.GetList("doctor_code, doctor_ymd, doctor_jungji, doctor_name, doctor_myung" + (string.IsNullOrEmpty(fromQuery?.Trim()) ? "" : ", " + fromQuery));
             }
 
             /// <summary>

@@ -74,8 +74,8 @@ VALUES
 ( 
   
 '{MySqlHelper.EscapeString(dr.Code + "")}', '{MySqlHelper.EscapeString(dr.Ymd + "")}', '{MySqlHelper.EscapeString(dr.Ycode + "")}', '{MySqlHelper.EscapeString(dr.Skcode + "")}', '{MySqlHelper.EscapeString(dr.Myung + "")}', '{MySqlHelper.EscapeString(dr.Ibsu + "")}', {dr.Sjumsu}, {dr.Jjumsu}, {dr.Pcent}, 
- {dr.Avg}, {dr.Down}, {dr.Up}, {dr.Mjumdanga}, {dr.Ljumdanga}, {dr.Bokumak}, {dr.Boninkumak}, '{MySqlHelper.EscapeString(dr.Username + "")}', {dr.Yul}, 
- {dr.Ojumsu}, {dr.Opcent}, {dr.Oavg}, {dr.Odown}, {dr.Oup}, {dr.Omjumdanga}, {dr.Oljumdanga}, 
+ {dr.Avg}, {dr.Down}, {dr.Up}, {dr.Jumdanga}, {dr.Ljumdanga}, {dr.Bokumak}, {dr.Boninkumak}, '{MySqlHelper.EscapeString(dr.Username + "")}', {dr.Yul}, 
+ {dr.Ojumsu}, {dr.Opcent}, {dr.Oavg}, {dr.Odown}, {dr.Oup}, {dr.Ojumdanga}, {dr.Oljumdanga}, 
  {dr.Obokumak}, {dr.Oboninkumak}, {dr.Oyul} 
  ) ";
             modCommon.My_EXECUTE(modCommon.myCon, sql, modCommon.WSREC.DBDir);

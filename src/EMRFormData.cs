@@ -1754,9 +1754,9 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
         // 서식별 저장 테이블 확인
         string srcTable = "emrform";
         string dbKind = "emr";
-        string tableName = $"EMRF{ecfKey.mrfCode}";
+        string tableName = $"emrf{ecfKey.mrfCode}";
         bool autoCreate = true;
-        // Makes sure the per-form table EMRF<code> exists, creating it from emrform if it is
+        // Makes sure the per-form table emrf<code> exists, creating it from emrform if it is
         // missing, before any rows are written to it.
         modCommon.TableExist(ref modCommon.myCon, ref srcTable, ref dbKind, ref tableName, ref autoCreate);
 

@@ -14,10 +14,9 @@ namespace lanviNix {
         private readonly object shortcut;
 
         public ShortcutController(string fileName) {
-            // Resolves WScript.Shell by ProgID at run time; the type is null if Windows Script
-            // Host is not registered.
-            Type typeFromProgID = Type.GetTypeFromProgID("WScript.Shell");
-            shell = RuntimeHelpers.GetObjectValue ( Activator.CreateInstance ( typeFromProgID ) );
+            // Resolves WScript.Shell by ProgID at run time (CreateObject: Mono's GetTypeFromProgID
+            // throws); it fails if Windows Script Host is not registered.
+            shell = RuntimeHelpers.GetObjectValue ( Microsoft.VisualBasic.Interaction.CreateObject ( "WScript.Shell" ) );
 
             object[] Arguments = new object[1] {
                 fileName

@@ -66,8 +66,10 @@ namespace lanviNix
                     case "U": // UPDATE
                         if (editor.CreateAndUpdate(dto.Name, newVersion, currVersion)) ViewVersionRepository.Save(newVersion);
                         break;
-                    // "D" drops the view on every call, whatever the stored version.
+                    // "D" drops the view on every call, whatever the stored version, and first
+                    // removes its version row so that a later "A" makes the view again.
                     case "D": // DELETE
+                        ViewVersionRepository.Delete(newVersion);
                         editor.Drop(dto.Name);
                         break;
                 }

@@ -15,7 +15,7 @@ namespace lanviNix
         /// <summary>
         /// Returns the first row of GetList, or null when nothing matches.
         /// </summary>
-        public static AddOrderModel GetModel(string fromQuery = "*", string whereQuery = null)
+        public static loginAcclogModel GetModel(string fromQuery = "*", string whereQuery = null)
         {
             var list = GetList(fromQuery, whereQuery);
             if (list.Count > 0)
@@ -29,9 +29,9 @@ namespace lanviNix
         /// fromQuery and whereQuery are pasted into the SQL text as given, and whereQuery must
         /// begin with AND or OR because it follows WHERE 1 = 1.
         /// </summary>
-        public static List<AddOrderModel> GetList(string fromQuery = "*", string whereQuery = null)
+        public static List<loginAcclogModel> GetList(string fromQuery = "*", string whereQuery = null)
         {
-            var list = new List<AddOrderModel>();
+            var list = new List<loginAcclogModel>();
             string query = $@"
     SELECT {fromQuery} FROM loginacclog
 WHERE 1 = 1 ";
@@ -45,7 +45,7 @@ WHERE 1 = 1 ";
             {
                 foreach (DataRow item in dt.Rows)
                 {
-                    list.Add(new AddOrderModel(item));
+                    list.Add(new loginAcclogModel(item));
                 }
             }
             dt.Dispose();

@@ -368,9 +368,9 @@ namespace lanviNix
                 frontString = Strings.Left(Jumin, 2);
                 monthStr = Strings.Mid(Jumin, 3, 2);
                 dayStr = Strings.Mid(Jumin, 5, 2);
-                // Only month > 12 is rejected here. Month 00 reaches DaysInMonth below, which
-                // throws for month 0.
-                if (Conversion.Val(monthStr) > 12)
+                // Months outside 01 to 12 are rejected before DaysInMonth below, which throws for
+                // them.
+                if (Conversion.Val(monthStr) > 12 || Conversion.Val(monthStr) < 1)
                 {
                     rtn = false;
                     goto exitHandler;

@@ -488,8 +488,8 @@ namespace lanviNix
 
             conn.ChangeDatabase(dbName);
 
-            // Dapper's QueryFirst throws when no row comes back; extra rows are ignored.
-            return SlowQueryService.UploadSlowQuery(sql, () => DbEx.QueryFirst<T>(conn, sql, param));
+            // No row gives default(T), which the callers test for; extra rows are ignored.
+            return SlowQueryService.UploadSlowQuery(sql, () => DbEx.QueryFirstOrDefault<T>(conn, sql, param));
         }
 
         /// <summary>
@@ -501,8 +501,8 @@ namespace lanviNix
 
             conn.ChangeDatabase(dbName);
 
-            // Dapper's QuerySingle throws on zero rows and on more than one row.
-            return SlowQueryService.UploadSlowQuery(sql, () => DbEx.QuerySingle<T>(conn, sql, param));
+            // Zero rows give default(T); Dapper still throws on more than one row.
+            return SlowQueryService.UploadSlowQuery(sql, () => DbEx.QuerySingleOrDefault<T>(conn, sql, param));
         }
 
         /// <summary>
@@ -672,10 +672,10 @@ namespace lanviNix
             {
                 //MariaDB Server 설정.
 
-                Connstring = "SERVER=203.0.113.10;";
-                Connstring += "PORT=3108;";
-                Connstring += "UID=appuser;";
-                Connstring += "PWD=YOUR_DB_PASSWORD;";
+                Connstring = "SERVER=" + My.MySettings.Default.CLICKSERVER_IP + ";";
+                Connstring += "PORT=" + My.MySettings.Default.CLICKSERVER_PORT + ";";
+                Connstring += "UID=" + My.MySettings.Default.CLICKSERVER_UID + ";";
+                Connstring += "PWD=" + My.MySettings.Default.ENC_PWD + ";";
                 Connstring += "DATABASE=certification;";
                 Connstring += "ALLOW USER VARIABLES=TRUE;";
 

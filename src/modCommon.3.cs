@@ -441,7 +441,8 @@ namespace lanviNix
         {
             try
             {
-                MyProject.Computer.Network.DownloadFile(address, destinationFileName, "", "", true, 100000, true);
+                // No progress dialog (showUI false): Mono's one fails before the download starts.
+                MyProject.Computer.Network.DownloadFile(address, destinationFileName, "", "", false, 100000, true);
                 return true;
             }
             catch (Exception ex)

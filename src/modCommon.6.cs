@@ -459,7 +459,7 @@ namespace lanviNix
 
         /// <summary>
         /// Looks up the wj row for Chart and returns its trimmed wj_post. Bunji is overwritten from
-        /// wj_juso. When no row matches, both results are "". Chart is escaped and left unchanged,
+        /// wj_bunji. When no row matches, both results are "". Chart is escaped and left unchanged,
         /// and a null Chart is treated as "".
         /// </summary>
         public static string injukPostSeek(MySqlConnection tCon, ref string Chart, ref string Bunji)
@@ -480,7 +480,7 @@ namespace lanviNix
             {
                 // Appending "" turns a DBNull column into an empty string before it is trimmed.
                 injukPostSeekRet = Strings.Trim(rs.Rows[0]["wj_post"] + "");
-                Bunji = Strings.Trim(rs.Rows[0]["wj_juso"] + "");
+                Bunji = Strings.Trim(rs.Rows[0]["wj_bunji"] + "");
             }
 
             rs = null;
@@ -680,9 +680,10 @@ namespace lanviNix
             string str2 = encoding.GetString(buffer, 0, Count);
 
             // When the decoded character count differs from Count, the text is decoded again with
-            // one more byte. In that case the result can be one byte longer than Count. checked
-            // makes a Count of int.MaxValue throw OverflowException instead of wrapping.
-            if (Count != str2.Length)
+            // one more byte, unless Count already reaches the end of the text. In that case the
+            // result can be one byte longer than Count. checked makes a Count of int.MaxValue throw
+            // OverflowException instead of wrapping.
+            if (Count != str2.Length && Count < buffer.Length)
                 str2 = encoding.GetString(buffer, 0, checked(Count + 1));
 
             return str2;

@@ -1,0 +1,121 @@
+using System.Linq;
+using lanviNix;
+using Xunit;
+
+namespace lanviNix.Tests
+{
+    /// <summary>Areas 6 to 9 (and the look-ups named in issue 11): text, patients, doctors, code masters.</summary>
+    [Collection("Program")]
+    public class Area06to09LookupTests
+    {
+        private static void Exec(string sql) => modCommon.My_EXECUTE(modCommon.myCon, sql, "cs2002");
+
+        [Fact]
+        public void TextHelpersCutByBytesAndDropTheLastRtfBreak()
+        {
+            Assert.Equal("가나", modCommon.GetWordByByte("가나", 4));
+            Assert.Equal("가나", modCommon.GetWordByByte("가나다", 3));   // a cut inside a Hangul character takes it whole
+            Assert.Equal("ab", modCommon.GetWordByByte("abc", 2));
+            Assert.Equal(@"{\rtf1 a\par b}", CsString.GetRTF_RemoveLastVbCrLf("{\\rtf1 a\\par b\\par" + System.Environment.NewLine + "}"));
+            Assert.Equal(@"{\rtf1 a}", CsString.GetRTF_RemoveLastVbCrLf(@"{\rtf1 a}"));
+            Assert.Equal(@"{\rtf1 a}", CsString.GetRTFwithColor_RemoveLastVbCrLf(@"{\rtf1 a}"));
+        }
+
+        [Fact]
+        public void ResidentNumbersAreCheckedAndGiveAgeAndSex()
+        {
+            Assert.True(modCommon.isJuminValidate("850720-1234564"));
+            Assert.False(modCommon.isJuminValidate("8507201234565"));   // check digit
+            Assert.False(modCommon.isJuminValidate("8502291234560"));   // 29 February 1985
+            Assert.False(modCommon.isJuminValidate("8500201234566"));   // month 00
+            Assert.False(modCommon.isJuminValidate("85072012345"));
+            Assert.Equal("038 08", modCommon.NaiGaesan("20240315", "8507201234564"));
+            Assert.Equal("M", modCommon.sexSeek("8507201234564"));
+            Assert.Equal(38, modCommon.AgeCalculate2("20240315", "19850720"));
+        }
+
+        [Fact]
+        public void PatientAddressLookupGivesPostcodeAndBunji()
+        {
+            Exec("DELETE FROM wj WHERE wj_chart IN ('11000001')");
+            Exec("INSERT INTO wj (wj_chart, wj_suname, wj_post, wj_juso, wj_bunji, wj_etc13) VALUES ('11000001', '환자', ' 12345 ', '서울시 중구', '101동 1호', 'A, ,B ')");
+            string chart = "11000001", bunji = "x";
+            Assert.Equal("12345", modCommon.injukPostSeek(modCommon.myCon, ref chart, ref bunji));
+            Assert.Equal("101동 1호", bunji);
+            Assert.Equal(new[] { "A", "B" }, modCommon.GetList_WjBunryu("11000001"));
+            Assert.Empty(modCommon.GetList_WjBunryu("11999999"));
+            chart = "11999999";
+            Assert.Equal("", modCommon.injukPostSeek(modCommon.myCon, ref chart, ref bunji));
+            Assert.Equal("", bunji);
+            Exec("DELETE FROM wj WHERE wj_chart IN ('11000001')");
+        }
+
+        [Fact]
+        public void DoctorChecksFollowTheRegistrationPeriod()
+        {
+            Exec("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
+            Exec(@"INSERT INTO doctor (doctor_code, doctor_ymd, doctor_jungji, doctor_myung, doctor_saup, doctor_jinryogye, doctor_kwamok)
+                   VALUES ('1101', '20200101', '20201231', '김의사', '01', '1', '01')");
+            string name = "";
+            Assert.Equal("01", modCommon.KwamokSeek(modCommon.myCon, "1101", "20200601", ref name));
+            Assert.Equal("김의사", name);
+            Assert.Equal("Y01011김의사", modCommon.JinchalCheck("1101", "20200601"));
+            Assert.StartsWith("N ", modCommon.JinchalCheck("1101", "20210101"));
+            Assert.Equal("", modCommon.KwamokSeek(modCommon.myCon, "1101", "20210101", ref name));
+            Assert.Equal("", name);
+            string kind = "", meonheo = "";
+            Assert.StartsWith("N ", modCommon.JinchalCheck2("1199", "20200601", ref kind, ref meonheo));
+
+            DoctorData.Find.Clear();
+            Assert.Equal("김의사", DoctorData.Find.GetModel("1101", "20200601").myung);
+            Assert.Null(DoctorData.Find.GetModel("1101", "20210101").code);   // past doctor_jungji
+            DoctorData.Find.Clear();
+            Exec("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
+        }
+
+        [Fact]
+        public void BedHistoryIsLookedUpPerAdmission()
+        {
+            Exec("DELETE FROM bsh WHERE bsh_chart = '11000002'");
+            Exec(@"INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_ymd, bsh_bscode) VALUES
+                   ('11000002', '20240101', '20240101', '0010101'), ('11000002', '20240201', '20240201', '0020202')");
+            var find = new BshData.Find();
+            find.SetCodeArray(new[] { "11000002" });
+            find.SetData();
+            Assert.Equal("0010101", find.GetModel("11000002", "20240215", "20240101").bscode);
+            Assert.Equal("0020202", find.GetModel("11000002", "20240215", "20240201").bscode);
+            Exec("DELETE FROM bsh WHERE bsh_chart = '11000002'");
+        }
+
+        [Fact]
+        public void VisitFinderLoadsTheChartsAskedFor()
+        {
+            Exec("DELETE FROM jd WHERE jd_chart = '11000003'");
+            Exec("INSERT INTO jd (jd_chart, jd_ymd, jd_sayu) VALUES ('11000003', '20240301', '두통')");
+            var find = new JdData.Find();
+            find.SetCodeArray(new[] { "11000003" });
+            find.SetData();
+            Assert.Equal("두통", find.GetList("jd_chart = '11000003'", "").Single().sayu);
+            Exec("DELETE FROM jd WHERE jd_chart = '11000003'");
+        }
+
+        [Fact]
+        public void DrugRuleKeepsItsUnitPriceThroughSave()
+        {
+            DrRepository.Delete("11DR");
+            DrRepository.save(new DrModel { Code = "11DR", Ymd = "20240101", Myung = "t11", Jumdanga = 12.5m, Ojumdanga = 3m });
+            var dr = DrRepository.GetDr("11DR");
+            Assert.Equal(12.5m, dr.Jumdanga);
+            Assert.Equal(3m, dr.Ojumdanga);
+            DrRepository.Delete("11DR");
+        }
+
+        [Fact]
+        public void NameStickerPadsTheRoomNumber()
+        {
+            var parse = new CustomNamePrintParse(chart: "11000004", bsCode: "0010012");
+            Assert.Equal("1/0012", parse.GetText("{병실:1}"));
+            Assert.Equal("1병동 12호", parse.GetText("{병실:2}"));
+        }
+    }
+}
