@@ -3,6 +3,17 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 M="mariadb --default-character-set=utf8mb4"
+DBS=$(grep -oE 'CREATE DATABASE IF NOT EXISTS `[^`]+`' schema.sql | grep -oE '`[^`]+`' | tr '\n' ' ')
+drop() { for d in $DBS; do echo "DROP DATABASE IF EXISTS $d;"; done | $M; }
+# Table names are compared without case, as on the Windows servers the code was written for
+# (it names EMRF/emrf and B2N/b2n alike); the setting needs a restart.
+if [ "$($M -Nse 'SELECT @@lower_case_table_names')" != "1" ]; then
+  drop
+  printf '[mysqld]\nlower_case_table_names=1\n' > /etc/mysql/mariadb.conf.d/99-lanvinix.cnf
+  service mariadb restart >/dev/null
+fi
+# --fresh: start from the schema and seed alone (the test command uses it).
+if [ "${1:-}" = "--fresh" ]; then drop; fi
 $M <<'SQL'
 CREATE USER IF NOT EXISTS 'lanvinix'@'localhost' IDENTIFIED BY 'lanvinix';
 CREATE USER IF NOT EXISTS 'lanvinix'@'127.0.0.1' IDENTIFIED BY 'lanvinix';

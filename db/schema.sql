@@ -91,7 +91,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`baselist` (
   `bl_blob` longblob,
   `bl_code` varchar(100)  NOT NULL DEFAULT '',
   `bl_encdata` longblob,
-  `bl_etc1` varchar(255) DEFAULT '',
+  `bl_etc1` text DEFAULT '',
   `bl_etc2` varchar(255) DEFAULT '',
   `bl_etc3` varchar(255) DEFAULT '',
   `bl_etc4` varchar(255) DEFAULT '',
@@ -232,7 +232,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bh_latest` (
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`bhlog` (
   `bh_acceptno` varchar(255) DEFAULT '',
-  `bh_auto` bigint NOT NULL AUTO_INCREMENT,
+  `bh_auto` bigint DEFAULT 0,
   `bh_chart` varchar(255) DEFAULT '',
   `bh_chk` varchar(255) DEFAULT '',
   `bh_chymd` varchar(255) DEFAULT '',
@@ -247,7 +247,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bhlog` (
   `bh_jungno` varchar(255) DEFAULT '',
   `bh_kwange` varchar(255) DEFAULT '',
   `bh_latest` varchar(255) DEFAULT '',
-  `bh_logauto` bigint DEFAULT 0,
+  `bh_logauto` bigint NOT NULL AUTO_INCREMENT,
   `bh_logtime` varchar(255) DEFAULT '',
   `bh_okymd` varchar(255) DEFAULT '',
   `bh_pibojumin` varchar(255) DEFAULT '',
@@ -260,7 +260,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bhlog` (
   `bh_vouchno` varchar(255) DEFAULT '',
   `bh_wjauto` bigint DEFAULT 0,
   `bh_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`bh_auto`)
+  PRIMARY KEY (`bh_logauto`),
+  KEY (`bh_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`birthinfolist` (
@@ -506,7 +507,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bsh` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`bshlog` (
-  `bsh_auto` bigint NOT NULL AUTO_INCREMENT,
+  `bsh_logauto` bigint NOT NULL AUTO_INCREMENT,
+  `bsh_auto` bigint DEFAULT 0,
   `bsh_bscode` varchar(255) DEFAULT '',
   `bsh_chart` varchar(255) DEFAULT '',
   `bsh_etc1` varchar(255) DEFAULT '',
@@ -555,7 +557,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bshlog` (
   `bsh_etc10` varchar(255) DEFAULT '',
   `bsh_requestemrsignauto` varchar(255) DEFAULT '',
   `bsh_transferemrsignauto` varchar(255) DEFAULT '',
-  PRIMARY KEY (`bsh_auto`)
+  PRIMARY KEY (`bsh_logauto`),
+  KEY (`bsh_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`ca` (
@@ -855,7 +858,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`d` (
 CREATE TABLE IF NOT EXISTS `cs2002`.`datachanged` (
   `da_key` varchar(100)  NOT NULL DEFAULT '',
   `da_key2` varchar(100)  NOT NULL DEFAULT '',
-  `da_date` varchar(255) DEFAULT '',
+  `da_date` datetime(6) NOT NULL DEFAULT CURRENT_TIMESTAMP(6),
   PRIMARY KEY (`da_key`, `da_key2`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -1325,7 +1328,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`firstchart` (
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`firstchartlog` (
   `fc_age` varchar(255) DEFAULT '',
-  `fc_auto` bigint NOT NULL AUTO_INCREMENT,
+  `fc_auto` bigint DEFAULT 0,
   `fc_cc` varchar(255) DEFAULT '',
   `fc_chart` varchar(255) DEFAULT '',
   `fc_dc` varchar(255) DEFAULT '',
@@ -1343,7 +1346,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`firstchartlog` (
   `fc_insign` varchar(255) DEFAULT '',
   `fc_inuser` varchar(255) DEFAULT '',
   `fc_jinchal` varchar(255) DEFAULT '',
-  `fc_logauto` int DEFAULT 0,
+  `fc_logauto` bigint NOT NULL AUTO_INCREMENT,
   `fc_logcomputer` varchar(255) DEFAULT '',
   `fc_logdatetime` varchar(255) DEFAULT '',
   `fc_loggubun` varchar(255) DEFAULT '',
@@ -1363,7 +1366,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`firstchartlog` (
   `fc_upuser` varchar(255) DEFAULT '',
   `fc_weibgu` varchar(255) DEFAULT '',
   `fc_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`fc_auto`)
+  PRIMARY KEY (`fc_logauto`),
+  KEY (`fc_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`fixedform` (
@@ -2836,12 +2840,13 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`ich` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`ichlog` (
+  `ch_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ch_accert` varchar(100) DEFAULT '',
   `ch_acdate` varchar(100) DEFAULT '',
   `ch_acsign` longblob,
   `ch_acuser` varchar(100) DEFAULT '',
   `ch_addorder` varchar(100) DEFAULT '',
-  `ch_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ch_auto` bigint DEFAULT 0,
   `ch_bonkumak` double DEFAULT 0,
   `ch_bubcode` varchar(100) DEFAULT '',
   `ch_buchk` varchar(100) DEFAULT '',
@@ -2942,7 +2947,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`ichlog` (
   `ch_yongbup` varchar(100) DEFAULT '',
   `ch_yscode` varchar(100) DEFAULT '',
   `ch_yuhyung` varchar(100) DEFAULT '',
-  PRIMARY KEY (`ch_auto`)
+  PRIMARY KEY (`ch_logauto`),
+  KEY (`ch_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`incomplete` (
@@ -3028,7 +3034,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`input` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`inputlog` (
-  `in_auto` bigint NOT NULL AUTO_INCREMENT,
+  `in_logauto` bigint NOT NULL AUTO_INCREMENT,
+  `in_auto` bigint DEFAULT 0,
   `in_chart` varchar(255) DEFAULT '',
   `in_dc` varchar(255) DEFAULT '',
   `in_dcdate` varchar(255) DEFAULT '',
@@ -3061,7 +3068,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`inputlog` (
   `in_var` varchar(255) DEFAULT '',
   `in_ymd` varchar(255) DEFAULT '',
   `in_trusttext` varchar(255) DEFAULT '',
-  PRIMARY KEY (`in_auto`)
+  PRIMARY KEY (`in_logauto`),
+  KEY (`in_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`ins` (
@@ -3214,7 +3222,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`it` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`itlog` (
-  `it_auto` bigint NOT NULL AUTO_INCREMENT,
+  `it_auto` bigint DEFAULT 0,
   `it_birthday` varchar(100) DEFAULT '',
   `it_bscode` varchar(100) DEFAULT '',
   `it_chamgo` varchar(100) DEFAULT '',
@@ -3270,7 +3278,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`itlog` (
   `it_insign` longblob,
   `it_jinchal` varchar(100) DEFAULT '',
   `it_jumin` varchar(100) DEFAULT '',
-  `it_logauto` bigint DEFAULT 0,
+  `it_logauto` bigint NOT NULL AUTO_INCREMENT,
   `it_np` varchar(100) DEFAULT '',
   `it_sanggubun` varchar(100) DEFAULT '',
   `it_sangkumak` double DEFAULT 0,
@@ -3286,7 +3294,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`itlog` (
   `it_upsign` longblob,
   `it_upuser` varchar(100) DEFAULT '',
   `it_username` varchar(100) DEFAULT '',
-  PRIMARY KEY (`it_auto`)
+  PRIMARY KEY (`it_logauto`),
+  KEY (`it_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`jaeryo` (
@@ -4024,7 +4033,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`ltcdrglist` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`ltcdrglistlog` (
-  `ldl_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ldl_logauto` bigint NOT NULL AUTO_INCREMENT,
+  `ldl_auto` bigint DEFAULT 0,
   `ldl_chart` varchar(100) DEFAULT '',
   `ldl_dc` varchar(100) DEFAULT '',
   `ldl_etc11` varchar(100) DEFAULT '',
@@ -4263,7 +4273,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`ltcdrglistlog` (
   `ldl_k1_k` int DEFAULT 0,
   `ldl_k1_l` int DEFAULT 0,
   `ldl_k2` int DEFAULT 0,
-  PRIMARY KEY (`ldl_auto`)
+  PRIMARY KEY (`ldl_logauto`),
+  KEY (`ldl_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`mc` (
@@ -5152,10 +5163,11 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`operationbase` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`operationlog` (
+  `op_logauto` bigint NOT NULL AUTO_INCREMENT,
   `op_age` varchar(100) DEFAULT '',
   `op_asst1` varchar(100) DEFAULT '',
   `op_asst2` varchar(100) DEFAULT '',
-  `op_auto` bigint NOT NULL AUTO_INCREMENT,
+  `op_auto` bigint DEFAULT 0,
   `op_biopsy` int DEFAULT 0,
   `op_birthday` varchar(100) DEFAULT '',
   `op_bohoja` varchar(100) DEFAULT '',
@@ -5235,7 +5247,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`operationlog` (
   `op_m_edt` varchar(100) DEFAULT '',
   `op_h_sdt` varchar(100) DEFAULT '',
   `op_h_edt` varchar(100) DEFAULT '',
-  PRIMARY KEY (`op_auto`)
+  PRIMARY KEY (`op_logauto`),
+  KEY (`op_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`operationsub` (
@@ -5441,9 +5454,6 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`optometry` (
   `op_jinchal` varchar(255) DEFAULT '',
   `op_jindanmyung` varchar(255) DEFAULT '',
   `op_kind` varchar(255) DEFAULT '',
-  `op_logcomputer` varchar(255) DEFAULT '',
-  `op_loggubun` varchar(255) DEFAULT '',
-  `op_loguser` varchar(255) DEFAULT '',
   `op_memo` mediumtext DEFAULT '',
   `op_saup` varchar(255) DEFAULT '',
   `op_sayu` varchar(255) DEFAULT '',
@@ -5468,8 +5478,15 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`optometry` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`optometrylog` (
+  `op_doctor` varchar(255) DEFAULT '',
+  `op_doctorname` varchar(255) DEFAULT '',
+  `op_h_symd` varchar(255) DEFAULT '',
+  `op_jindanmyung` varchar(255) DEFAULT '',
+  `op_susulmyung` varchar(255) DEFAULT '',
+  `op_symd` varchar(255) DEFAULT '',
+  `op_y_symd` varchar(255) DEFAULT '',
   `op_add` varchar(255) DEFAULT '',
-  `op_auto` bigint NOT NULL AUTO_INCREMENT,
+  `op_auto` bigint DEFAULT 0,
   `op_bo` varchar(255) DEFAULT '',
   `op_chart` varchar(255) DEFAULT '',
   `op_chk` varchar(255) DEFAULT '',
@@ -5501,7 +5518,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`optometrylog` (
   `op_jd_auto` bigint DEFAULT 0,
   `op_jd_boryu` varchar(255) DEFAULT '',
   `op_lastdate` varchar(255) DEFAULT '',
-  PRIMARY KEY (`op_auto`)
+  `op_logauto` bigint NOT NULL AUTO_INCREMENT,
+  PRIMARY KEY (`op_logauto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`patientchecklist` (
@@ -5645,7 +5663,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`progressnote` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`progressnotelog` (
-  `prog_auto` bigint NOT NULL AUTO_INCREMENT,
+  `prog_auto` bigint DEFAULT 0,
   `prog_chart` varchar(255) DEFAULT '',
   `prog_dc` varchar(255) DEFAULT '',
   `prog_dccert` varchar(255) DEFAULT '',
@@ -5670,7 +5688,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`progressnotelog` (
   `prog_insign` longblob,
   `prog_inuser` varchar(255) DEFAULT '',
   `prog_jinchal` varchar(255) DEFAULT '',
-  `prog_logauto` int DEFAULT 0,
+  `prog_logauto` bigint NOT NULL AUTO_INCREMENT,
   `prog_logcomputer` varchar(255) DEFAULT '',
   `prog_logdatetime` varchar(255) DEFAULT '',
   `prog_loggubun` varchar(255) DEFAULT '',
@@ -5688,7 +5706,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`progressnotelog` (
   `prog_weibgu` varchar(255) DEFAULT '',
   `prog_ymd` varchar(255) DEFAULT '',
   `prog_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`prog_auto`)
+  PRIMARY KEY (`prog_logauto`),
+  KEY (`prog_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`pronew` (
@@ -6076,7 +6095,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`sd` (
   `sd_username` varchar(255) DEFAULT '',
   `sd_weibgu` varchar(255) DEFAULT '',
   `sd_ymd` varchar(255) DEFAULT '',
-  `sd_yuhyung` varchar(255) DEFAULT ''
+  `sd_yuhyung` varchar(255) DEFAULT '',
+  UNIQUE KEY `sd_visit` (`sd_saup`, `sd_weibgu`, `sd_chart`, `sd_yuhyung`, `sd_jinchal`, `sd_ymd`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`sdr` (
@@ -6899,7 +6919,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`wj` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`wjlog` (
-  `wj_auto` bigint NOT NULL AUTO_INCREMENT,
+  `wj_auto` bigint DEFAULT 0,
   `wj_birthday` varchar(100) DEFAULT '',
   `wj_black` varchar(100) DEFAULT '',
   `wj_bunji` varchar(100) DEFAULT '',
@@ -6944,7 +6964,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`wjlog` (
   `wj_jumin` varchar(100) DEFAULT '',
   `wj_juso` varchar(100) DEFAULT '',
   `wj_kwamok` varchar(100) DEFAULT '',
-  `wj_logauto` bigint DEFAULT 0,
+  `wj_logauto` bigint NOT NULL AUTO_INCREMENT,
   `wj_logtime` varchar(100) DEFAULT '',
   `wj_lymd` varchar(100) DEFAULT '',
   `wj_mansung` varchar(100) DEFAULT '',
@@ -6966,7 +6986,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`wjlog` (
   `wj_weibgu` varchar(100) DEFAULT '',
   `wj_age` varchar(100) DEFAULT '',
   `wj_memortf` mediumtext DEFAULT '',
-  PRIMARY KEY (`wj_auto`)
+  PRIMARY KEY (`wj_logauto`),
+  KEY (`wj_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`yakga` (
@@ -7378,7 +7399,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`baselistlog` (
   `bl_blob` longblob,
   `bl_code` varchar(255) DEFAULT '',
   `bl_encdata` longblob,
-  `bl_etc1` varchar(255) DEFAULT '',
+  `bl_etc1` text DEFAULT '',
   `bl_etc2` varchar(255) DEFAULT '',
   `bl_etc3` varchar(255) DEFAULT '',
   `bl_etc4` varchar(255) DEFAULT '',
@@ -7389,12 +7410,13 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`baselistlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`besiklistlog` (
+  `bl_logauto` bigint NOT NULL AUTO_INCREMENT,
   `bl_logcomputer` varchar(255) DEFAULT '',
   `bl_logdatetime` varchar(255) DEFAULT '',
   `bl_loggubun` varchar(255) DEFAULT '',
   `bl_logtext` varchar(255) DEFAULT '',
   `bl_loguser` varchar(255) DEFAULT '',
-  `bl_auto` bigint NOT NULL AUTO_INCREMENT,
+  `bl_auto` bigint DEFAULT 0,
   `bl_b_bgubun` varchar(255) DEFAULT '',
   `bl_b_gubun` varchar(255) DEFAULT '',
   `bl_bscode` varchar(255) DEFAULT '',
@@ -7431,7 +7453,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`besiklistlog` (
   `bl_yupdate` varchar(255) DEFAULT '',
   `bl_yupuser` varchar(255) DEFAULT '',
   `bl_yuser` varchar(255) DEFAULT '',
-  PRIMARY KEY (`bl_auto`)
+  PRIMARY KEY (`bl_logauto`),
+  KEY (`bl_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistattrlog` (
@@ -7446,13 +7469,14 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistattrlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistlog` (
+  `cl_logauto` bigint NOT NULL AUTO_INCREMENT,
   `cl_logcomputer` varchar(255) DEFAULT '',
   `cl_logdatetime` varchar(255) DEFAULT '',
   `cl_loggubun` varchar(255) DEFAULT '',
   `cl_logtext` varchar(255) DEFAULT '',
   `cl_loguser` varchar(255) DEFAULT '',
   `cl_age` varchar(255) DEFAULT '',
-  `cl_auto` bigint NOT NULL AUTO_INCREMENT,
+  `cl_auto` bigint DEFAULT 0,
   `cl_balhang` varchar(255) DEFAULT '',
   `cl_chart` varchar(255) DEFAULT '',
   `cl_dc` varchar(255) DEFAULT '',
@@ -7463,7 +7487,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`certificatelistlog` (
   `cl_sex` varchar(255) DEFAULT '',
   `cl_suname` varchar(255) DEFAULT '',
   `cl_update` varchar(255) DEFAULT '',
-  PRIMARY KEY (`cl_auto`)
+  PRIMARY KEY (`cl_logauto`),
+  KEY (`cl_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`doctorlog` (
@@ -7515,12 +7540,13 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`doctorlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamcodelog` (
+  `eec_logauto` bigint NOT NULL AUTO_INCREMENT,
   `eec_logcomputer` varchar(255) DEFAULT '',
   `eec_logdatetime` varchar(255) DEFAULT '',
   `eec_loggubun` varchar(255) DEFAULT '',
   `eec_logtext` varchar(255) DEFAULT '',
   `eec_loguser` varchar(255) DEFAULT '',
-  `eec_auto` bigint NOT NULL AUTO_INCREMENT,
+  `eec_auto` bigint DEFAULT 0,
   `eec_code` varchar(255) DEFAULT '',
   `eec_colindex` double DEFAULT 0,
   `eec_etc1` varchar(255) DEFAULT '',
@@ -7529,16 +7555,18 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamcodelog` (
   `eec_etc4` varchar(255) DEFAULT '',
   `eec_etc5` varchar(255) DEFAULT '',
   `eec_rowindex` double DEFAULT 0,
-  PRIMARY KEY (`eec_auto`)
+  PRIMARY KEY (`eec_logauto`),
+  KEY (`eec_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamlog` (
+  `ee_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ee_logcomputer` varchar(255) DEFAULT '',
   `ee_logdatetime` varchar(255) DEFAULT '',
   `ee_loggubun` varchar(255) DEFAULT '',
   `ee_logtext` varchar(255) DEFAULT '',
   `ee_loguser` varchar(255) DEFAULT '',
-  `ee_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ee_auto` bigint DEFAULT 0,
   `ee_chart` varchar(255) DEFAULT '',
   `ee_chk` varchar(255) DEFAULT '',
   `ee_dc` varchar(255) DEFAULT '',
@@ -7559,16 +7587,18 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamlog` (
   `ee_update` varchar(255) DEFAULT '',
   `ee_upuser` varchar(255) DEFAULT '',
   `ee_ymd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`ee_auto`)
+  PRIMARY KEY (`ee_logauto`),
+  KEY (`ee_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamsublog` (
+  `ees_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ees_logcomputer` varchar(255) DEFAULT '',
   `ees_logdatetime` varchar(255) DEFAULT '',
   `ees_loggubun` varchar(255) DEFAULT '',
   `ees_logtext` varchar(255) DEFAULT '',
   `ees_loguser` varchar(255) DEFAULT '',
-  `ees_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ees_auto` bigint DEFAULT 0,
   `ees_chk` varchar(255) DEFAULT '',
   `ees_code` varchar(255) DEFAULT '',
   `ees_complete` varchar(255) DEFAULT '',
@@ -7580,7 +7610,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeexamsublog` (
   `ees_etc5` varchar(255) DEFAULT '',
   `ees_left` varchar(255) DEFAULT '',
   `ees_right` varchar(255) DEFAULT '',
-  PRIMARY KEY (`ees_auto`)
+  PRIMARY KEY (`ees_logauto`),
+  KEY (`ees_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyemclog` (
@@ -7589,15 +7620,37 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyemclog` (
   `em_loggubun` varchar(255) DEFAULT '',
   `em_logtext` varchar(255) DEFAULT '',
   `em_loguser` varchar(255) DEFAULT '',
-  `em_auto` bigint NOT NULL AUTO_INCREMENT,
+  `em_auto` bigint DEFAULT 0,
   `em_bigo` varchar(255) DEFAULT '',
   `em_chart` varchar(255) DEFAULT '',
   `em_jinchal` varchar(255) DEFAULT '',
   `em_ymd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`em_auto`)
+  `em_r_교정시력` varchar(255) DEFAULT '',
+  `em_l_교정시력` varchar(255) DEFAULT '',
+  `em_r_근시` varchar(255) DEFAULT '',
+  `em_l_근시` varchar(255) DEFAULT '',
+  `em_r_난시` varchar(255) DEFAULT '',
+  `em_l_난시` varchar(255) DEFAULT '',
+  `em_r_난시축` varchar(255) DEFAULT '',
+  `em_l_난시축` varchar(255) DEFAULT '',
+  `em_r_안압` varchar(255) DEFAULT '',
+  `em_l_안압` varchar(255) DEFAULT '',
+  `em_r_각막두께` varchar(255) DEFAULT '',
+  `em_l_각막두께` varchar(255) DEFAULT '',
+  `em_r_각막내피세포수` varchar(255) DEFAULT '',
+  `em_l_각막내피세포수` varchar(255) DEFAULT '',
+  `em_r_시신경cd비` varchar(255) DEFAULT '',
+  `em_l_시신경cd비` varchar(255) DEFAULT '',
+  `em_r_동공크기` varchar(255) DEFAULT '',
+  `em_l_동공크기` varchar(255) DEFAULT '',
+  `em_r_눈물분비량` varchar(255) DEFAULT '',
+  `em_l_눈물분비량` varchar(255) DEFAULT '',
+  `em_logauto` bigint NOT NULL AUTO_INCREMENT,
+  PRIMARY KEY (`em_logauto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
+  `eo_logauto` bigint NOT NULL AUTO_INCREMENT,
   `eo_logcomputer` varchar(255) DEFAULT '',
   `eo_logdatetime` varchar(255) DEFAULT '',
   `eo_loggubun` varchar(255) DEFAULT '',
@@ -7606,7 +7659,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
   `eo_anes` varchar(255) DEFAULT '',
   `eo_asst` varchar(255) DEFAULT '',
   `eo_asst2` varchar(255) DEFAULT '',
-  `eo_auto` bigint NOT NULL AUTO_INCREMENT,
+  `eo_auto` bigint DEFAULT 0,
   `eo_chart` varchar(255) DEFAULT '',
   `eo_comment` varchar(255) DEFAULT '',
   `eo_doctorname` varchar(255) DEFAULT '',
@@ -7647,16 +7700,18 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
   `eo_supv2` varchar(255) DEFAULT '',
   `eo_time` varchar(255) DEFAULT '',
   `eo_ymd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`eo_auto`)
+  PRIMARY KEY (`eo_logauto`),
+  KEY (`eo_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformlog` (
+  `ff_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ff_logcomputer` varchar(255) DEFAULT '',
   `ff_logdatetime` varchar(255) DEFAULT '',
   `ff_loggubun` varchar(255) DEFAULT '',
   `ff_logtext` varchar(255) DEFAULT '',
   `ff_loguser` varchar(255) DEFAULT '',
-  `ff_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ff_auto` bigint DEFAULT 0,
   `ff_chart` varchar(100) DEFAULT '',
   `ff_dc` varchar(100) DEFAULT '',
   `ff_field1` varchar(100) DEFAULT '',
@@ -7721,16 +7776,18 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformlog` (
   `ff_weibgu` varchar(100) DEFAULT '',
   `ff_ymd` varchar(100) DEFAULT '',
   `ff_yuhyung` varchar(100) DEFAULT '',
-  PRIMARY KEY (`ff_auto`)
+  PRIMARY KEY (`ff_logauto`),
+  KEY (`ff_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformsignlog` (
+  `ff_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ff_logcomputer` varchar(255) DEFAULT '',
   `ff_logdatetime` varchar(255) DEFAULT '',
   `ff_loggubun` varchar(255) DEFAULT '',
   `ff_logtext` varchar(255) DEFAULT '',
   `ff_loguser` varchar(255) DEFAULT '',
-  `ff_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ff_auto` bigint DEFAULT 0,
   `ff_chart` varchar(100) DEFAULT '',
   `ff_dc` varchar(100) DEFAULT '',
   `ff_field1` varchar(100) DEFAULT '',
@@ -7795,7 +7852,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`fixedformsignlog` (
   `ff_weibgu` varchar(100) DEFAULT '',
   `ff_ymd` varchar(100) DEFAULT '',
   `ff_yuhyung` varchar(100) DEFAULT '',
-  PRIMARY KEY (`ff_auto`)
+  PRIMARY KEY (`ff_logauto`),
+  KEY (`ff_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`foodstafflog` (
@@ -7828,13 +7886,14 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`foodstafflog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`glasseslog` (
+  `gl_logauto` bigint NOT NULL AUTO_INCREMENT,
   `gl_logcomputer` varchar(255) DEFAULT '',
   `gl_logdatetime` varchar(255) DEFAULT '',
   `gl_loggubun` varchar(255) DEFAULT '',
   `gl_logtext` varchar(255) DEFAULT '',
   `gl_loguser` varchar(255) DEFAULT '',
   `gl_add` varchar(255) DEFAULT '',
-  `gl_auto` bigint NOT NULL AUTO_INCREMENT,
+  `gl_auto` bigint DEFAULT 0,
   `gl_axis` varchar(255) DEFAULT '',
   `gl_base` varchar(255) DEFAULT '',
   `gl_chamgo` varchar(255) DEFAULT '',
@@ -7846,7 +7905,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`glasseslog` (
   `gl_sign` longblob,
   `gl_sph` varchar(255) DEFAULT '',
   `gl_ymd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`gl_auto`)
+  PRIMARY KEY (`gl_logauto`),
+  KEY (`gl_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`hmdlog` (
@@ -7855,7 +7915,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`hmdlog` (
   `md_loggubun` varchar(255) DEFAULT '',
   `md_logtext` varchar(255) DEFAULT '',
   `md_loguser` varchar(255) DEFAULT '',
-  `md_auto` bigint NOT NULL AUTO_INCREMENT,
+  `md_auto` bigint DEFAULT 0,
   `md_bscode` varchar(255) DEFAULT '',
   `md_cert1` varchar(255) DEFAULT '',
   `md_cert2` varchar(255) DEFAULT '',
@@ -7890,7 +7950,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`hmdlog` (
   `md_jinchal` varchar(255) DEFAULT '',
   `md_jumin` varchar(255) DEFAULT '',
   `md_jyauto` bigint DEFAULT 0,
-  `md_logauto` bigint DEFAULT 0,
+  `md_logauto` bigint NOT NULL AUTO_INCREMENT,
   `md_logdate` varchar(255) DEFAULT '',
   `md_logindex` varchar(255) DEFAULT '',
   `md_mcode` varchar(255) DEFAULT '',
@@ -7922,16 +7982,18 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`hmdlog` (
   `md_yongbup` varchar(255) DEFAULT '',
   `md_yscode` varchar(255) DEFAULT '',
   `md_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`md_auto`)
+  PRIMARY KEY (`md_logauto`),
+  KEY (`md_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`incompletelog` (
+  `ic_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ic_logcomputer` varchar(255) DEFAULT '',
   `ic_logdatetime` varchar(255) DEFAULT '',
   `ic_loggubun` varchar(255) DEFAULT '',
   `ic_logtext` varchar(255) DEFAULT '',
   `ic_loguser` varchar(255) DEFAULT '',
-  `ic_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ic_auto` bigint DEFAULT 0,
   `ic_chart` varchar(255) DEFAULT '',
   `ic_chk` varchar(255) DEFAULT '',
   `ic_docchk` varchar(255) DEFAULT '',
@@ -7942,7 +8004,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`incompletelog` (
   `ic_indate` varchar(255) DEFAULT '',
   `ic_note` mediumtext DEFAULT '',
   `ic_user` varchar(255) DEFAULT '',
-  PRIMARY KEY (`ic_auto`)
+  PRIMARY KEY (`ic_logauto`),
+  KEY (`ic_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`mdlog` (
@@ -7951,7 +8014,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`mdlog` (
   `md_loggubun` varchar(255) DEFAULT '',
   `md_logtext` varchar(255) DEFAULT '',
   `md_loguser` varchar(255) DEFAULT '',
-  `md_auto` bigint NOT NULL AUTO_INCREMENT,
+  `md_auto` bigint DEFAULT 0,
   `md_bscode` varchar(255) DEFAULT '',
   `md_cert1` varchar(255) DEFAULT '',
   `md_cert2` varchar(255) DEFAULT '',
@@ -7986,7 +8049,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`mdlog` (
   `md_jinchal` varchar(255) DEFAULT '',
   `md_jumin` varchar(255) DEFAULT '',
   `md_jyauto` bigint DEFAULT 0,
-  `md_logauto` bigint DEFAULT 0,
+  `md_logauto` bigint NOT NULL AUTO_INCREMENT,
   `md_logdate` varchar(255) DEFAULT '',
   `md_logindex` varchar(255) DEFAULT '',
   `md_mcode` varchar(255) DEFAULT '',
@@ -8018,7 +8081,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`mdlog` (
   `md_yongbup` varchar(255) DEFAULT '',
   `md_yscode` varchar(255) DEFAULT '',
   `md_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`md_auto`)
+  PRIMARY KEY (`md_logauto`),
+  KEY (`md_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`memberlog` (
@@ -8068,6 +8132,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`memberlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`operationsublog` (
+  `os_logauto` bigint NOT NULL AUTO_INCREMENT,
   `os_logcomputer` varchar(255) DEFAULT '',
   `os_logdatetime` varchar(255) DEFAULT '',
   `os_loggubun` varchar(255) DEFAULT '',
@@ -8076,7 +8141,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`operationsublog` (
   `os_anesthetist` varchar(255) DEFAULT '',
   `os_asst1` varchar(255) DEFAULT '',
   `os_asst2` varchar(255) DEFAULT '',
-  `os_auto` bigint NOT NULL AUTO_INCREMENT,
+  `os_auto` bigint DEFAULT 0,
   `os_biopsy` double DEFAULT 0,
   `os_circnurse` varchar(255) DEFAULT '',
   `os_drains` varchar(255) DEFAULT '',
@@ -8086,7 +8151,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`operationsublog` (
   `os_scrubnurse` varchar(255) DEFAULT '',
   `os_sign` longblob,
   `os_surgeon` varchar(255) DEFAULT '',
-  PRIMARY KEY (`os_auto`)
+  PRIMARY KEY (`os_logauto`),
+  KEY (`os_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`printstatuslog` (
@@ -8139,12 +8205,13 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`tblog` (
   `tb_loggubun` varchar(255) DEFAULT '',
   `tb_logtext` varchar(255) DEFAULT '',
   `tb_loguser` varchar(255) DEFAULT '',
-  `tb_auto` bigint NOT NULL AUTO_INCREMENT,
+  `tb_auto` bigint DEFAULT 0,
   `tb_chk` varchar(255) DEFAULT '',
   `tb_gubun` varchar(255) DEFAULT '',
   `tb_myung` varchar(255) DEFAULT '',
   `tb_seq` varchar(255) DEFAULT '',
-  PRIMARY KEY (`tb_auto`)
+  `tb_logauto` bigint NOT NULL AUTO_INCREMENT,
+  PRIMARY KEY (`tb_logauto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`tclog` (
@@ -8208,53 +8275,60 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`toorecordlog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_baselog` (
+  `tb_logauto` bigint NOT NULL AUTO_INCREMENT,
   `tb_logcomputer` varchar(255) DEFAULT '',
   `tb_logdatetime` varchar(255) DEFAULT '',
   `tb_loggubun` varchar(255) DEFAULT '',
   `tb_logtext` varchar(255) DEFAULT '',
   `tb_loguser` varchar(255) DEFAULT '',
-  `tb_auto` bigint NOT NULL AUTO_INCREMENT,
+  `tb_auto` bigint DEFAULT 0,
   `tb_dc` varchar(255) DEFAULT '',
   `tb_name` varchar(255) DEFAULT '',
   `tb_seq` varchar(255) DEFAULT '',
-  PRIMARY KEY (`tb_auto`)
+  PRIMARY KEY (`tb_logauto`),
+  KEY (`tb_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_headlog` (
+  `th_logauto` bigint NOT NULL AUTO_INCREMENT,
   `th_logcomputer` varchar(255) DEFAULT '',
   `th_logdatetime` varchar(255) DEFAULT '',
   `th_loggubun` varchar(255) DEFAULT '',
   `th_logtext` varchar(255) DEFAULT '',
   `th_loguser` varchar(255) DEFAULT '',
-  `th_auto` bigint NOT NULL AUTO_INCREMENT,
+  `th_auto` bigint DEFAULT 0,
   `th_chart` varchar(255) DEFAULT '',
   `th_time` varchar(255) DEFAULT '',
   `th_username` varchar(255) DEFAULT '',
   `th_ymd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`th_auto`)
+  PRIMARY KEY (`th_logauto`),
+  KEY (`th_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`ts_valuelog` (
+  `tv_logauto` bigint NOT NULL AUTO_INCREMENT,
   `tv_logcomputer` varchar(255) DEFAULT '',
   `tv_logdatetime` varchar(255) DEFAULT '',
   `tv_loggubun` varchar(255) DEFAULT '',
   `tv_logtext` varchar(255) DEFAULT '',
   `tv_loguser` varchar(255) DEFAULT '',
-  `tv_auto` bigint NOT NULL AUTO_INCREMENT,
+  `tv_auto` bigint DEFAULT 0,
   `tv_tbauto` bigint DEFAULT 0,
   `tv_thauto` bigint DEFAULT 0,
   `tv_value` varchar(255) DEFAULT '',
-  PRIMARY KEY (`tv_auto`)
+  PRIMARY KEY (`tv_logauto`),
+  KEY (`tv_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`vslog` (
+  `vs_logauto` bigint NOT NULL AUTO_INCREMENT,
   `vs_logcomputer` varchar(255) DEFAULT '',
   `vs_logdatetime` varchar(255) DEFAULT '',
   `vs_loggubun` varchar(255) DEFAULT '',
   `vs_logtext` varchar(255) DEFAULT '',
   `vs_loguser` varchar(255) DEFAULT '',
   `vs_aspiration` varchar(255) DEFAULT '',
-  `vs_auto` bigint NOT NULL AUTO_INCREMENT,
+  `vs_auto` bigint DEFAULT 0,
   `vs_blood` varchar(255) DEFAULT '',
   `vs_bmi` varchar(255) DEFAULT '',
   `vs_bscode` varchar(255) DEFAULT '',
@@ -8309,16 +8383,18 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`vslog` (
   `vs_weymd` varchar(255) DEFAULT '',
   `vs_ymd` varchar(255) DEFAULT '',
   `vs_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`vs_auto`)
+  PRIMARY KEY (`vs_logauto`),
+  KEY (`vs_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002log`.`yklog` (
+  `yk_logauto` bigint NOT NULL AUTO_INCREMENT,
   `yk_logcomputer` varchar(255) DEFAULT '',
   `yk_logdatetime` varchar(255) DEFAULT '',
   `yk_loggubun` varchar(255) DEFAULT '',
   `yk_logtext` varchar(255) DEFAULT '',
   `yk_loguser` varchar(255) DEFAULT '',
-  `yk_auto` bigint NOT NULL AUTO_INCREMENT,
+  `yk_auto` bigint DEFAULT 0,
   `yk_cancelcert` varchar(255) DEFAULT '',
   `yk_canceldate` varchar(255) DEFAULT '',
   `yk_canceluser` varchar(255) DEFAULT '',
@@ -8356,7 +8432,8 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`yklog` (
   `yk_yktime` varchar(255) DEFAULT '',
   `yk_ykymd` varchar(255) DEFAULT '',
   `yk_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`yk_auto`)
+  PRIMARY KEY (`yk_logauto`),
+  KEY (`yk_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `jin01`.`jc` (
@@ -9192,9 +9269,9 @@ CREATE TABLE IF NOT EXISTS `emr`.`mrso` (
 CREATE TABLE IF NOT EXISTS `emr`.`tablet_call` (
   `tc_chart` varchar(255) DEFAULT '',
   `tc_computer` varchar(255) DEFAULT '',
-  `tc_date` varchar(255) DEFAULT '',
+  `tc_date` datetime DEFAULT current_timestamp() ON UPDATE current_timestamp(),
   `tc_jinchal` varchar(255) DEFAULT '',
-  `tc_to` varchar(255) DEFAULT '',
+  `tc_to` varchar(255) DEFAULT '0',
   `tc_ymd` varchar(255) DEFAULT '',
   `tc_yuhyung` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -9331,7 +9408,7 @@ CREATE TABLE IF NOT EXISTS `emrlog`.`emrflog` (
   `emrf_html` mediumtext DEFAULT '',
   `emrf_image` longblob,
   `emrf_insertdate` varchar(255) DEFAULT '',
-  `emrf_logauto` bigint DEFAULT 0,
+  `emrf_logauto` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `emrf_logcomputer` varchar(255) DEFAULT '',
   `emrf_logdatetime` varchar(255) DEFAULT '',
   `emrf_loggubun` varchar(255) DEFAULT '',
@@ -9347,30 +9424,34 @@ CREATE TABLE IF NOT EXISTS `emrlog`.`emrflog` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emrlog`.`tablet_imagelog` (
+  `ti_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ti_logcomputer` varchar(255) DEFAULT '',
   `ti_logdatetime` varchar(255) DEFAULT '',
   `ti_loggubun` varchar(255) DEFAULT '',
   `ti_logtext` varchar(255) DEFAULT '',
   `ti_loguser` varchar(255) DEFAULT '',
-  `ti_auto` bigint NOT NULL AUTO_INCREMENT,
+  `ti_auto` bigint DEFAULT 0,
   `ti_image` longblob,
   `ti_tpauto` bigint DEFAULT 0,
-  PRIMARY KEY (`ti_auto`)
+  PRIMARY KEY (`ti_logauto`),
+  KEY (`ti_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emrlog`.`tablet_patientlog` (
+  `tp_logauto` bigint NOT NULL AUTO_INCREMENT,
   `tp_logcomputer` varchar(255) DEFAULT '',
   `tp_logdatetime` varchar(255) DEFAULT '',
   `tp_loggubun` varchar(255) DEFAULT '',
   `tp_logtext` varchar(255) DEFAULT '',
   `tp_loguser` varchar(255) DEFAULT '',
-  `tp_auto` bigint NOT NULL AUTO_INCREMENT,
+  `tp_auto` bigint DEFAULT 0,
   `tp_chart` varchar(255) DEFAULT '',
   `tp_inuser` varchar(255) DEFAULT '',
   `tp_kind` varchar(255) DEFAULT '',
   `tp_update` varchar(255) DEFAULT '',
   `tp_ymd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`tp_auto`)
+  PRIMARY KEY (`tp_logauto`),
+  KEY (`tp_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `interface`.`intfresult` (

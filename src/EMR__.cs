@@ -115,11 +115,9 @@ namespace lanviNix
                 var dt = modCommon.getDate(dateStr);
                 var dtStr = dt.ToString("yyyyMMdd");
 
-                // Keeps history rows whose date and time are each at or before the target,
-                // compared separately as strings. An earlier day with a later clock time is
-                // therefore excluded. The result is sorted by ascending date, then descending
-                // time.
-                var bshListTemp = bshList.Where(s => string.CompareOrdinal(s.ymd, dtStr) <= 0 & string.CompareOrdinal(s.time, dt.ToString("HHmm")) <= 0).OrderBy(s => s.ymd).ThenByDescending(s => s.time).Select(s => s.bscode).ToList();
+                // Keeps history rows at or before the target moment (an earlier day at any time, or
+                // the same day up to the target time), latest first.
+                var bshListTemp = bshList.Where(s => string.CompareOrdinal(s.ymd, dtStr) < 0 | (s.ymd == dtStr & string.CompareOrdinal(s.time, dt.ToString("HHmm")) <= 0)).OrderByDescending(s => s.ymd).ThenByDescending(s => s.time).Select(s => s.bscode).ToList();
 
                 if (bshListTemp.Count == 0)
                 {
@@ -127,7 +125,7 @@ namespace lanviNix
                 }
                 else
                 {
-                    // The first element is the earliest date, taking the latest time on that date.
+                    // The first element is the latest bed move, the room in effect at the target.
                     var bscode = bshListTemp[0];
 
                     // The first 3 characters of bscode are the ward and the next 4 are the room.

@@ -59,7 +59,7 @@ ORDER BY hc_symd DESC LIMIT 1";
             // 10000 for 4 units plus 5000 for 1 unit gives 15000 / 5 = 3000.00. No rows, or a
             // total amount of zero, gives 0 through IFNULL.
             string str = $@"
-SELECT IFNULL(ROUND(SUM(hi_kumak) / SUM(hi_amount), 2), 0) upperPrice FROM galnerix.herbsin 
+SELECT IFNULL(ROUND(SUM(hi_kumak) / SUM(hi_amount), 2), 0) upperPrice FROM herbsin 
 WHERE hi_ycode = '{SqlText.Escape(yCode)}'
 AND hi_out = '0'
 AND hi_ymd >= '{SqlText.Escape(sYmd)}'

@@ -137,9 +137,7 @@ AND rxl_auto = {rxlAuto}";
         public static bool DeleteExcept(long rxAuto, IEnumerable<long> rxlAutos, string userId)
         {
             var strWhere = $@"AND rxl_auto NOT IN ({string.Join(",", rxlAutos)})";
-            // The log condition omits rxl_rxauto, so it covers the given ids' complement across
-            // all prescriptions, not just this one.
-            CsLog.Save(modCommon.WSREC.DBDir, TABLE, SaveLogKind.Delete, userId, strWhere);
+            CsLog.Save(modCommon.WSREC.DBDir, TABLE, SaveLogKind.Delete, userId, $"AND rxl_rxauto = {rxAuto} " + strWhere);
 
             string strSql = $@"
 DELETE FROM {TABLE}

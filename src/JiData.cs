@@ -87,7 +87,7 @@ WHERE jy_auto = {jyAuto}";
 				else // 한방은 복제하지 않음
 				{
 					// Lines where hanbang is true are never copied into the claim table.
-					rSlt = string.Empty;
+					return;
 				}
 				
 				modCommon.My_EXECUTE(modCommon.myCon, rSlt, database);

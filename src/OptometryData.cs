@@ -227,6 +227,7 @@ AND op_ymd = '{SqlStr(ymd)}' ";
         /// <returns>Insert된 행수 (검색은 0)</returns>
         public static long LogSave(string logGubun, string logUser, long[] opAutos = null)
         {
+            if (opAutos == null || opAutos.Length == 0) return 0;
             string fields = GetFieldStr_FromTable(WSREC.DBDir, opTbl);
             string sql = $@"
 INSERT INTO optometrylog(

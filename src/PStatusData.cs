@@ -257,7 +257,7 @@ WHERE 1 = 1 ";
                 string schema = "";
                 string tableName = "sn" + Ymd.Left(4);
                 bool tableFlag = false;
-                if (modCommon.TableExist(ref modCommon.myCon, ref schema, ref modCommon.WSREC.DBDir, ref tableName, ref tableFlag) == true) modCommon.TableCreate(modCommon.myCon, "", modCommon.WSREC.DBDir, "sn" + Ymd.Left(4));
+                if (modCommon.TableExist(ref modCommon.myCon, ref schema, ref modCommon.WSREC.DBDir, ref tableName, ref tableFlag) == false) modCommon.TableCreate(modCommon.myCon, "", modCommon.WSREC.DBDir, "sn" + Ymd.Left(4));
                 #endregion
             }
 

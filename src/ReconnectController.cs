@@ -27,7 +27,7 @@ namespace lanviNix
 
                 if (_state == ReconnectState.Fail)
                     break;
-                await Task.Delay(500);
+                await Task.Delay(500).ConfigureAwait(false);
 
                 if (_state != ReconnectState.Connected)
                 {

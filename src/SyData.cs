@@ -20,7 +20,7 @@ public class SyData
 
     if (hanbang)
     {
-      sql = "";
+      return;
     }
     else
     {

@@ -63,7 +63,7 @@ AND tb_seq = @seq ";
 
         public static void Delete(string gubun, string userId)
         {
-            CsLog.Save(WSREC.DBDir, "tb", SaveLogKind.Delete, userId, $"AND tb_gubun = {gubun} ");
+            CsLog.Save(WSREC.DBDir, "tb", SaveLogKind.Delete, userId, $"AND tb_gubun = '{SqlStr(gubun)}' ");
             var sql = " DELETE FROM tb WHERE tb_gubun = @Gubun ";
             DpExecute(myCon, sql, new { Gubun = gubun }, "cs2002");
         }

@@ -270,6 +270,9 @@ INSERT yk SET
 , yk_etc8 = '{EscapeSql(yk.etc8)}'
 , yk_etc9 = '{EscapeSql(yk.etc9)}'
 , yk_etc10 = '{EscapeSql(yk.etc10)}'
+, yk_chojin = '{EscapeSql(yk.chojin)}'
+, yk_hptel = '{EscapeSql(yk.hpTel)}'
+, yk_rtf = '{EscapeSql(yk.rtf)}'
 ON DUPLICATE KEY UPDATE
 yk_auto = VALUES(yk_auto)
 ,yk_gubun = VALUES(yk_gubun)
@@ -305,11 +308,15 @@ yk_auto = VALUES(yk_auto)
 ,yk_etc7 = VALUES(yk_etc7)
 ,yk_etc8 = VALUES(yk_etc8)
 ,yk_etc9 = VALUES(yk_etc9)
-,yk_etc10 = VALUES(yk_etc10) ";
-            modCommon.My_EXECUTE(modCommon.myCon, sql, modCommon.WSREC.DBDir);
+,yk_etc10 = VALUES(yk_etc10)
+,yk_chojin = VALUES(yk_chojin)
+,yk_hptel = VALUES(yk_hptel)
+,yk_rtf = VALUES(yk_rtf) ";
+            long auto = 0;
+            modCommon.My_EXECUTE(modCommon.myCon, sql, modCommon.WSREC.DBDir, ref auto);
 
-            // This always returns 0; the generated id is not read back.
-            return 0;
+            // The generated id of a new row (0 when an existing row was updated).
+            return auto;
         }
     }
 }

@@ -180,9 +180,8 @@ namespace lanviNix
             string sqls;
             System.Data.DataTable myDt;
 
-            // Only the mother's ID is decrypted here; the baby's ID column stays encrypted in the
-            // row read.
-            sqls = " SELECT *, " + modCommon.Decryptsql("bil_motherjumin", "bilmotherjumin") + " FROM birthinfolist ";
+            // Both IDs are decrypted under the aliases that dataReadFromDr reads.
+            sqls = " SELECT *, " + modCommon.Decryptsql("bil_motherjumin", "bilmotherjumin") + ", " + modCommon.Decryptsql("bil_babyjumin", "bilbabyjumin") + " FROM birthinfolist ";
             sqls = sqls + "\n" + " WHERE bil_saup = '" + SqlText(Saup) + "' ";
             sqls = sqls + "\n" + " AND bil_motherjumin = " + modCommon.Encryptsql(motherJumin) + " ";
             sqls = sqls + "\n" + " AND bil_babyjumin = " + modCommon.Encryptsql(babyJumin) + " ";

@@ -644,7 +644,7 @@ namespace lanviNix
                 , ref Kumak3, ref Kumak4, ref U100, Yakgu
                 , ref Gu, ref Gasan, sutakGu, yCode
                 , LTCDRG, notWDRG
-                , tewonYak, Sw23);
+                , tewonYak, Sw23, "", "0");
         }
 
     }

@@ -511,13 +511,11 @@ namespace lanviNix {
         }
 
         /// <summary>
-        /// The np variant adds npAddSuga, infectSupervision and safeSupervision, but forwards only
-        /// the shared arguments, so its mapping and amount changes are exactly those of
-        /// EDIHMCodeSeek.
+        /// The np variant without the date and npNot options: the NP rules with Ymd "" and npNot "0".
         /// </summary>
         public static void EDINpHMCodeSeek(string dbSde, string Yuhyung, string Gongsang, ref string hCode, ref string mCode, ref string ehCode, ref string emCode, ref double Kumak1, ref double Kumak2, ref double Kumak3, ref double Kumak4, ref string U100, string Yakgu, ref string Gu, ref string Gasan, string sutakGu, string yCode, string LTCDRG = "", string notWDRG = "", string tewonYak = "", string Sw23 = "", string npAddSuga = "0", string infectSupervision = "0", string safeSupervision = "0")
         {
-            EDIHMCodeSeek(dbSde, Yuhyung, Gongsang, ref hCode, ref mCode, ref ehCode, ref emCode, ref Kumak1, ref Kumak2, ref Kumak3, ref Kumak4, ref U100, Yakgu, ref Gu, ref Gasan, sutakGu, yCode, LTCDRG, notWDRG, tewonYak, Sw23);
+            EDINpHMCodeSeek(dbSde, Yuhyung, Gongsang, ref hCode, ref mCode, ref ehCode, ref emCode, ref Kumak1, ref Kumak2, ref Kumak3, ref Kumak4, ref U100, Yakgu, ref Gu, ref Gasan, sutakGu, yCode, LTCDRG, notWDRG, tewonYak, Sw23, npAddSuga, infectSupervision, safeSupervision, "", "0");
         }
     }
 }

@@ -57,7 +57,7 @@ namespace lanviNix
 						}
 						else if ((Strings.UCase(Sw18) == "Y" && String.Compare(Strings.Trim(Ymd), "20091228") >= 0) && Strings.Trim(notWDRG) != "1")
 						{
-							EDISanjaeHMCodeSeek20220401(dbSde, Yuhyung, Gongsang, ref hCode, ref mCode, ref ehCode, ref emCode, ref Kumak1, ref Kumak2, ref Kumak3, ref Kumak4, ref U100, Yakgu, ref Gu, ref Gasan, sutakGu, yCode, LTCDRG, notWDRG, tewonYak, Sw23);
+							EDIWDRGHMCodeSeek(dbSde, Yuhyung, Gongsang, ref hCode, ref mCode, ref ehCode, ref emCode, ref Kumak1, ref Kumak2, ref Kumak3, ref Kumak4, ref U100, Yakgu, ref Gu, ref Gasan, sutakGu, yCode, LTCDRG, notWDRG, tewonYak, Sw23);
 						}
 						else
 						{

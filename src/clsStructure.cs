@@ -184,7 +184,7 @@ namespace lanviNix
             yaR.Bigo = GetStr(Strings.Trim(dR["ya_bigo"] + ""));                  // 비급여 약제 비교코드
             yaR.Etc7 = GetStr(Strings.Trim(dR["ya_etc7"] + ""));                  // 여분
             yaR.Etc8 = GetStr(Strings.Trim(dR["ya_etc8"] + ""));                  // 여분
-            yaR.Etc8 = GetStr(Strings.Trim(dR["ya_etc9"] + ""));                  // 여분
+            yaR.Etc9 = GetStr(Strings.Trim(dR["ya_etc9"] + ""));                  // 여분
             yaR.Etc10 = GetStr(Strings.Trim(dR["ya_etc10"] + ""));                // 여분
             yaR.Multiple = Strings.Trim(dR["ya_multiple"] + "");              // 일반조제, 노영증진 가증율 사용여부
             yaR.Gupyeo = Strings.Trim(dR["ya_gupyeo"] + "");                  // 신생아 선택급여구분

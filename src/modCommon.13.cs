@@ -184,17 +184,17 @@ namespace lanviNix
             string lpBuffer;
             long fltLength = 0, i;
 
-            lineCount = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "hWnd", new object[] { }, null, null, null), EM_GETLINECOUNT, (IntPtr)0, (IntPtr)0);
+            lineCount = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_GETLINECOUNT, (IntPtr)0, (IntPtr)0);
             // Each line's length is added to fltLength, and a CRLF is inserted at that point. The
             // inserted characters are not added to fltLength.
             for (i = 0; i <= lineCount - 1; i++)
             {
-                nLine = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "hWnd", new object[] { }, null, null, null), EM_LINEINDEX, (IntPtr)i, (IntPtr)0);
-                lpBuffer = Strings.Space(Conversion.Int(SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "hWnd", new object[] { }, null, null, null), EM_LINELENGTH, (IntPtr)nLine, (IntPtr)0)));
-                SendMessageStr((IntPtr)NewLateBinding.LateGet(Obj, null, "hWnd", new object[] { }, null, null, null), (IntPtr)EM_GETLINE, (IntPtr)i, ref lpBuffer);
+                nLine = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINEINDEX, (IntPtr)i, (IntPtr)0);
+                lpBuffer = Strings.Space(Conversion.Int(SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINELENGTH, (IntPtr)nLine, (IntPtr)0)));
+                SendMessageStr((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), (IntPtr)EM_GETLINE, (IntPtr)i, ref lpBuffer);
                 fltLength = fltLength + Strings.Len(lpBuffer);
-                NewLateBinding.LateSet(Obj, null, "SelStart", new object[] { fltLength }, null, null);
-                NewLateBinding.LateSet(Obj, null, "SelText", new object[] { "\r\n" }, null, null);
+                NewLateBinding.LateSet(Obj, null, "SelectionStart", new object[] { fltLength }, null, null);
+                NewLateBinding.LateSet(Obj, null, "SelectedText", new object[] { "\r\n" }, null, null);
             }
             return true;
         }

@@ -109,7 +109,7 @@ namespace cspCalculateStructure
         /// <summary>Row of the ya table (columns ya_*).</summary>
         public struct yakgaStructure
         {
-            public string Code, Ymd, Myung, Bunryu, TejangGu, Danwi, Age, ageDanwi, Bigo, Bigub, cFixed, Cymd, Daeche, delGu, Dongdeung, Dur, equalCode, Fixed, Gupyeo, Jojegu, Junmun, Multiple, Rarity, Site, Sungbun, Toyeo, yaNot, Yewe1, Yewe2, Yewe3, Etc1, Etc2, Etc3, Etc4, Etc5, Etc6, Etc7, Etc8, Etc10;
+            public string Code, Ymd, Myung, Bunryu, TejangGu, Danwi, Age, ageDanwi, Bigo, Bigub, cFixed, Cymd, Daeche, delGu, Dongdeung, Dur, equalCode, Fixed, Gupyeo, Jojegu, Junmun, Multiple, Rarity, Site, Sungbun, Toyeo, yaNot, Yewe1, Yewe2, Yewe3, Etc1, Etc2, Etc3, Etc4, Etc5, Etc6, Etc7, Etc8, Etc9, Etc10;
             public double Danga, Tejang;
             public void Initialize() => this = ((yakgaStructure)RecordUtil.Initialize(this));
         }

@@ -15,7 +15,7 @@ namespace pelnodexConnection
             MySqlConnection con = null;
             bool msgShow = false;
             if (!new clsSetupRead().ConnectionOpen(ref con, ref msgShow))
-                throw new System.InvalidOperationException("The database server named in Setup.xml cannot be reached.");
+                throw new System.InvalidOperationException("The database server named in SuClient.ini cannot be reached.");
             con.ChangeDatabase(dbName);
             Con = con;
         }

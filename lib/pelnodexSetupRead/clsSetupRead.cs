@@ -1,10 +1,8 @@
 // The program's setup reader (pelnodexSetupRead.dll, and cspSetupRead.dll built from the same file):
-// opens the MariaDB connection from the settings file in the program's folder and loads the setup
+// opens the MariaDB connection from the client settings in the program's folder and loads the setup
 // records from the setup table (su_kwamok '00': su_no 'XML' for WSREC, 'SAUPXML' for WKSREC).
 using System;
-using System.IO;
 using System.Windows.Forms;
-using System.Xml;
 using lanviNix;
 using MySql.Data.MySqlClient;
 using static cspVarSetup.clsVarSetup;
@@ -13,10 +11,8 @@ namespace pelnodexSetupRead
 {
     public class clsSetupRead
     {
-        /// <summary>The server settings: ServerPath, DBPort, DBUser, DBPassword and DBDir as &lt;Setup&gt; elements.</summary>
-        public const string SetupFile = "Setup.xml";
-
-        static string ReadSetting(string file) => File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, file));
+        /// <summary>The hospital database that holds the setup table (WSREC.DBDir once it is read).</summary>
+        public const string SetupDatabase = "cs2002";
 
         static string ReadSetupRow(MySqlConnection tCon, string suNo)
         {
@@ -27,26 +23,21 @@ namespace pelnodexSetupRead
             }
         }
 
-        static string Value(XmlDocument doc, string name, string fallback)
-        {
-            var node = doc.SelectSingleNode($"Setup/{name}/@Value");
-            return node == null ? fallback : node.Value;
-        }
-
-        /// <summary>Opens tCon on the server and database that Setup.xml names; false when it cannot.</summary>
+        /// <summary>
+        /// Opens tCon on the server that SuClient.ini names ([0002] 02 and 106, as modCommon's
+        /// reconnect reads them) with the program's DB_ID / DB_PWD settings; false when it cannot.
+        /// </summary>
         public bool ConnectionOpen(ref MySqlConnection tCon, ref bool MsgShow)
         {
             try
             {
-                var doc = new XmlDocument();
-                doc.LoadXml(ReadSetting(SetupFile));
                 var builder = new MySqlConnectionStringBuilder
                 {
-                    Server = Value(doc, "ServerPath", "localhost"),
-                    Port = uint.Parse(Value(doc, "DBPort", "3306")),
-                    UserID = Value(doc, "DBUser", ""),
-                    Password = Value(doc, "DBPassword", ""),
-                    Database = Value(doc, "DBDir", ""),
+                    Server = modCommon.clientSetupRead("0002", "02"),
+                    Port = (uint)Microsoft.VisualBasic.Conversion.Val(modCommon.clientSetupRead("0002", "106")),
+                    UserID = lanviNix.My.MySettings.Default.DB_ID,
+                    Password = lanviNix.My.MySettings.Default.DB_PWD,
+                    Database = SetupDatabase,
                     CharacterSet = "utf8mb4",
                     AllowUserVariables = true,
                     SslMode = MySqlSslMode.None,

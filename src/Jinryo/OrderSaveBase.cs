@@ -99,7 +99,7 @@ namespace lanviNix.Jinryo
         {
             if (Operators.CompareString(this.yuhyung, "", false) == 0)
             {
-                IchModel model = IchData.GetModel("ch_yuhyung", $"AND ch_chart = '{this.chart}' AND ch_ibymd = '' AND ch_startymd <= '' AND ( ch_endymd = '' OR ( ch_endymd <> '' AND ch_endymd >= '{this.ymd}' ))");
+                IchModel model = IchData.GetModel("ch_yuhyung", $"AND ch_chart = '{this.chart}' AND ch_ibymd = '{this.it.ibymd}' AND ch_startymd <= '{this.ymd}' AND ( ch_endymd = '' OR ( ch_endymd <> '' AND ch_endymd >= '{this.ymd}' ))");
                 this.yuhyung = model.yuhyung;
             }
         }
@@ -150,7 +150,7 @@ namespace lanviNix.Jinryo
                 bCode = "",
                 jCode = "",
                 Chamgo = ys.chamgo,
-                Bs = this.it.bscode ?? "",
+                Bs = "0",
                 ybChasu = "",
                 Jy6 = "", Jy7 = "", Jy8 = "", Jy10 = "", Jy11 = "",
                 OrderDay = this.jr.Ymd,

@@ -6,7 +6,7 @@ namespace lanviNix.My
     /// Application settings (VB My.Settings). The values ship in the program's settings file, section
     /// applicationSettings/lanviNix.My.MySettings; the defaults below apply when it has no entry.
     /// </summary>
-    internal sealed partial class MySettings : ApplicationSettingsBase
+    public sealed partial class MySettings : ApplicationSettingsBase
     {
         private static readonly MySettings defaultInstance = (MySettings)Synchronized(new MySettings());
 

@@ -17,6 +17,19 @@ namespace pelnodexEMRAuth
         }
 
         public void EMRSignPadSetup(string basePath) => StandIn.Open(MethodBase.GetCurrentMethod(), basePath);
+
+        // Certificate login (clsCert.Login): no certificate store here; a user with an id and a name signs in.
+        public bool EMRCertLogin(string id, string name, bool reLogin) => !string.IsNullOrWhiteSpace(id) && !string.IsNullOrWhiteSpace(name);
+
+        // Signing (clsCert.Request): the "signature" is the SHA-256 of the XML in Base64, under a stand-in certificate name; empty XML is not signed.
+        public bool EMRCertSign(string xml, ref string signed, ref string cert)
+        {
+            if (string.IsNullOrEmpty(xml)) return false;
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                signed = Convert.ToBase64String(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(xml)));
+            cert = "pelnodexEMRAuth stand-in";
+            return true;
+        }
     }
 
     internal class SignPad : Form

@@ -105,6 +105,23 @@ namespace lanviNix.Tests
         }
 
         [Fact]
+        public void DepartmentSettingsAreUpdatedAndTheLogoIsRead()
+        {
+            Exec("DELETE FROM setup WHERE su_kwamok = '11'");
+            Exec("INSERT INTO setup (su_kwamok, su_no, su_value) VALUES ('11', 't11', 'a'), ('11', '040', '')");
+            clsSaupSetup.Update("11", "t11", "b");
+            Assert.Equal("b", SetupData.GetModel("su_value", " AND su_kwamok = '11' AND su_no = 't11'").value);
+            SetupData.Update("11", "t11", "c'd");
+            Assert.Equal("c'd", SetupData.GetModel("su_value", " AND su_kwamok = '11' AND su_no = 't11'").value);
+            byte[] png;
+            using (var bmp = new System.Drawing.Bitmap(3, 2))
+            using (var ms = new System.IO.MemoryStream()) { bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png); png = ms.ToArray(); }
+            modCommon.byteToBlobField(modCommon.myCon, "UPDATE setup SET su_image = ?1 WHERE su_kwamok = '11' AND su_no = '040'", "cs2002", png);
+            using (var logo = SetupData.GetLogoImage("11")) Assert.Equal(3, logo.Width);
+            Exec("DELETE FROM setup WHERE su_kwamok = '11'");
+        }
+
+        [Fact]
         public void SecretSettingsReadBackWhatWasWritten()
         {
             string oldPw = BaseListData.SocketDaemon.PW, oldPortal = BaseListData.검진실.포털비밀번호;
@@ -144,6 +161,25 @@ namespace lanviNix.Tests
             Assert.Equal("t11prog", row["ll_program"]);
             Assert.Equal(14, row["ll_enddate"].ToString().Length);
             Exec("DELETE FROM loginlog WHERE ll_user = 't11_user'");
+        }
+
+        [Fact]
+        public void AnotherWorkstationsSaveIsSeenAsAChange()
+        {
+            Exec("DELETE FROM datachanged WHERE da_key2 LIKE '11|%'");
+            var dto = new DataChangedDTO { Auto = 11, Chart = "11000007", Ymd = "20240101" };
+            var mine = new DataChangedCheck(DataChangedKey.Input_O, dto);
+            var other = new DataChangedCheck(DataChangedKey.Input_O, dto);
+            Assert.False(mine.IsChanged);
+            other.Save();
+            Assert.False(other.IsChanged);   // its own save is the new baseline
+            Assert.True(mine.IsChanged);
+            Assert.Equal(1, mine.CheckedCount);
+            System.Threading.Thread.Sleep(5);
+            mine.Save();
+            Assert.False(mine.IsChanged);
+            Assert.True(other.IsChanged);
+            Exec("DELETE FROM datachanged WHERE da_key2 LIKE '11|%'");
         }
 
         [Fact]

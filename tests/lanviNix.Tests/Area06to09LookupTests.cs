@@ -19,6 +19,8 @@ namespace lanviNix.Tests
             Assert.Equal(@"{\rtf1 a\par b}", CsString.GetRTF_RemoveLastVbCrLf("{\\rtf1 a\\par b\\par" + System.Environment.NewLine + "}"));
             Assert.Equal(@"{\rtf1 a}", CsString.GetRTF_RemoveLastVbCrLf(@"{\rtf1 a}"));
             Assert.Equal(@"{\rtf1 a}", CsString.GetRTFwithColor_RemoveLastVbCrLf(@"{\rtf1 a}"));
+            using (var rtb = new System.Windows.Forms.RichTextBox { Text = "ab" })
+                Assert.True(modCommon.RichTextReturn(rtb));
         }
 
         [Fact]
@@ -71,6 +73,84 @@ namespace lanviNix.Tests
             Assert.Null(DoctorData.Find.GetModel("1101", "20210101").code);   // past doctor_jungji
             DoctorData.Find.Clear();
             Exec("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
+        }
+
+        [Fact]
+        public void ResidentNumberColumnIsEncryptedInTheDatabase()
+        {
+            string saved = modCommon.WSREC.Setup237;
+            try
+            {
+                modCommon.WSREC.Setup237 = "Y";
+                Exec("DELETE FROM wj WHERE wj_chart = '11000006'");
+                Exec($"INSERT INTO wj (wj_chart, wj_jumin) VALUES ('11000006', {modCommon.Encryptsql("8507201234564")})");
+                Assert.NotEqual("8507201234564", modCommon.My_SELECT(modCommon.myCon, "SELECT wj_jumin FROM wj WHERE wj_chart = '11000006'", "cs2002").Rows[0][0]);
+                Assert.Equal("8507201234564", modCommon.wjJuminSeek("11000006"));
+                modCommon.WSREC.Setup237 = "";
+                Assert.Equal(@"'85\'07'", modCommon.Encryptsql("85'07"));
+                Assert.Equal("wj_jumin AS j ", modCommon.Decryptsql("wj_jumin", "j"));
+            }
+            finally
+            {
+                modCommon.WSREC.Setup237 = saved;
+                Exec("DELETE FROM wj WHERE wj_chart = '11000006'");
+            }
+        }
+
+        [Fact]
+        public void CodeNamesComeFromTheirMasters()
+        {
+            Exec("DELETE FROM kt WHERE kt_code IN ('16t1', '11T1')");
+            Exec("DELETE FROM br WHERE br_code = '11T1'");
+            Exec("DELETE FROM hbr WHERE br_code = '11T1'");
+            Exec("DELETE FROM jh WHERE jh_saupkiho = '11000001'");
+            Exec("DELETE FROM bsbase WHERE bsb_ward = '11W'");
+            Exec("INSERT INTO kt (kt_code, kt_myung) VALUES ('16t1', '내과'), ('11T1', ' 코드명 ')");
+            Exec("INSERT INTO br (br_code, br_myung) VALUES ('11T1', '양방')");
+            Exec("INSERT INTO hbr (br_code, br_myung) VALUES ('11T1', '한방')");
+            Exec("INSERT INTO jh (jh_saupkiho, jh_hal, jh_saupmyung) VALUES ('11000001', 120, '사업장')");
+            Exec("INSERT INTO bsbase (bsb_index, bsb_ward, bsb_wardname) VALUES ('2', '11W', '본관')");
+
+            string kwamok = "t1", none = "t9", hal = "";
+            Assert.Equal("내과", modCommon.KwamokNameSeek(modCommon.myCon, ref kwamok));
+            Assert.Null(modCommon.KwamokNameSeek(modCommon.myCon, ref none));
+            Assert.Equal("코드명", modCommon.ktMyungSeek("11T1"));
+            Assert.Equal("양방", modCommon.brMyungSeek("11T1"));
+            Assert.Equal("한방", modCommon.brMyungSeek("11T1", true));
+            Assert.Equal("사업장", modCommon.SaupkihoNameSeek2(modCommon.myCon, "11000001", ref hal));
+            Assert.Equal("0", hal);   // a rate over 100 is dropped
+            Assert.Equal("본관", modCommon.bsBaseNameSeek("2", "11W"));
+            Assert.Equal("", modCommon.bsBaseNameSeek("2", "11X"));
+
+            Exec("DELETE FROM kt WHERE kt_code IN ('16t1', '11T1')");
+            Exec("DELETE FROM br WHERE br_code = '11T1'");
+            Exec("DELETE FROM hbr WHERE br_code = '11T1'");
+            Exec("DELETE FROM jh WHERE jh_saupkiho = '11000001'");
+            Exec("DELETE FROM bsbase WHERE bsb_ward = '11W'");
+        }
+
+        [Fact]
+        public void StaffAreFoundByRoleAndPermissionsFollowTheirFlags()
+        {
+            Exec("DELETE FROM member WHERE user_id LIKE 't11\\_%'");
+            Exec("DELETE FROM authnew WHERE auth_user LIKE 't11\\_%'");
+            Exec(@"INSERT INTO member (user_id, user_name, user_bu, user_jinchal, user_jungji, user_etc8) VALUES
+                   ('t11_doc', ' 김의사 ', '06', '1101', '', ''), ('t11_old', '퇴직', '06', '1102', '20000101', 'x'),
+                   ('t11_pt', '박치료', '20', '', '', '')");
+            Exec(@"INSERT INTO authnew (auth_index, auth_user, auth_promyung, auth_auth, auth_select, auth_insert) VALUES
+                   ('1', 't11_doc', 't11prog', '0', '1', '0'), ('1', 't11_pt', 't11prog', '1', '0', '0')");
+            Assert.Equal("t11_doc", MemberRepository.GetDoctorMeditongId("1101", "20240101"));
+            Assert.Equal("", MemberRepository.GetDoctorMeditongId("1102", "20240101"));
+            Assert.Equal("김의사", MemberRepository.GetName("t11_doc"));
+            Assert.Contains("박치료", MemberRepository.GetTooseukName());
+
+            var doc = new AuthNewRepository(new cspVarSetup.clsVarSetup.userRecord { ID = "t11_doc" }, "t11prog");
+            Assert.True(doc.IsPermission(AuthType.Select));
+            Assert.False(doc.IsPermission(AuthType.Insert));
+            Assert.True(new AuthNewRepository(new cspVarSetup.clsVarSetup.userRecord { ID = "t11_pt" }, "t11prog").IsPermission(AuthType.Delete));
+            Assert.False(new AuthNewRepository(new cspVarSetup.clsVarSetup.userRecord { ID = "t11_doc" }, "other").IsPermission(AuthType.Select));
+            Exec("DELETE FROM member WHERE user_id LIKE 't11\\_%'");
+            Exec("DELETE FROM authnew WHERE auth_user LIKE 't11\\_%'");
         }
 
         [Fact]

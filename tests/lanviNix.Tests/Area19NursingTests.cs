@@ -58,5 +58,33 @@ namespace lanviNix.Tests
             n = read();
             Assert.Equal(new[] { "1200", "120", "" }, new[] { n.Vstime1, n.BpHigh1, n.Vstime2 });
         }
+
+        [Fact]
+        public void MdSnapshotsReadTheRowAndSeeAChange()
+        {
+            Sql("DELETE FROM md WHERE md_chart = '13000006'");
+            long auto = 0;
+            modCommon.My_EXECUTE(modCommon.myCon, "INSERT INTO md SET md_chart = '13000006', md_ymd = '20260106', md_yongbup = 'TID', md_haesu = 3", "cs2002", ref auto);
+            var repo = new MdRepository("md");
+            Assert.Equal(new object[] { "13000006", "TID", 3 }, new object[] { repo.GetModel(auto).chart, repo.GetModel(auto).yongbup, repo.GetModel(auto).haesu });
+            var cmp = new MdRepository.MdDataCompare(repo);
+            cmp.SetBeforeModel(auto);
+            cmp.SetAfterModel(auto);
+            Assert.False(cmp.IsDataChanged);
+            Sql($"UPDATE md SET md_yongbup = 'BID' WHERE md_auto = {auto}");
+            cmp.SetAfterModel(auto);
+            Assert.True(cmp.IsDataChanged);
+        }
+
+        [Fact]
+        public void TbDeleteByGubunLogsAndRemovesTheList()
+        {
+            Sql("DELETE FROM tb WHERE tb_gubun = 't13A'");
+            Sql("DELETE FROM tblog WHERE tb_gubun = 't13A'", "cs2002log");
+            TbRepository.Save(new System.Collections.Generic.List<Tb> { new Tb { Gubun = "t13A", Myung = "one", Seq = 1, Chk = "1" }, new Tb { Gubun = "t13A", Myung = "two", Seq = 2, Chk = "1" } }, "t13A", "t13_nurse");
+            TbRepository.Delete("t13A", "t13_nurse");
+            Assert.Empty(modCommon.DpQuery<Tb>(modCommon.myCon, "SELECT * FROM tb WHERE tb_gubun = 't13A'"));
+            Assert.Equal(2, modCommon.DpQuery<Tb>(modCommon.myCon, "SELECT * FROM tblog WHERE tb_gubun = 't13A' AND tb_loggubun = 'D'", null, "cs2002log").Count());
+        }
     }
 }

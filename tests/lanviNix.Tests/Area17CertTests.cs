@@ -1,0 +1,56 @@
+using System.Linq;
+using System.Windows.Forms;
+using lanviNix;
+using Xunit;
+
+namespace lanviNix.Tests
+{
+    [Collection("Program")]
+    public class Area17CertTests
+    {
+        static object One(string sql) => modCommon.My_SELECT(modCommon.myCon, sql, "cs2002").Rows.Cast<System.Data.DataRow>().Select(r => r[0]).FirstOrDefault();
+
+        [Fact]
+        public void CertificateGateSignsInThroughTheModuleAndRequestStoresTheSignedDocument()
+        {
+            var user = new cspVarSetup.clsVarSetup.userRecord { ID = "t13_doc", Name = "Doc" };
+            string s30 = modCommon.WSREC.Setup30, s32 = modCommon.WSREC.Setup32;
+            try
+            {
+                // Setup30 "Y" with mode 1: every save asks for the certificate login.
+                modCommon.WSREC.Setup30 = "Y"; modCommon.WSREC.Setup32 = "1";
+                Assert.True(clsCert.Permission(ref user));
+                Assert.True(user.certYes && user.certSave && user.certIndex == 1);
+                var nobody = new cspVarSetup.clsVarSetup.userRecord();
+                Assert.False(clsCert.Login(ref nobody, true, false));
+                // Setup30 off: no login is asked for.
+                modCommon.WSREC.Setup30 = "N";
+                var other = new cspVarSetup.clsVarSetup.userRecord();
+                Assert.True(clsCert.Permission(ref other));
+                Assert.False(other.certYes);
+            }
+            finally { modCommon.WSREC.Setup30 = s30; modCommon.WSREC.Setup32 = s32; }
+
+            modCommon.My_EXECUTE(modCommon.myCon, "CREATE TABLE IF NOT EXISTS emrcert2026 LIKE emrcert; DELETE FROM emrcert2026 WHERE ec_chart = '13000005'", "cs2002");
+            Assert.True(clsCert.Request(user, "1", "T13A", "01", "1", "13000005", "1", "20260105", 1, "test", "Kim", "M", "40", "", "<doc>1</doc>", true, "E"));
+            Assert.True(clsCert.Request(user, "1", "T13B", "01", "1", "13000005", "1", "20260105", 2, "test", "Kim", "M", "40", "", "<doc>2</doc>", false, "E"));
+            Assert.False(clsCert.Request(user, "1", "T13C", "01", "1", "13000005", "1", "20260105", 3, "test", "Kim", "M", "40", "", "", true, "E"));
+            Assert.Equal("1", One("SELECT ec_status FROM emrcert2026 WHERE ec_chart = '13000005' AND ec_code = 'T13A' AND ec_encryption <> '' AND ec_ecuser = 't13_doc'"));
+            Assert.Equal("0", One("SELECT ec_status FROM emrcert2026 WHERE ec_chart = '13000005' AND ec_code = 'T13B' AND ec_encryption = ''"));
+            Assert.Null(One("SELECT ec_status FROM emrcert2026 WHERE ec_chart = '13000005' AND ec_code = 'T13C'"));
+        }
+
+        [Fact]
+        public void ReadingPermissionRequestsOpenTheManagementModule()
+        {
+            var user = new cspVarSetup.clsVarSetup.userRecord { ID = "t13_doc", Name = "Doc" };
+            int before = Application.OpenForms.Count;
+            cls열람.Request(user);
+            cls열람.Permit(user);
+            cls열람.Request(user, "13000005");
+            var opened = Application.OpenForms.Cast<Form>().Skip(before).ToList();
+            Assert.Equal(new[] { "Permit", "Permit", "Request" }, opened.Select(f => f.Text.Split('.').Last().Split(' ')[0]).ToArray());
+            opened.ForEach(f => f.Close());
+        }
+    }
+}
