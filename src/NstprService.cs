@@ -97,7 +97,7 @@ WHERE ntpr_chart = @Chart
 AND ntpr_ymd = @Ymd ";
             // A result of 0 means no chart row yet exists for this patient and day, which picks
             // insert over update below.
-            int ntprAuto = modCommon.DpQuery<int>(modCommon.myCon, cnSql, args, "cs2002").FirstOrDefault();
+            int ntprAuto = modCommon.DpQueryFirst<int>(modCommon.myCon, cnSql, args, "cs2002");
 
             // The admission-day term counts the admission day as day 1: admitted today gives 1,
             // and two days after admission gives 3.

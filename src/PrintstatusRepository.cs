@@ -1,4 +1,3 @@
-using System.Linq;
 using Microsoft.VisualBasic.CompilerServices;
 using static lanviNix.modCommon;
 
@@ -18,7 +17,7 @@ namespace lanviNix {
                AND ps_bucode = @BuCode";
             // The Chk parameter is always passed but is only used when this clause is added.
             query += Operators.CompareString(chkGubun, "", false) == 0 ? "" : " AND ps_chk = @Chk";
-            return DpQuery<bool>(myCon, query, new {Ymd = ymd, JyAuto = jyAuto, BuCode = buCode, Chk = chkGubun}, "cs2002").FirstOrDefault();
+            return DpQueryFirst<bool>(myCon, query, new {Ymd = ymd, JyAuto = jyAuto, BuCode = buCode, Chk = chkGubun}, "cs2002");
         }
 
         public static cspModels.Cs2002.Printstatus Find(string ymd, long jyAuto, string buCode, string chkGubun = "") {

@@ -1,4 +1,3 @@
-using System.Linq;
 using System;
 using System.Collections.Generic;
 using cspModels.Cs2002;
@@ -24,7 +23,7 @@ WHERE tc_chart = @chart
 AND tc_ymd = @ymd
 AND tc_time = @time " ;
             // Any matching row yields 1, which is read as true.
-            return modCommon.DpQuery<bool>(modCommon.myCon, sql, new { chart, ymd, time } , "cs2002").FirstOrDefault() ;
+            return modCommon.DpQueryFirst<bool>(modCommon.myCon, sql, new { chart, ymd, time } , "cs2002") ;
         }
 
         public static Tc FindByChart(string chart, string ymd, string time)

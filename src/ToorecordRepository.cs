@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Collections.Generic;
 using cspModels.Cs2002;
 using System.Text;
@@ -17,7 +16,7 @@ namespace lanviNix
         public static bool Exists(int gdauto)
         {
             const string sql = @"SELECT 1 FROM toorecord WHERE tr_gdauto = @gdauto ";
-            return modCommon.DpQuery<bool>(modCommon.myCon, sql, new { gdauto } , "cs2002").FirstOrDefault() ;
+            return modCommon.DpQueryFirst<bool>(modCommon.myCon, sql, new { gdauto } , "cs2002") ;
         }
 
         public static TooRecord FindByGdAuto(int gdauto)

@@ -1,4 +1,3 @@
-using System.Linq;
 using System.Collections.Generic;
 using cspModels.Cs2002;
 using Microsoft.VisualBasic.CompilerServices;
@@ -22,7 +21,7 @@ SELECT 1 FROM ts_head
 WHERE th_chart = @chart 
  AND th_ymd = @ymd
  AND th_time = @time " ;
-            return modCommon.DpQuery<bool>(modCommon.myCon, sql, new { chart, ymd, time } , "cs2002").FirstOrDefault() ;
+            return modCommon.DpQueryFirst<bool>(modCommon.myCon, sql, new { chart, ymd, time } , "cs2002") ;
         }
 
         public static Tshead FindByChart(string chart, string ymd, string time)

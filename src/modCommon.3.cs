@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using MySql.Data.MySqlClient;
 using System.Data;
 using System.Data.Odbc;
@@ -721,7 +720,7 @@ namespace lanviNix
               WHERE table_schema = '{MySqlHelper.EscapeString(DBName ?? "")}' 
               AND table_name = '{MySqlHelper.EscapeString(TbName ?? "")}' ";
 
-                Res = DpQuery<bool>(myCon, argsql, null, "mysql").FirstOrDefault();
+                Res = DpQueryFirst<bool>(myCon, argsql, null, "mysql");
             }
 
             if (Res == false)
@@ -751,7 +750,7 @@ namespace lanviNix
                 WHERE table_schema = '{MySqlHelper.EscapeString(DBName ?? "")}' 
                 AND table_name = '{MySqlHelper.EscapeString(TblName ?? "")}' ";
 
-            return DpQuery<bool>(myCon, argsql, null, "mysql").FirstOrDefault();
+            return DpQueryFirst<bool>(myCon, argsql, null, "mysql");
         }
         /// <summary>
         /// Returns the table's column names joined by ", ", for example "a, b". An empty table
