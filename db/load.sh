@@ -19,6 +19,10 @@ CREATE USER IF NOT EXISTS 'lanvinix'@'localhost' IDENTIFIED BY 'lanvinix';
 CREATE USER IF NOT EXISTS 'lanvinix'@'127.0.0.1' IDENTIFIED BY 'lanvinix';
 GRANT ALL PRIVILEGES ON *.* TO 'lanvinix'@'localhost' WITH GRANT OPTION;
 GRANT ALL PRIVILEGES ON *.* TO 'lanvinix'@'127.0.0.1' WITH GRANT OPTION;
+-- The B2N views name DEFINER `root`@`%`, as on the hospital servers; the account exists only as their
+-- definer and is locked, so no one signs in with it.
+CREATE USER IF NOT EXISTS 'root'@'%' ACCOUNT LOCK;
+GRANT SELECT ON *.* TO 'root'@'%';
 FLUSH PRIVILEGES;
 SQL
 $M < schema.sql

@@ -8,6 +8,7 @@
 --   b2n           interface views the program builds itself (B2NViewBuilder); interface: intfresult and the SP_* procedures it creates
 --   galnerix      herbsin (HerbsCalcRepository); certification: the remote-sign server database (no table is read)
 --   cpm           the vendor's after-sales contract server (CsMariaServer("cpm")): shipped empty, so the contract check always refuses
+--   consultdb     the yearly receipt statistics snb_stat (SnbStatRepository names it outright)
 -- WSREC.DBEtc = "4" (MariaDB/InnoDB paths of the code).
 -- Tables named by period are shipped as templates under their base name (jin01.jr, jin01.jy, jin01.js, jin01.jc, jin01.sy,
 -- jin01.ji, jin01.kb, cs2002.ch, cs2002.la: + yyyyMM; cs2002.sn, cs2002.emrcert, cs2002.emrsign: + yyyy; cs2002.d: history
@@ -26,6 +27,7 @@ CREATE DATABASE IF NOT EXISTS `interface` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `galnerix` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `certification` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `cpm` DEFAULT CHARACTER SET utf8mb4;
+CREATE DATABASE IF NOT EXISTS `consultdb` DEFAULT CHARACTER SET utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`addorder` (
   `ad_auto` bigint NOT NULL AUTO_INCREMENT,
@@ -83,6 +85,10 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`authnew` (
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`basejumsu` (
   `bj_gasanyul4` double DEFAULT 0,
+  `bj_gasanyul5` double DEFAULT 0,
+  `bj_gasanyul6` double DEFAULT 0,
+  `bj_gasanyul7` double DEFAULT 0,
+  `bj_gasanyul8` double DEFAULT 0,
   `bj_index` varchar(255) DEFAULT '',
   `bj_ymd` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -199,8 +205,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bh` (
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`bh_latest` (
   `bh_acceptno` varchar(255) DEFAULT '',
-  `bh_auto` bigint NOT NULL AUTO_INCREMENT,
-  `bh_chart` varchar(255) DEFAULT '',
+  `bh_auto` bigint DEFAULT 0,
+  `bh_chart` varchar(255) NOT NULL DEFAULT '',
   `bh_chk` varchar(255) DEFAULT '',
   `bh_chymd` varchar(255) DEFAULT '',
   `bh_comname` varchar(255) DEFAULT '',
@@ -227,7 +233,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`bh_latest` (
   `bh_vouchno` varchar(255) DEFAULT '',
   `bh_wjauto` bigint DEFAULT 0,
   `bh_yuhyung` varchar(255) DEFAULT '',
-  PRIMARY KEY (`bh_auto`)
+  PRIMARY KEY (`bh_chart`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`bhlog` (
@@ -1521,6 +1527,21 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`fixedformauth` (
   `ffa_indate` varchar(255) DEFAULT '',
   `ffa_update` varchar(255) DEFAULT '',
   `ffa_dcdate` varchar(255) DEFAULT '',
+  `ffa_formname` varchar(255) DEFAULT '',
+  `ffa_auth` varchar(255) DEFAULT '',
+  `ffa_read` varchar(255) DEFAULT '',
+  `ffa_insert` varchar(255) DEFAULT '',
+  `ffa_delete` varchar(255) DEFAULT '',
+  `ffa_print` varchar(255) DEFAULT '',
+  `ffa_dc` varchar(255) DEFAULT '',
+  `ffa_inuser` varchar(255) DEFAULT '',
+  `ffa_upuser` varchar(255) DEFAULT '',
+  `ffa_dcuser` varchar(255) DEFAULT '',
+  `ffa_etc1` varchar(255) DEFAULT '',
+  `ffa_etc2` varchar(255) DEFAULT '',
+  `ffa_etc3` varchar(255) DEFAULT '',
+  `ffa_etc4` varchar(255) DEFAULT '',
+  `ffa_etc5` varchar(255) DEFAULT '',
   PRIMARY KEY (`ffa_id`, `ffa_formcode`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -1944,7 +1965,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`herbscalc` (
   `hc_danga` double DEFAULT 0,
   `hc_eymd` varchar(255) DEFAULT '',
   `hc_symd` varchar(255) DEFAULT '',
-  `hc_ycode` varchar(255) DEFAULT ''
+  `hc_ycode` varchar(255) DEFAULT '',
+  PRIMARY KEY (`hc_ycode`, `hc_symd`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`herbscarconsent` (
@@ -1966,7 +1988,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`herbscd` (
   `hc_packs` int DEFAULT 0,
   `hc_subjectcode` varchar(255) DEFAULT '',
   `hc_subjectname` varchar(255) DEFAULT '',
-  `hc_ycode` varchar(255) DEFAULT ''
+  `hc_ycode` varchar(255) DEFAULT '',
+  PRIMARY KEY (`hc_code`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`herbscdl` (
@@ -2065,7 +2088,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`herbsroom` (
   `hr_pub_location` varchar(255) DEFAULT '',
   `hr_pub_name` varchar(255) DEFAULT '',
   `hr_pub_tel` varchar(255) DEFAULT '',
-  `hr_pub_yoyangkiho` varchar(255) DEFAULT ''
+  `hr_pub_yoyangkiho` varchar(255) DEFAULT '',
+  PRIMARY KEY (`hr_gubun`, `hr_code`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`herbsrx` (
@@ -3577,6 +3601,51 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`kardex` (
   PRIMARY KEY (`kar_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+CREATE TABLE IF NOT EXISTS `cs2002`.`kardexlog` (
+  `kar_auto` bigint DEFAULT 0,
+  `kar_bigo` varchar(255) DEFAULT '',
+  `kar_bigo2` varchar(255) DEFAULT '',
+  `kar_bscode` varchar(255) DEFAULT '',
+  `kar_chart` varchar(255) DEFAULT '',
+  `kar_check` varchar(255) DEFAULT '',
+  `kar_etc1` varchar(255) DEFAULT '',
+  `kar_etc2` varchar(255) DEFAULT '',
+  `kar_etc3` varchar(255) DEFAULT '',
+  `kar_etc4` varchar(255) DEFAULT '',
+  `kar_etc5` varchar(255) DEFAULT '',
+  `kar_hd` int DEFAULT 0,
+  `kar_ibymd` varchar(255) DEFAULT '',
+  `kar_innurse` varchar(255) DEFAULT '',
+  `kar_innursesign` longblob,
+  `kar_itauto` bigint DEFAULT 0,
+  `kar_jinchal` varchar(255) DEFAULT '',
+  `kar_jumin` varchar(255) DEFAULT '',
+  `kar_nai` varchar(255) DEFAULT '',
+  `kar_opname` varchar(255) DEFAULT '',
+  `kar_opymd` varchar(255) DEFAULT '',
+  `kar_outnurse` varchar(255) DEFAULT '',
+  `kar_outnursesign` longblob,
+  `kar_pasthistory` varchar(255) DEFAULT '',
+  `kar_pasthistoryrtf` mediumtext DEFAULT '',
+  `kar_pod` int DEFAULT 0,
+  `kar_rtf` mediumtext DEFAULT '',
+  `kar_rtf2` mediumtext DEFAULT '',
+  `kar_saup` varchar(255) DEFAULT '',
+  `kar_sex` varchar(255) DEFAULT '',
+  `kar_shift` varchar(255) DEFAULT '',
+  `kar_suname` varchar(255) DEFAULT '',
+  `kar_username` varchar(255) DEFAULT '',
+  `kar_ymd` varchar(255) DEFAULT '',
+  `kar_yuhyung` varchar(255) DEFAULT '',
+  `kar_logauto` bigint NOT NULL AUTO_INCREMENT,
+  `kar_loggubun` varchar(255) DEFAULT '',
+  `kar_loguser` varchar(255) DEFAULT '',
+  `kar_logcomputer` varchar(255) DEFAULT '',
+  `kar_logdatetime` datetime DEFAULT CURRENT_TIMESTAMP,
+  PRIMARY KEY (`kar_logauto`),
+  KEY (`kar_auto`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
 CREATE TABLE IF NOT EXISTS `cs2002`.`kc` (
   `kc_1` varchar(255) DEFAULT '',
   `kc_10` varchar(255) DEFAULT '',
@@ -4788,7 +4857,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`nslogs` (
   `ns_dc` varchar(255) DEFAULT '',
   `ns_dccert` varchar(255) DEFAULT '',
   `ns_dcdate` varchar(255) DEFAULT '',
-  `ns_dcsign` varchar(255) DEFAULT '',
+  `ns_dcsign` longblob,
   `ns_dcuser` varchar(255) DEFAULT '',
   `ns_dup` double DEFAULT 0,
   `ns_etc1` varchar(255) DEFAULT '',
@@ -4804,7 +4873,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`nslogs` (
   `ns_ibymd` varchar(255) DEFAULT '',
   `ns_incert` varchar(255) DEFAULT '',
   `ns_indate` varchar(255) DEFAULT '',
-  `ns_insign` varchar(255) DEFAULT '',
+  `ns_insign` longblob,
   `ns_jinchal` varchar(255) DEFAULT '',
   `ns_jumin` varchar(255) DEFAULT '',
   `ns_logauto` bigint DEFAULT 0,
@@ -4823,7 +4892,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`nslogs` (
   `ns_time` varchar(255) DEFAULT '',
   `ns_upcert` varchar(255) DEFAULT '',
   `ns_update` varchar(255) DEFAULT '',
-  `ns_upsign` varchar(255) DEFAULT '',
+  `ns_upsign` longblob,
   `ns_upuser` varchar(255) DEFAULT '',
   `ns_username` varchar(255) DEFAULT '',
   `ns_weymd` varchar(255) DEFAULT '',
@@ -5643,7 +5712,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`progressnote` (
   `prog_jinchal` varchar(255) DEFAULT '',
   `prog_logauto` int DEFAULT 0,
   `prog_logcomputer` varchar(255) DEFAULT '',
-  `prog_logdatetime` varchar(255) DEFAULT '',
+  `prog_logdatetime` datetime DEFAULT CURRENT_TIMESTAMP,
   `prog_loggubun` varchar(255) DEFAULT '',
   `prog_logsign` varchar(255) DEFAULT '',
   `prog_loguser` varchar(255) DEFAULT '',
@@ -5690,7 +5759,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`progressnotelog` (
   `prog_jinchal` varchar(255) DEFAULT '',
   `prog_logauto` bigint NOT NULL AUTO_INCREMENT,
   `prog_logcomputer` varchar(255) DEFAULT '',
-  `prog_logdatetime` varchar(255) DEFAULT '',
+  `prog_logdatetime` datetime DEFAULT CURRENT_TIMESTAMP,
   `prog_loggubun` varchar(255) DEFAULT '',
   `prog_logsign` varchar(255) DEFAULT '',
   `prog_loguser` varchar(255) DEFAULT '',
@@ -6281,7 +6350,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`sn` (
   PRIMARY KEY (`sn_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
-CREATE TABLE IF NOT EXISTS `cs2002`.`snb_stat` (
+CREATE TABLE IF NOT EXISTS `consultdb`.`snb_stat` (
   `ss_auto` bigint NOT NULL AUTO_INCREMENT,
   `ss_chamgo` varchar(100) DEFAULT '',
   `ss_chamgo1` varchar(100) DEFAULT '',
@@ -7663,7 +7732,7 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
   `eo_chart` varchar(255) DEFAULT '',
   `eo_comment` varchar(255) DEFAULT '',
   `eo_doctorname` varchar(255) DEFAULT '',
-  `eo_doctorsign` varchar(255) DEFAULT '',
+  `eo_doctorsign` longblob,
   `eo_jinchal` varchar(255) DEFAULT '',
   `eo_kind` varchar(255) DEFAULT '',
   `eo_l_ca_c` varchar(255) DEFAULT '',
@@ -7700,6 +7769,16 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`eyeoplog` (
   `eo_supv2` varchar(255) DEFAULT '',
   `eo_time` varchar(255) DEFAULT '',
   `eo_ymd` varchar(255) DEFAULT '',
+  `eo_opname` varchar(255) DEFAULT '',
+  `eo_조직표본검체` int DEFAULT 0,
+  `eo_조직표본검체메모` varchar(255) DEFAULT '',
+  `eo_조직표본검체개수` varchar(255) DEFAULT '',
+  `eo_출혈정도` int DEFAULT 0,
+  `eo_출혈ml` varchar(255) DEFAULT '',
+  `eo_suname` varchar(255) DEFAULT '',
+  `eo_sex` varchar(255) DEFAULT '',
+  `eo_age` int DEFAULT 0,
+  `eo_birthday` varchar(255) DEFAULT '',
   PRIMARY KEY (`eo_logauto`),
   KEY (`eo_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -9192,13 +9271,14 @@ CREATE TABLE IF NOT EXISTS `emr`.`mrattrsitem` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emr`.`mrfbase` (
-  `mrf_gubun` varchar(255) DEFAULT '',
-  `mrf_l` varchar(255) DEFAULT '',
+  `mrf_gubun` varchar(100) NOT NULL DEFAULT '',
+  `mrf_l` varchar(100) NOT NULL DEFAULT '',
   `mrf_ldup` varchar(255) DEFAULT '',
-  `mrf_m` varchar(255) DEFAULT '',
+  `mrf_m` varchar(100) NOT NULL DEFAULT '',
   `mrf_mdup` varchar(255) DEFAULT '',
-  `mrf_s` varchar(255) DEFAULT '',
-  `mrf_sdup` varchar(255) DEFAULT ''
+  `mrf_s` varchar(100) NOT NULL DEFAULT '',
+  `mrf_sdup` varchar(255) DEFAULT '',
+  UNIQUE KEY (`mrf_gubun`, `mrf_l`, `mrf_m`, `mrf_s`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emr`.`mrform` (
@@ -9312,7 +9392,7 @@ CREATE TABLE IF NOT EXISTS `emrlog`.`emrchartformslog` (
   `ecf_jinchal` varchar(255) DEFAULT '',
   `ecf_logauto` bigint NOT NULL AUTO_INCREMENT,
   `ecf_logcomputer` varchar(255) DEFAULT '',
-  `ecf_logdatetime` varchar(255) DEFAULT '',
+  `ecf_logdatetime` datetime DEFAULT CURRENT_TIMESTAMP,
   `ecf_loggubun` varchar(255) DEFAULT '',
   `ecf_loguser` varchar(255) DEFAULT '',
   `ecf_mrfcode` varchar(255) DEFAULT '',
@@ -9410,7 +9490,7 @@ CREATE TABLE IF NOT EXISTS `emrlog`.`emrflog` (
   `emrf_insertdate` varchar(255) DEFAULT '',
   `emrf_logauto` bigint NOT NULL AUTO_INCREMENT PRIMARY KEY,
   `emrf_logcomputer` varchar(255) DEFAULT '',
-  `emrf_logdatetime` varchar(255) DEFAULT '',
+  `emrf_logdatetime` datetime DEFAULT CURRENT_TIMESTAMP,
   `emrf_loggubun` varchar(255) DEFAULT '',
   `emrf_logsign` varchar(255) DEFAULT '',
   `emrf_loguser` varchar(255) DEFAULT '',
@@ -9492,12 +9572,13 @@ CREATE TABLE IF NOT EXISTS `cpm`.`cs` (
   PRIMARY KEY (`cs_gubun`, `cs_code`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
-CREATE TABLE IF NOT EXISTS `cpm`.`versionlist` (
+-- The version lists are read from the clinic's database (VersionListRepository: myCon, WSREC.DBDir), not from cpm.
+CREATE TABLE IF NOT EXISTS `cs2002`.`versionlist` (
   `vl_etc2` varchar(255) DEFAULT '',
   `vl_version` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
-CREATE TABLE IF NOT EXISTS `cpm`.`versionlist_test` (
+CREATE TABLE IF NOT EXISTS `cs2002`.`versionlist_test` (
   `vl_etc2` varchar(255) DEFAULT '',
   `vl_version` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
@@ -9515,13 +9596,13 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`gd23` LIKE `cs2002`.`gd`;
 
 -- Change logs of the herbal tables (CsLog.Save copies the rows with {prefix}_loggubun/_loguser/_logcomputer/_logtext; a row may be logged more than once, so the source key is not a key here).
 CREATE TABLE IF NOT EXISTS `cs2002log`.`herbscalclog` LIKE `cs2002`.`herbscalc`;
-ALTER TABLE `cs2002log`.`herbscalclog` ADD COLUMN IF NOT EXISTS `hc_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logtext` text;
+ALTER TABLE `cs2002log`.`herbscalclog` DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `hc_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logtext` text;
 CREATE TABLE IF NOT EXISTS `cs2002log`.`herbscdlog` LIKE `cs2002`.`herbscd`;
-ALTER TABLE `cs2002log`.`herbscdlog` ADD COLUMN IF NOT EXISTS `hc_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logtext` text;
+ALTER TABLE `cs2002log`.`herbscdlog` DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `hc_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hc_logtext` text;
 CREATE TABLE IF NOT EXISTS `cs2002log`.`herbscdllog` LIKE `cs2002`.`herbscdl`;
 ALTER TABLE `cs2002log`.`herbscdllog` MODIFY `hcl_auto` bigint NOT NULL DEFAULT 0, DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `hcl_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hcl_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hcl_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hcl_logtext` text;
 CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsroomlog` LIKE `cs2002`.`herbsroom`;
-ALTER TABLE `cs2002log`.`herbsroomlog` ADD COLUMN IF NOT EXISTS `hr_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_logtext` text;
+ALTER TABLE `cs2002log`.`herbsroomlog` DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `hr_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `hr_logtext` text;
 CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsrxlog` LIKE `cs2002`.`herbsrx`;
 ALTER TABLE `cs2002log`.`herbsrxlog` MODIFY `rx_auto` bigint NOT NULL DEFAULT 0, DROP INDEX IF EXISTS `PRIMARY`, ADD COLUMN IF NOT EXISTS `rx_loggubun` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rx_loguser` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rx_logcomputer` varchar(255) DEFAULT '', ADD COLUMN IF NOT EXISTS `rx_logtext` text;
 CREATE TABLE IF NOT EXISTS `cs2002log`.`herbsrxllog` LIKE `cs2002`.`herbsrxl`;

@@ -3,7 +3,7 @@
 -- su_kwamok '00' su_no 'SAUPXML' is the per-site XML (<사업자Setup> with 사업자1..사업자4, the XmlReadToKwaSuRec names);
 -- site '01' rows 020 (hospital name), 021 (department), 025 (institution code) as SetupModel documents them.
 REPLACE INTO `cs2002`.`setup` (su_kwamok, su_no, su_value) VALUES
-('00', 'XML', '<Setup><ServerPath Value="127.0.0.1"/><DBDir Value="cs2002"/><DBEtc Value="4"/><JinryoDir Value="jin"/><MisDir Value="mis"/><HosName Value="테스트의원"/><HanbangYn Value="False"/><PassYn Value="False"/></Setup>'),
+('00', 'XML', '<Setup><ServerPath Value="127.0.0.1"/><DBDir Value="cs2002"/><DBEtc Value="4"/><JinryoDir Value="jin"/><MisDir Value="mis"/><HosName Value="테스트의원"/><HanbangYn Value="False"/><PassYn Value="False"/><Setup153 Value="N"/><Setup204 Value="N"/><Setup206 Value="N"/></Setup>'),
 ('00', 'SAUPXML', '<사업자Setup><사업자1><Yoyangno Value="12345678"/><Sangho Value="테스트의원"/><Kwamok Value="01"/><kSetup11 Value="N"/></사업자1><사업자2><Yoyangno Value=""/><Sangho Value=""/><Kwamok Value=""/><kSetup11 Value="N"/></사업자2><사업자3><Yoyangno Value=""/><Sangho Value=""/><Kwamok Value=""/><kSetup11 Value="N"/></사업자3><사업자4><Yoyangno Value=""/><Sangho Value=""/><Kwamok Value=""/><kSetup11 Value="N"/></사업자4></사업자Setup>'),
 ('01', '020', '테스트의원'),
 ('01', '021', '01'),

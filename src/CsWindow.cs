@@ -123,7 +123,7 @@ namespace lanviNix
             {
                 Func<Version, string> func_Version = new Func<Version, string>((Version ver) =>
                 {
-                    object value = GetValue(ValueKind.Release, ver);
+                    object value = GetValue(ValueKind.Version, ver);
                     return value == null ? "" : value.ToString();
                 });
 

@@ -287,7 +287,7 @@ AND jy_dc <> '1'   ";
             strCmd = strCmd + " AND jy_chart = '" + Escape(Chart) + "' ";
             strCmd = strCmd + " AND jy_yuhyung = '" + Escape(Yuhyung) + "' ";
             // Saup must parse as an integer index into WKSREC; a non-numeric value throws here.
-            if (modCommon.WKSREC[Convert.ToInt32(Saup)].kSetup10.Trim().ToUpper() == "M" | modCommon.WKSREC[Convert.ToInt32(Saup)].kSetup28.Trim().ToUpper() == "Y")
+            if (modCommon.WKSREC[Convert.ToInt32(Saup)].kSetup10?.Trim().ToUpper() == "M" | modCommon.WKSREC[Convert.ToInt32(Saup)].kSetup28?.Trim().ToUpper() == "Y")
             {
                 strCmd = strCmd + " AND jy_jinchal = '" + Escape(Jinchal) + "' ";
             }

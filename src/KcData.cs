@@ -399,10 +399,11 @@ AND kc_kctime = '{SqlStr(time)}' ";
                     {
                         case GetKcListSetting.hide:
                             // Only previously saved rows (auto > 0) can be deleted; hidden unsaved
-                            // rows are dropped silently.
+                            // rows are dropped silently. The stored row (its saved date and time)
+                            // is the one to delete, even if its cells were edited before hiding.
                             if (!rowVisible && newInfo.auto > 0)
                             {
-                                kcList.Add(newInfo);
+                                kcList.Add(dbInfo);
                             }
                             break;
                         case GetKcListSetting.oldChanged:

@@ -24,8 +24,11 @@ WHERE pg_gubun = @pgGubun
 AND pg_cancel <> '1' 
 ORDER BY pg_ymd DESC, pg_auto
 LIMIT {limitIndex}, {limitCount}";
-            var list = (List<PsyGroupTherapyModel>)modCommon.DpQuery<PsyGroupTherapyModel>(
-                modCommon.myCon, query, new {pgGubun = _pgGubun ?? ""}, modCommon.WSREC.DBDir);
+            // The pg_* columns fill the model through its reader constructor; Dapper has no map for them.
+            modCommon.myCon.ChangeDatabase(modCommon.WSREC.DBDir);
+            var list = new List<PsyGroupTherapyModel>();
+            using (var dr = Dapper.SqlMapper.ExecuteReader(modCommon.myCon, query, new {pgGubun = _pgGubun ?? ""}))
+                while (dr.Read()) list.Add(new PsyGroupTherapyModel(dr));
 
             // One finder is shared across all rows so each doctor name is resolved for that
             // session's date.

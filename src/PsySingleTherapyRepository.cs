@@ -46,17 +46,24 @@ AND IFNULL(ps_etc7, '') = ''";
             return query;
         }
         
+        // The ps_* columns fill the model through its reader constructor; Dapper has no map for them.
+        private static List<PsySingleTherapyModel> Query(string query, object param) {
+            modCommon.myCon.ChangeDatabase(modCommon.WSREC.DBDir);
+            var list = new List<PsySingleTherapyModel>();
+            using (var dr = Dapper.SqlMapper.ExecuteReader(modCommon.myCon, query, param))
+                while (dr.Read()) list.Add(new PsySingleTherapyModel(dr));
+            return list;
+        }
+
         public static List<PsySingleTherapyModel> GetBatchSignList(long pgAuto, bool isSigned) {
             var query = GetBatchSignQuery(null, null, null, isSigned, pgAuto);
-            return (List<PsySingleTherapyModel>)modCommon.DpQuery<PsySingleTherapyModel>(
-                modCommon.myCon, query, new {pgAuto}, modCommon.WSREC.DBDir);
+            return Query(query, new {pgAuto});
         }
 
         public static List<PsySingleTherapyModel> GetBatchSignList(string sYmd, string eYmd, string[] gubuns,
                                                                    bool isSigned) {
             var query = GetBatchSignQuery(sYmd, eYmd, gubuns, isSigned, 0);
-            return (List<PsySingleTherapyModel>)modCommon.DpQuery<PsySingleTherapyModel>(
-                modCommon.myCon, query, new {sYmd = sYmd ?? "", eYmd = eYmd ?? "", gubuns}, modCommon.WSREC.DBDir);
+            return Query(query, new {sYmd = sYmd ?? "", eYmd = eYmd ?? "", gubuns});
         }
 
         /// <summary>

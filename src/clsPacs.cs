@@ -136,8 +136,8 @@ namespace lanviNix
                     modCommon.ProcStart(program, parameters);
                     break;
                 case "9":
-                    // This mode only builds the parameters and never starts a process.
                     parameters = " " + Strings.Trim(id) + " " + Strings.Trim(pw) + " RAYPAX " + Chart + " " + Ymd;
+                    modCommon.ProcStart(program, parameters);
                     break;
                 case "A":
                     parameters = "?TYPE=L&LID=" + id + "&LPW=" + pw + "&PID=" + Chart;

@@ -3,10 +3,11 @@ using System.ComponentModel.DataAnnotations.Schema;
 
 namespace cspModels.Cs2002
 {
-    /// <summary>Row of the br table (codes and names).</summary>
+    /// <summary>Row of the br table (codes and names). Its one reader (BrRepository) selects the code
+    /// without its group prefix under the name code.</summary>
     public class Br
     {
-        [Column("br_code")] public string Code { get; set; }
+        [Column("code")] public string Code { get; set; }
         [Column("br_myung")] public string Myung { get; set; }
     }
 

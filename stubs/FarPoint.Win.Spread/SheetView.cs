@@ -252,6 +252,7 @@ namespace FarPoint.Win.Spread
         internal readonly List<CellRange> Selections = new List<CellRange>(), Spans = new List<CellRange>();
         internal int TopRow, LeftColumn;
         internal string SheetName = "Sheet1";
+        public PrintInfo PrintInfo { get; set; } = new PrintInfo();
         private float zoomFactor = 1f;
 
         public SheetView()

@@ -15,5 +15,15 @@ namespace lanviNix.Tests
             Assert.True(MemberRepository.VerifyLogin("admin", "admin"));
             Assert.False(MemberRepository.VerifyLogin("admin", "wrong"));
         }
+
+        [Fact]
+        public void TheStartsSignInMakesTheMemberTheActiveUserAndTheBaselistUser()
+        {
+            Assert.False(chsMain.SignInForm.SignIn("admin", "wrong", out _));
+            Assert.True(chsMain.SignInForm.SignIn("admin", "admin", out var usrR));
+            Assert.Equal(("admin", "관리자", "00", "9"), (usrR.ID, usrR.Name, usrR.Bu, usrR.Part));
+            Assert.Equal("admin", Bootstrapper.GetRequiredService<IActiveUser>().UsrR.ID);
+            Assert.Equal("관리자", clsBaseList._mUsrR.Name);
+        }
     }
 }
