@@ -784,7 +784,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`codecolor` (
   `cc_id` varchar(100)  NOT NULL DEFAULT '',
   `cc_rgb` varchar(255) DEFAULT '',
   `cc_table` varchar(100)  NOT NULL DEFAULT '',
-  PRIMARY KEY (`cc_table`, `cc_code`, `cc_id`)
+  PRIMARY KEY (`cc_table`, `cc_code`, `cc_id`, `cc_coloridx`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`computer` (
@@ -1902,7 +1902,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`hcheopdata` (
   `cd_acdate` varchar(255) DEFAULT '',
   `cd_acuser` varchar(255) DEFAULT '',
   `cd_auto` bigint NOT NULL AUTO_INCREMENT,
-  `cd_bseq` varchar(255) DEFAULT '',
+  `cd_bseq` int DEFAULT 0,
   `cd_bunryu1` varchar(255) DEFAULT '',
   `cd_byscode` varchar(255) DEFAULT '',
   `cd_cc` double DEFAULT 0,
@@ -1935,7 +1935,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`hcheopdata` (
   `cd_pack` double DEFAULT 0,
   `cd_reason` varchar(255) DEFAULT '',
   `cd_saup` varchar(255) DEFAULT '',
-  `cd_seq` varchar(255) DEFAULT '',
+  `cd_seq` int DEFAULT 0,
   `cd_skcode` varchar(255) DEFAULT '',
   `cd_skgubun` varchar(255) DEFAULT '',
   `cd_skname` varchar(255) DEFAULT '',
@@ -1954,11 +1954,11 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`hcheopdata` (
 CREATE TABLE IF NOT EXISTS `cs2002`.`hcheopdatalist` (
   `cdl_cdauto` int DEFAULT 0,
   `cdl_code` varchar(255) DEFAULT '',
+  `cdl_yakje` varchar(255) DEFAULT '',
+  `cdl_volumn` double DEFAULT 0,
   `cdl_danwi` varchar(255) DEFAULT '',
   `cdl_dup` int DEFAULT 0,
-  `cdl_sungbun` varchar(255) DEFAULT '',
-  `cdl_volumn` double DEFAULT 0,
-  `cdl_yakje` varchar(255) DEFAULT ''
+  `cdl_sungbun` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`herbscalc` (
@@ -2135,8 +2135,6 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`herbsrx` (
   `rx_yongbupname` varchar(255) DEFAULT '',
   `rx_yoyangkiho` varchar(255) DEFAULT '',
   `rx_yuhyung` varchar(255) DEFAULT '',
-  `rx_name` varchar(255) DEFAULT '',
-  `rx_disease` varchar(255) DEFAULT '',
   `rx_chk` varchar(255) DEFAULT '',
   `rx_chkuser` varchar(255) DEFAULT '',
   `rx_chkdate` varchar(255) DEFAULT '',
@@ -8517,9 +8515,9 @@ CREATE TABLE IF NOT EXISTS `cs2002log`.`yklog` (
 
 CREATE TABLE IF NOT EXISTS `jin01`.`jc` (
   `jc_chamgo` varchar(255) DEFAULT '',
-  `jc_chart` varchar(255) DEFAULT '',
+  `jc_chart` varchar(100) DEFAULT '',
   `jc_chgubun` varchar(255) DEFAULT '',
-  `jc_dd` varchar(255) DEFAULT '',
+  `jc_dd` varchar(100) DEFAULT '',
   `jc_dup` int DEFAULT 0,
   `jc_etc1` varchar(255) DEFAULT '',
   `jc_etc2` varchar(255) DEFAULT '',
@@ -8527,17 +8525,18 @@ CREATE TABLE IF NOT EXISTS `jin01`.`jc` (
   `jc_etc4` varchar(255) DEFAULT '',
   `jc_etc5` varchar(255) DEFAULT '',
   `jc_indate` varchar(255) DEFAULT '',
-  `jc_jinchal` varchar(255) DEFAULT '',
+  `jc_jinchal` varchar(100) DEFAULT '',
   `jc_jrauto` double DEFAULT 0,
   `jc_jydup` bigint DEFAULT 0,
-  `jc_saup` varchar(255) DEFAULT '',
+  `jc_saup` varchar(100) DEFAULT '',
   `jc_spcode` varchar(255) DEFAULT '',
   `jc_spgubun` varchar(255) DEFAULT '',
   `jc_username` varchar(255) DEFAULT '',
-  `jc_weibgu` varchar(255) DEFAULT '',
-  `jc_ymd` varchar(255) DEFAULT '',
+  `jc_weibgu` varchar(100) DEFAULT '',
+  `jc_ymd` varchar(100) DEFAULT '',
   `jc_yscode` varchar(255) DEFAULT '',
-  `jc_yuhyung` varchar(255) DEFAULT ''
+  `jc_yuhyung` varchar(100) DEFAULT '',
+  PRIMARY KEY (`jc_saup`, `jc_weibgu`, `jc_chart`, `jc_yuhyung`, `jc_jinchal`, `jc_dd`, `jc_ymd`, `jc_dup`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `jin01`.`ji` (

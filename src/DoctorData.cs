@@ -218,10 +218,10 @@ WHERE 1=1 {GetWhereSql_InDoctor(ymd, jinchal)} ";
             {
                 ymd = String.Format("{0:yyyyMMdd}", DateAndTime.Now);
             }
-            // The ordinal comparison is strictly greater, so kwamok "80" itself gives false here.
+            // Kwamok "80" and above is oriental medicine, as in GetSaupsByHanbang.
             // When no doctor matches, kwamok is null, which compares below "80", so the result is
             // false.
-            return string.CompareOrdinal(GetModel("doctor_kwamok", GetWhereSql_InDoctor(ymd, jinchal)).kwamok, "80") > 0;
+            return string.CompareOrdinal(GetModel("doctor_kwamok", GetWhereSql_InDoctor(ymd, jinchal)).kwamok, "80") >= 0;
         }
 
         /// <summary>

@@ -15,14 +15,12 @@ namespace lanviNix
             if (string.IsNullOrEmpty(yCode))
                 return (null, null);
 
-            // The current date-time is compared as yyyyMMddHHmmss, while GetNameDict and GetData
-            // compare against yyyyMMdd. Range bounds stored as 8-digit dates will therefore
-            // compare differently here.
+            // The range bounds are 8-digit dates, compared with today as yyyyMMdd.
             string str = $@"
 SELECT hmb_name, hmb_medname FROM herbsmedbasis
 WHERE hmb_ycode = '{SqlText.Escape(yCode)}'
-AND hmb_symd <= DATE_FORMAT(now(), '%Y%m%d%H%i%s')
-AND hmb_eymd >= DATE_FORMAT(now(), '%Y%m%d%H%i%s') ";
+AND hmb_symd <= DATE_FORMAT(now(), '%Y%m%d')
+AND hmb_eymd >= DATE_FORMAT(now(), '%Y%m%d') ";
 
             using (MySqlDataReader MYReader2 = modCommon.MyReader(modCommon.myCon, str, modCommon.WSREC.DBDir))
             {

@@ -500,7 +500,7 @@ AND rx_pr_meonheo = '{Esc(meonheo)}'
         string sql = $"""
 SELECT hp_disease, SUM(rx_chongto) chongto FROM herbsrx 
 INNER JOIN herbspress
-ON rx_code = hp_code
+ON rx_code = hp_code AND hp_symd <= rx_ymd AND hp_eymd >= rx_ymd
 WHERE rx_chart = '{Esc(chart)}'
 AND  rx_ymd LIKE '{Esc(Strings.Left(ymd, 4))}%'
 AND rx_gu = 'A'

@@ -169,15 +169,16 @@ namespace lanviNix
                     dt.Rows.Add(row);
                 }
 
-                // Dictionary.Add throws ArgumentException if the same doctor_code comes back in
-                // more than one row, so the query result must hold each code once. The "00" key of
-                // the all row must also not clash with a real code.
+                // A doctor_code that comes back in more than one row (overlapping registrations)
+                // keeps its first row, the latest by the ORDER BY. The "00" key of the all row must
+                // not clash with a real code.
                 var dictionary = new Dictionary<string, string>();
 
                 // The key is doctor_code and the shown text is "<code> <name>". For code "01" and
                 // name "A", that gives the key "01" and the text "01 A".
                 foreach (DataRow row in dt.Rows)
-                    dictionary.Add(Conversions.ToString(row["doctor_code"]), Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(row["doctor_code"], " "), row["doctor_myung"])));
+                    if (!dictionary.ContainsKey(Conversions.ToString(row["doctor_code"])))
+                        dictionary.Add(Conversions.ToString(row["doctor_code"]), Conversions.ToString(Operators.ConcatenateObject(Operators.ConcatenateObject(row["doctor_code"], " "), row["doctor_myung"])));
 
                 RuntimeHelpers.GetObjectValue(cmbObj);
                 Microsoft.VisualBasic.CompilerServices.NewLateBinding.LateSet(cmbObj, null, "DataSource", new object[] {

@@ -216,13 +216,12 @@ namespace lanviNix
                 SqlStr += " ORDER BY bl_code ASC ";
 
                 dTable = My_SELECT(myCon, SqlStr, WSREC.DBDir);
-                // When no rows come back, DataSource is left as it was. SelectedIndex 0 is still
-                // set, so a combo with no items would reject it.
+                // When no rows come back, DataSource and the selection are left as they were.
                 if (dTable.Rows.Count > 0)
                 {
                     NewLateBinding.LateSet(ComObj, null, "DataSource", new object[] { dTable }, null, null);
+                    NewLateBinding.LateSet(ComObj, null, "SelectedIndex", new object[] { 0 }, null, null); //콤보박스 첫번째값 디폴트
                 }
-                NewLateBinding.LateSet(ComObj, null, "SelectedIndex", new object[] { 0 }, null, null); //콤보박스 첫번째값 디폴트
 
                 dTable = null;
             }

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
@@ -9,8 +10,6 @@ namespace lanviNix.Tests
     [Collection("Program")]
     public class Area01to05DataTests
     {
-        private static void Exec(string sql) => modCommon.My_EXECUTE(modCommon.myCon, sql, "cs2002");
-
         [Fact]
         public void ExistenceChecksGiveFalseWhenNoRowComesBack()
         {
@@ -32,11 +31,11 @@ namespace lanviNix.Tests
             var fns = PLVersion.GetLookupOfKey()["Function"].ToDictionary(v => v.Name, v => v.Version);
             Assert.Equal(2, fns["usf_bsh_latestdata"]);
             Assert.Equal(1, fns["usf_bsh_conv"]);
-            Exec("DELETE FROM bsh WHERE bsh_chart = '11000005'");
-            Exec("INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_ymd, bsh_bscode, bsh_jinchal) VALUES ('11000005', '20240101', '20240105', '0030303', '1101')");
+            Sql("DELETE FROM bsh WHERE bsh_chart = '11000005'");
+            Sql("INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_ymd, bsh_bscode, bsh_jinchal) VALUES ('11000005', '20240101', '20240105', '0030303', '1101')");
             Assert.Equal("0030303", modCommon.DpQueryFirst<string>(modCommon.myCon,
                 "SELECT usf_bsh_conv('bscode', usf_bsh_latestdata('11000005', '20240110', ''))"));
-            Exec("DELETE FROM bsh WHERE bsh_chart = '11000005'");
+            Sql("DELETE FROM bsh WHERE bsh_chart = '11000005'");
         }
 
         [Fact]
@@ -51,6 +50,9 @@ namespace lanviNix.Tests
                 modCommon.BaseListR.B2n.Use = true;
                 new ViewManager().CreateViews();
                 Assert.Contains(ViewVersionRepository.GetAll(), v => v.Name == "NEUL_DEPT_MST" && v.State == "A" && v.Version == 15);
+                var views = InformationSchemaRepository.GetTables("b2n");   // each view made can be read
+                Assert.Contains("neul_dept_mst", views, StringComparer.OrdinalIgnoreCase);
+                foreach (var view in views) Rows($"SELECT * FROM `{view}` LIMIT 0", "b2n");
             }
             finally
             {
@@ -63,13 +65,13 @@ namespace lanviNix.Tests
         [Fact]
         public void NestedTransactionRollsBackOnlyToItsSavepoint()
         {
-            Exec("DELETE FROM baselist WHERE bl_gubun = 't11_tx'");
+            Sql("DELETE FROM baselist WHERE bl_gubun = 't11_tx'");
             modCommon.Transaction(modCommon.myCon, () =>
             {
-                Exec("INSERT INTO baselist (bl_gubun, bl_code) VALUES ('t11_tx', 'outer')");
+                Sql("INSERT INTO baselist (bl_gubun, bl_code) VALUES ('t11_tx', 'outer')");
                 Assert.Throws<InvalidOperationException>(() => modCommon.Transaction(modCommon.myCon, () =>
                 {
-                    Exec("INSERT INTO baselist (bl_gubun, bl_code) VALUES ('t11_tx', 'inner')");
+                    Sql("INSERT INTO baselist (bl_gubun, bl_code) VALUES ('t11_tx', 'inner')");
                     throw new InvalidOperationException("inner fails");
                 }, true));
             }, true);
@@ -78,7 +80,7 @@ namespace lanviNix.Tests
 
             Assert.Throws<InvalidOperationException>(() => modCommon.Transaction(modCommon.myCon, () =>
             {
-                Exec("INSERT INTO baselist (bl_gubun, bl_code) VALUES ('t11_tx', 'whole')");
+                Sql("INSERT INTO baselist (bl_gubun, bl_code) VALUES ('t11_tx', 'whole')");
                 throw new InvalidOperationException("outer fails");
             }, true));
             Assert.False(clsBaseList.Exists("t11_tx", "whole"));
@@ -88,7 +90,7 @@ namespace lanviNix.Tests
         [Fact]
         public void BaselistSavesReadsLogsAndDeletes()
         {
-            Exec("DELETE FROM baselist WHERE bl_gubun = 't11_bl'");
+            Sql("DELETE FROM baselist WHERE bl_gubun = 't11_bl'");
             clsBaseList.Replace("t11_bl", "A", " 이름 ", "e1");
             Assert.Equal("이름", clsBaseList.Seeks("t11_bl", "A"));
             Assert.Equal("e1", clsBaseList.Seeks("t11_bl", "A", "bl_etc1"));
@@ -107,8 +109,8 @@ namespace lanviNix.Tests
         [Fact]
         public void DepartmentSettingsAreUpdatedAndTheLogoIsRead()
         {
-            Exec("DELETE FROM setup WHERE su_kwamok = '11'");
-            Exec("INSERT INTO setup (su_kwamok, su_no, su_value) VALUES ('11', 't11', 'a'), ('11', '040', '')");
+            Sql("DELETE FROM setup WHERE su_kwamok = '11'");
+            Sql("INSERT INTO setup (su_kwamok, su_no, su_value) VALUES ('11', 't11', 'a'), ('11', '040', '')");
             clsSaupSetup.Update("11", "t11", "b");
             Assert.Equal("b", SetupData.GetModel("su_value", " AND su_kwamok = '11' AND su_no = 't11'").value);
             SetupData.Update("11", "t11", "c'd");
@@ -118,7 +120,7 @@ namespace lanviNix.Tests
             using (var ms = new System.IO.MemoryStream()) { bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png); png = ms.ToArray(); }
             modCommon.byteToBlobField(modCommon.myCon, "UPDATE setup SET su_image = ?1 WHERE su_kwamok = '11' AND su_no = '040'", "cs2002", png);
             using (var logo = SetupData.GetLogoImage("11")) Assert.Equal(3, logo.Width);
-            Exec("DELETE FROM setup WHERE su_kwamok = '11'");
+            Sql("DELETE FROM setup WHERE su_kwamok = '11'");
         }
 
         [Fact]
@@ -153,20 +155,20 @@ namespace lanviNix.Tests
         [Fact]
         public void SignInAndSignOutAreLogged()
         {
-            Exec("DELETE FROM loginlog WHERE ll_user = 't11_user'");
+            Sql("DELETE FROM loginlog WHERE ll_user = 't11_user'");
             int auto = modCommon.LoginLogInsert(new cspVarSetup.clsVarSetup.userRecord { ID = "t11_user", Name = "홍길동", All = "1" }, "t11prog");
             Assert.True(auto > 0);
             modCommon.LoginLogInsert_Out(auto);
             var row = modCommon.My_SELECT(modCommon.myCon, $"SELECT ll_program, ll_enddate FROM loginlog WHERE ll_auto = {auto}", "cs2002").Rows[0];
             Assert.Equal("t11prog", row["ll_program"]);
             Assert.Equal(14, row["ll_enddate"].ToString().Length);
-            Exec("DELETE FROM loginlog WHERE ll_user = 't11_user'");
+            Sql("DELETE FROM loginlog WHERE ll_user = 't11_user'");
         }
 
         [Fact]
         public void AnotherWorkstationsSaveIsSeenAsAChange()
         {
-            Exec("DELETE FROM datachanged WHERE da_key2 LIKE '11|%'");
+            Sql("DELETE FROM datachanged WHERE da_key2 LIKE '11|%'");
             var dto = new DataChangedDTO { Auto = 11, Chart = "11000007", Ymd = "20240101" };
             var mine = new DataChangedCheck(DataChangedKey.Input_O, dto);
             var other = new DataChangedCheck(DataChangedKey.Input_O, dto);
@@ -179,13 +181,13 @@ namespace lanviNix.Tests
             mine.Save();
             Assert.False(mine.IsChanged);
             Assert.True(other.IsChanged);
-            Exec("DELETE FROM datachanged WHERE da_key2 LIKE '11|%'");
+            Sql("DELETE FROM datachanged WHERE da_key2 LIKE '11|%'");
         }
 
         [Fact]
         public void LoginAuditRowIsWrittenAndReadBack()
         {
-            Exec("DELETE FROM loginacclog WHERE lal_chart = '11000001'");
+            Sql("DELETE FROM loginacclog WHERE lal_chart = '11000001'");
             new loginAcclogData().lalRecordSetting("t11_user", "홍길동", 7, "t11prog", "R", "조회", "11000001", "환자", "M", "19800101");
             var row = loginAcclogData.GetList(whereQuery: " AND lal_chart = '11000001'").Single();
             Assert.Equal("t11_user", row.User);

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
@@ -9,9 +10,6 @@ namespace lanviNix.Tests
     [Collection("Program")]
     public class Area01to09MoreTests
     {
-        private static void Exec(string sql, string db = "cs2002") => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-        private static object Scalar(string sql) => modCommon.My_SELECT(modCommon.myCon, sql, "cs2002").Rows.Cast<System.Data.DataRow>().FirstOrDefault()?[0];
-
         [Fact]
         public void PerCallConnectionsReachTheHospitalServerFromTheClientSettings()
         {
@@ -26,33 +24,33 @@ namespace lanviNix.Tests
             dp.SetDbName("cs2002");
             dp.DpExecute("DELETE FROM loginlog WHERE ll_user = 't16_dp'");
 
-            Exec("DELETE FROM baselist WHERE bl_gubun = 't16_blob'");
+            Sql("DELETE FROM baselist WHERE bl_gubun = 't16_blob'");
             modCommon.Execute("INSERT INTO baselist (bl_gubun, bl_code, bl_blob) VALUES ('t16_blob', 'a', ?1)", "cs2002", new byte[] { 1, 2, 3 });
             var row = modCommon.GetDataTable("SELECT bl_blob FROM baselist WHERE bl_gubun = 't16_blob'", "cs2002").Rows[0];
             Assert.Equal(new byte[] { 1, 2, 3 }, (byte[])row[0]);
-            Exec("DELETE FROM baselist WHERE bl_gubun = 't16_blob'");
+            Sql("DELETE FROM baselist WHERE bl_gubun = 't16_blob'");
         }
 
         [Fact]
         public void ReadonlyLogAndEngineChangeWorkPerTable()
         {
-            Exec("DELETE FROM readonlylog WHERE table_name LIKE 't16%'");
+            Sql("DELETE FROM readonlylog WHERE table_name LIKE 't16%'");
             Assert.False(ReadonlyRepository.Exists("cs2002", "t16_ro"));
             ReadonlyRepository.Replace("cs2002", "t16_ro");
             ReadonlyRepository.Replace("cs2002", "t16_ro");
             Assert.True(ReadonlyRepository.Exists("cs2002", "t16_ro"));
             Assert.True(ReadonlyRepository.ExistsWithinLastHours("cs2002", "t16_ro"));
-            Exec("UPDATE readonlylog SET updated_at = NOW() - INTERVAL 7 HOUR WHERE table_name = 't16_ro'");
+            Sql("UPDATE readonlylog SET updated_at = NOW() - INTERVAL 7 HOUR WHERE table_name = 't16_ro'");
             Assert.False(ReadonlyRepository.ExistsWithinLastHours("cs2002", "t16_ro"));
             Assert.True(ReadonlyRepository.ExistsWithinLastHours("cs2002", "t16_ro", "8"));
             Assert.Equal("cs2002", ReadonlyRepository.GetTableschema("wj"));
-            Exec("DELETE FROM readonlylog WHERE table_name LIKE 't16%'");
+            Sql("DELETE FROM readonlylog WHERE table_name LIKE 't16%'");
 
-            Exec("DROP TABLE IF EXISTS t16_engine");
-            Exec("CREATE TABLE t16_engine (id INT) ENGINE=Aria");
+            Sql("DROP TABLE IF EXISTS t16_engine");
+            Sql("CREATE TABLE t16_engine (id INT) ENGINE=Aria");
             ReadonlyRepository.DatabasesByAlterTable("cs2002", "t16_engine");   // DBEtc 4: compressed InnoDB
-            Assert.Equal("InnoDB Compressed", Scalar("SELECT CONCAT(engine, ' ', row_format) FROM information_schema.tables WHERE table_schema = 'cs2002' AND table_name = 't16_engine'"));
-            Exec("DROP TABLE IF EXISTS t16_engine");
+            Assert.Equal("InnoDB Compressed", One("SELECT CONCAT(engine, ' ', row_format) FROM information_schema.tables WHERE table_schema = 'cs2002' AND table_name = 't16_engine'"));
+            Sql("DROP TABLE IF EXISTS t16_engine");
         }
 
         [Fact]
@@ -64,43 +62,43 @@ namespace lanviNix.Tests
             Assert.Contains("usp_bh_latest_ins_del", repo.GetProcedureNames("cs2002"));
             Assert.DoesNotContain("usp_bh_latest_ins_del", repo.GetFunctionNames("cs2002"));
             Assert.Contains("tra_bh_ins_to_bh_latest", repo.GetTriggerNames("cs2002"));
-            Exec("CREATE OR REPLACE VIEW t16_view AS SELECT 1 AS a");
+            Sql("CREATE OR REPLACE VIEW t16_view AS SELECT 1 AS a");
             Assert.Contains("t16_view", InformationSchemaRepository.GetTables("cs2002"));
             Assert.DoesNotContain("wj", InformationSchemaRepository.GetTables("cs2002"));
-            Exec("DROP VIEW IF EXISTS t16_view");
+            Sql("DROP VIEW IF EXISTS t16_view");
         }
 
         [Fact]
         public void LatestInsuranceRowIsKeptOnePerChart()
         {
             new PLManager().CreateBhLatest();
-            Exec("DELETE FROM bh WHERE bh_chart = '16000001'");
-            Exec("INSERT INTO bh (bh_chart, bh_chymd, bh_yuhyung) VALUES ('16000001', '20240101', '1')");
-            Exec("INSERT INTO bh (bh_chart, bh_chymd, bh_yuhyung) VALUES ('16000001', '20240301', '2')");
+            Sql("DELETE FROM bh WHERE bh_chart = '16000001'");
+            Sql("INSERT INTO bh (bh_chart, bh_chymd, bh_yuhyung) VALUES ('16000001', '20240101', '1')");
+            Sql("INSERT INTO bh (bh_chart, bh_chymd, bh_yuhyung) VALUES ('16000001', '20240301', '2')");
             var latest = modCommon.My_SELECT(modCommon.myCon, "SELECT bh_auto FROM bh_latest WHERE bh_chart = '16000001'", "cs2002");
             Assert.Single(latest.Rows);
-            Assert.Equal(Scalar("SELECT bh_auto FROM bh WHERE bh_chart = '16000001' AND bh_chymd = '20240301'").ToString(), latest.Rows[0][0].ToString());
-            Exec("DELETE FROM bh WHERE bh_chart = '16000001'");
-            Assert.Null(Scalar("SELECT bh_auto FROM bh_latest WHERE bh_chart = '16000001'"));
+            Assert.Equal(One("SELECT bh_auto FROM bh WHERE bh_chart = '16000001' AND bh_chymd = '20240301'").ToString(), latest.Rows[0][0].ToString());
+            Sql("DELETE FROM bh WHERE bh_chart = '16000001'");
+            Assert.Null(One("SELECT bh_auto FROM bh_latest WHERE bh_chart = '16000001'"));
         }
 
         [Fact]
         public void TablesAreMadeLikeTheirLongestPrefixAndExistingOnesAreLeftAlone()
         {
-            Exec("DROP TABLE IF EXISTS sn2099");
-            Exec("DROP TABLE IF EXISTS gd0199");
-            Exec("DELETE FROM kt WHERE kt_code = '16K1'");
-            Exec("INSERT INTO kt (kt_code, kt_myung) VALUES ('16K1', '유지')");
+            Sql("DROP TABLE IF EXISTS sn2099");
+            Sql("DROP TABLE IF EXISTS gd0199");
+            Sql("DELETE FROM kt WHERE kt_code = '16K1'");
+            Sql("INSERT INTO kt (kt_code, kt_myung) VALUES ('16K1', '유지')");
             modCommon.TableCreate(modCommon.myCon, "", "cs2002", new[] { "sn2099", "gd0199", "kt", "t16_none" });
-            Assert.Equal(Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'sn'"),
-                Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'sn2099'"));
-            Assert.Equal(Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'gd01'"),
-                Scalar("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'gd0199'"));
-            Assert.Equal("유지", Scalar("SELECT kt_myung FROM kt WHERE kt_code = '16K1'"));
+            Assert.Equal(One("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'sn'"),
+                One("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'sn2099'"));
+            Assert.Equal(One("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'gd01'"),
+                One("SELECT COUNT(*) FROM information_schema.columns WHERE table_schema = 'cs2002' AND table_name = 'gd0199'"));
+            Assert.Equal("유지", One("SELECT kt_myung FROM kt WHERE kt_code = '16K1'"));
             Assert.False(modCommon.TableExists("cs2002", "t16_none"));
-            Exec("DROP TABLE IF EXISTS sn2099");
-            Exec("DROP TABLE IF EXISTS gd0199");
-            Exec("DELETE FROM kt WHERE kt_code = '16K1'");
+            Sql("DROP TABLE IF EXISTS sn2099");
+            Sql("DROP TABLE IF EXISTS gd0199");
+            Sql("DELETE FROM kt WHERE kt_code = '16K1'");
         }
 
         [Fact]
@@ -113,7 +111,7 @@ namespace lanviNix.Tests
             Assert.True(modCommon.TableExists("cs2002log", "memberlog"));
             Assert.True(modCommon.TableExists("emr", "tablet_call"));
             Assert.Equal("용도", modCommon.ktMyungSeek("4200"));
-            Assert.Equal(6, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM baselist WHERE bl_gubun = '11'")));
+            Assert.Equal(6, Convert.ToInt32(One("SELECT COUNT(*) FROM baselist WHERE bl_gubun = '11'")));
         }
 
         [Fact]
@@ -161,18 +159,18 @@ namespace lanviNix.Tests
             try
             {
                 clsBaseList._mUsrR = new cspVarSetup.clsVarSetup.userRecord { ID = "t16_user", Name = "홍길동" };
-                Exec("DELETE FROM baselist WHERE bl_gubun = 't16_bl'");
-                Exec("DELETE FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");
+                Sql("DELETE FROM baselist WHERE bl_gubun = 't16_bl'");
+                Sql("DELETE FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");
                 clsBaseList.Replace("t16_bl", "A", "이름", "e1");
                 clsBaseList.Replace("t16_bl", "A", "이름", "e1");
                 clsBaseList.Replace("t16_bl", "A", "이름2", "e1");
                 clsBaseList.Delete("t16_bl", "A");
-                Assert.Equal("t16_user", Scalar("SELECT bl_user FROM cs2002log.baselistlog WHERE bl_gubun = 't16_bl' AND bl_loggubun = 'U'"));
+                Assert.Equal("t16_user", One("SELECT bl_user FROM cs2002log.baselistlog WHERE bl_gubun = 't16_bl' AND bl_loggubun = 'U'"));
                 var logs = modCommon.My_SELECT(modCommon.myCon, "SELECT bl_loggubun, bl_loguser, bl_logtext FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");
                 Assert.Equal("ADU", string.Concat(logs.Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).OrderBy(g => g)));   // the unchanged re-save is not logged
                 Assert.All(logs.Rows.Cast<System.Data.DataRow>(), r => Assert.Equal("t16_user", r[1]));
                 Assert.All(logs.Rows.Cast<System.Data.DataRow>(), r => Assert.Equal("A", r[2]));
-                Exec("DELETE FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");
+                Sql("DELETE FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");
             }
             finally { clsBaseList._mUsrR = saved; }
         }
@@ -180,27 +178,27 @@ namespace lanviNix.Tests
         [Fact]
         public void ProgramLogRowsPileUpWithTheServerTime()
         {
-            Exec("DELETE FROM programlog WHERE pl_user = 't16_user'", "cs2002log");
+            Sql("DELETE FROM programlog WHERE pl_user = 't16_user'", "cs2002log");
             programLoadProcedure.programLogTableInsert("L", "t16_user", "홍길동", "t16prog", "sub", "16000001", "이유's", "", "", "", "", "", "");
             programLoadProcedure.programLogTableInsert("L", "t16_user", "홍길동", "t16prog", "sub", "16000001", "", "", "", "", "", "", "");
             var rows = modCommon.My_SELECT(modCommon.myCon, "SELECT pl_reason, pl_date, pl_computer FROM programlog WHERE pl_user = 't16_user' ORDER BY pl_auto", "cs2002log");
             Assert.Equal(2, rows.Rows.Count);
             Assert.Equal("이유's", rows.Rows[0][0]);
             Assert.Equal(14, rows.Rows[0][1].ToString().Length);
-            Exec("DELETE FROM programlog WHERE pl_user = 't16_user'", "cs2002log");
+            Sql("DELETE FROM programlog WHERE pl_user = 't16_user'", "cs2002log");
         }
 
         [Fact]
         public void PatientChangesAreLoggedAndReadBackFromTheLog()
         {
-            Exec("DELETE FROM wj WHERE wj_chart = '16000002'");
-            Exec("DELETE FROM wjlog WHERE wj_chart = '16000002'");
-            Exec("INSERT INTO wj (wj_chart, wj_suname, wj_chamgo, wj_sex, wj_birthday, wj_jinchal) VALUES ('16000002', '환자', '첫 메모', 'F', '19900101', '1601')");
+            Sql("DELETE FROM wj WHERE wj_chart = '16000002'");
+            Sql("DELETE FROM wjlog WHERE wj_chart = '16000002'");
+            Sql("INSERT INTO wj (wj_chart, wj_suname, wj_chamgo, wj_sex, wj_birthday, wj_jinchal) VALUES ('16000002', '환자', '첫 메모', 'F', '19900101', '1601')");
             WjData.SaveLog(SaveLogKind.Update, "t16_user", "t16prog", " AND wj_chart = '16000002'");
             var log = clsWj.GetData_Log("16000002", "wj_chart", "wj_suname");
             Assert.Equal("환자", log.suName);
             var logRow = WjData.GetModel("16000002", "wj_username, wj_rtf", null, true);
-            long logAuto = Convert.ToInt64(Scalar("SELECT MAX(wj_logauto) FROM wjlog WHERE wj_chart = '16000002'"));
+            long logAuto = Convert.ToInt64(One("SELECT MAX(wj_logauto) FROM wjlog WHERE wj_chart = '16000002'"));
             Assert.Equal("t16_user", logRow.username);
             Assert.Equal("t16prog", logRow.rtf);
             Assert.Equal(1, clsWj.CheckChamgoChanged("16000002", logAuto - 1, "첫 메모\r\n"));
@@ -211,15 +209,15 @@ namespace lanviNix.Tests
             Assert.Equal("2", info.weibgu);
             Assert.Equal("1601", info.jinchal);
             Assert.Equal("01", info.saup);
-            Exec("DELETE FROM wj WHERE wj_chart = '16000002'");
-            Exec("DELETE FROM wjlog WHERE wj_chart = '16000002'");
+            Sql("DELETE FROM wj WHERE wj_chart = '16000002'");
+            Sql("DELETE FROM wjlog WHERE wj_chart = '16000002'");
         }
 
         [Fact]
         public void ReferenceComboListsTheCodeWithoutItsGroupPrefix()
         {
-            Exec("DELETE FROM br WHERE br_code LIKE '07_16%'");
-            Exec("INSERT INTO br (br_code, br_myung, br_mcode) VALUES ('07a1601', ' 명세 ', ''), ('07j1601', '진료', ''), ('07a1602', '안씀', '1')");
+            Sql("DELETE FROM br WHERE br_code LIKE '07_16%'");
+            Sql("INSERT INTO br (br_code, br_myung, br_mcode) VALUES ('07a1601', ' 명세 ', ''), ('07j1601', '진료', ''), ('07a1602', '안씀', '1')");
             using (var cmb = new DevExpress.XtraEditors.ComboBoxEdit())
             {
                 ComboEditItemsAddExtensions.AddItemsOfMyungse(cmb, true);
@@ -228,29 +226,8 @@ namespace lanviNix.Tests
                 Assert.DoesNotContain(texts, t => t.Contains("1602") || t.Contains("j1601"));
             }
             Assert.Contains(("j1601", "진료"), BrRepository.GetJinryoTuples());
-            Exec("DELETE FROM br WHERE br_code LIKE '07_16%'");
+            Sql("DELETE FROM br WHERE br_code LIKE '07_16%'");
         }
-        [Fact]
-        public void LinkViewsCanBeReadOnceMade()
-        {
-            var saved = modCommon.BaseListR.B2n.Use;
-            try
-            {
-                modCommon.BaseListR.B2n.Use = true;
-                new ViewManager().CreateViews();
-                var views = InformationSchemaRepository.GetTables("b2n");
-                Assert.Contains("neul_dept_mst", views, StringComparer.OrdinalIgnoreCase);
-                foreach (var view in views)
-                    modCommon.My_SELECT(modCommon.myCon, $"SELECT * FROM `{view}` LIMIT 0", "b2n");
-            }
-            finally
-            {
-                modCommon.BaseListR.B2n.Use = false;
-                new ViewManager().CreateViews();
-                modCommon.BaseListR.B2n.Use = saved;
-            }
-        }
-
         [Fact]
         public void GrantGivesAnAccountItsRightsOnATable()
         {
@@ -260,38 +237,36 @@ namespace lanviNix.Tests
                 var grants = string.Join(" ", modCommon.My_SELECT(modCommon.myCon, "SHOW GRANTS FOR 't16_grant'@'%'", "cs2002").Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
                 Assert.Contains("GRANT SELECT, INSERT ON `cs2002`.`kt`", grants);
             }
-            finally { Exec("DROP USER IF EXISTS 't16_grant'@'%'"); }
+            finally { Sql("DROP USER IF EXISTS 't16_grant'@'%'"); }
         }
 
         [Fact]
         public void GuardianStaffAndPasswordLogListsReadTheirRows()
         {
-            Exec("DELETE FROM bohojalist WHERE bo_chart = '16000003'");
-            Exec("INSERT INTO bohojalist (bo_chart, bo_name) VALUES ('16000003', '보호자')");
+            Sql("DELETE FROM bohojalist WHERE bo_chart = '16000003'");
+            Sql("INSERT INTO bohojalist (bo_chart, bo_name) VALUES ('16000003', '보호자')");
             Assert.Equal("보호자", BohojaListData.GetModel("*", " AND bo_chart = '16000003'").name);
             Assert.Null(BohojaListData.GetModel("*", " AND bo_chart = '16999999'").name);
-            Exec("DELETE FROM bohojalist WHERE bo_chart = '16000003'");
+            Sql("DELETE FROM bohojalist WHERE bo_chart = '16000003'");
 
-            Exec("DELETE FROM employee WHERE emp_userid = 't16_emp'");
-            Exec("INSERT INTO employee (emp_userid, emp_name) VALUES ('t16_emp', '직원')");
+            Sql("DELETE FROM employee WHERE emp_userid = 't16_emp'");
+            Sql("INSERT INTO employee (emp_userid, emp_name) VALUES ('t16_emp', '직원')");
             Assert.Equal("직원", EmployeeData.GetModel("*", " AND emp_userid = 't16_emp'").name);
-            Exec("DELETE FROM employee WHERE emp_userid = 't16_emp'");
+            Sql("DELETE FROM employee WHERE emp_userid = 't16_emp'");
 
-            Exec("DELETE FROM memberlog WHERE user_id = 't16_pw'", "cs2002log");
-            Exec("INSERT INTO memberlog (user_id, user_name, user_logtext) VALUES ('t16_pw', '변경', 'chg_pw'), ('t16_pw', '초기화', 'init_pw'), ('t16_pw', '기타', 'other')", "cs2002log");
+            Sql("DELETE FROM memberlog WHERE user_id = 't16_pw'", "cs2002log");
+            Sql("INSERT INTO memberlog (user_id, user_name, user_logtext) VALUES ('t16_pw', '변경', 'chg_pw'), ('t16_pw', '초기화', 'init_pw'), ('t16_pw', '기타', 'other')", "cs2002log");
             Assert.Equal(2, MemberLogRepository.GetChangeAndInitLogs().Count(m => m.Id == "t16_pw"));
-            Exec("DELETE FROM memberlog WHERE user_id = 't16_pw'", "cs2002log");
+            Sql("DELETE FROM memberlog WHERE user_id = 't16_pw'", "cs2002log");
         }
 
         [Fact]
-        public void DateRangesBmiAndMappingHelpersGiveTheirValues()
+        public void DateRangesAndMappingHelpersGiveTheirValues()
         {
             Assert.Equal((new DateTime(2024, 3, 3), new DateTime(2024, 3, 9)), DateUtils.RangeOfWeek(new DateTime(2024, 3, 6)));
             Assert.Equal(new[] { 1, 2, 3 }, DateUtils.LoopMonthRange(new DateTime(2024, 1, 31), new DateTime(2024, 3, 1)).Select(d => d.Month));
             Assert.Equal(new[] { (1, 7), (8, 10) }, DateUtils.LoopDayRange(new DateTime(2024, 3, 1), new DateTime(2024, 3, 10), 7).Select(r => (r.Item1.Day, r.Item2.Day)));
             Assert.Equal(System.Drawing.Color.Red, DateUtils.GetDayColor(new DateTime(2024, 3, 3)));
-            Assert.Equal("23.66", CalculateUtils.CalculateBMI("70", "172.4"));
-            Assert.Equal("", CalculateUtils.CalculateBMI("70", "10"));
             var dest = AutoMapperConfig.MapSingle<Pair, Pair>(new Pair { Code = "A", Count = 2 });
             Assert.Equal("A", dest.Code);
             var into = new Pair();

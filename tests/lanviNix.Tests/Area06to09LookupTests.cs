@@ -1,6 +1,7 @@
 using System.Linq;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
@@ -8,8 +9,6 @@ namespace lanviNix.Tests
     [Collection("Program")]
     public class Area06to09LookupTests
     {
-        private static void Exec(string sql) => modCommon.My_EXECUTE(modCommon.myCon, sql, "cs2002");
-
         [Fact]
         public void TextHelpersCutByBytesAndDropTheLastRtfBreak()
         {
@@ -39,8 +38,8 @@ namespace lanviNix.Tests
         [Fact]
         public void PatientAddressLookupGivesPostcodeAndBunji()
         {
-            Exec("DELETE FROM wj WHERE wj_chart IN ('11000001')");
-            Exec("INSERT INTO wj (wj_chart, wj_suname, wj_post, wj_juso, wj_bunji, wj_etc13) VALUES ('11000001', '환자', ' 12345 ', '서울시 중구', '101동 1호', 'A, ,B ')");
+            Sql("DELETE FROM wj WHERE wj_chart IN ('11000001')");
+            Sql("INSERT INTO wj (wj_chart, wj_suname, wj_post, wj_juso, wj_bunji, wj_etc13) VALUES ('11000001', '환자', ' 12345 ', '서울시 중구', '101동 1호', 'A, ,B ')");
             string chart = "11000001", bunji = "x";
             Assert.Equal("12345", modCommon.injukPostSeek(modCommon.myCon, ref chart, ref bunji));
             Assert.Equal("101동 1호", bunji);
@@ -49,14 +48,14 @@ namespace lanviNix.Tests
             chart = "11999999";
             Assert.Equal("", modCommon.injukPostSeek(modCommon.myCon, ref chart, ref bunji));
             Assert.Equal("", bunji);
-            Exec("DELETE FROM wj WHERE wj_chart IN ('11000001')");
+            Sql("DELETE FROM wj WHERE wj_chart IN ('11000001')");
         }
 
         [Fact]
         public void DoctorChecksFollowTheRegistrationPeriod()
         {
-            Exec("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
-            Exec(@"INSERT INTO doctor (doctor_code, doctor_ymd, doctor_jungji, doctor_myung, doctor_saup, doctor_jinryogye, doctor_kwamok)
+            Sql("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
+            Sql(@"INSERT INTO doctor (doctor_code, doctor_ymd, doctor_jungji, doctor_myung, doctor_saup, doctor_jinryogye, doctor_kwamok)
                    VALUES ('1101', '20200101', '20201231', '김의사', '01', '1', '01')");
             string name = "";
             Assert.Equal("01", modCommon.KwamokSeek(modCommon.myCon, "1101", "20200601", ref name));
@@ -72,7 +71,7 @@ namespace lanviNix.Tests
             Assert.Equal("김의사", DoctorData.Find.GetModel("1101", "20200601").myung);
             Assert.Null(DoctorData.Find.GetModel("1101", "20210101").code);   // past doctor_jungji
             DoctorData.Find.Clear();
-            Exec("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
+            Sql("DELETE FROM doctor WHERE doctor_code LIKE '11%'");
         }
 
         [Fact]
@@ -82,8 +81,8 @@ namespace lanviNix.Tests
             try
             {
                 modCommon.WSREC.Setup237 = "Y";
-                Exec("DELETE FROM wj WHERE wj_chart = '11000006'");
-                Exec($"INSERT INTO wj (wj_chart, wj_jumin) VALUES ('11000006', {modCommon.Encryptsql("8507201234564")})");
+                Sql("DELETE FROM wj WHERE wj_chart = '11000006'");
+                Sql($"INSERT INTO wj (wj_chart, wj_jumin) VALUES ('11000006', {modCommon.Encryptsql("8507201234564")})");
                 Assert.NotEqual("8507201234564", modCommon.My_SELECT(modCommon.myCon, "SELECT wj_jumin FROM wj WHERE wj_chart = '11000006'", "cs2002").Rows[0][0]);
                 Assert.Equal("8507201234564", modCommon.wjJuminSeek("11000006"));
                 modCommon.WSREC.Setup237 = "";
@@ -93,23 +92,23 @@ namespace lanviNix.Tests
             finally
             {
                 modCommon.WSREC.Setup237 = saved;
-                Exec("DELETE FROM wj WHERE wj_chart = '11000006'");
+                Sql("DELETE FROM wj WHERE wj_chart = '11000006'");
             }
         }
 
         [Fact]
         public void CodeNamesComeFromTheirMasters()
         {
-            Exec("DELETE FROM kt WHERE kt_code IN ('16t1', '11T1')");
-            Exec("DELETE FROM br WHERE br_code = '11T1'");
-            Exec("DELETE FROM hbr WHERE br_code = '11T1'");
-            Exec("DELETE FROM jh WHERE jh_saupkiho = '11000001'");
-            Exec("DELETE FROM bsbase WHERE bsb_ward = '11W'");
-            Exec("INSERT INTO kt (kt_code, kt_myung) VALUES ('16t1', '내과'), ('11T1', ' 코드명 ')");
-            Exec("INSERT INTO br (br_code, br_myung) VALUES ('11T1', '양방')");
-            Exec("INSERT INTO hbr (br_code, br_myung) VALUES ('11T1', '한방')");
-            Exec("INSERT INTO jh (jh_saupkiho, jh_hal, jh_saupmyung) VALUES ('11000001', 120, '사업장')");
-            Exec("INSERT INTO bsbase (bsb_index, bsb_ward, bsb_wardname) VALUES ('2', '11W', '본관')");
+            Sql("DELETE FROM kt WHERE kt_code IN ('16t1', '11T1')");
+            Sql("DELETE FROM br WHERE br_code = '11T1'");
+            Sql("DELETE FROM hbr WHERE br_code = '11T1'");
+            Sql("DELETE FROM jh WHERE jh_saupkiho = '11000001'");
+            Sql("DELETE FROM bsbase WHERE bsb_ward = '11W'");
+            Sql("INSERT INTO kt (kt_code, kt_myung) VALUES ('16t1', '내과'), ('11T1', ' 코드명 ')");
+            Sql("INSERT INTO br (br_code, br_myung) VALUES ('11T1', '양방')");
+            Sql("INSERT INTO hbr (br_code, br_myung) VALUES ('11T1', '한방')");
+            Sql("INSERT INTO jh (jh_saupkiho, jh_hal, jh_saupmyung) VALUES ('11000001', 120, '사업장')");
+            Sql("INSERT INTO bsbase (bsb_index, bsb_ward, bsb_wardname) VALUES ('2', '11W', '본관')");
 
             string kwamok = "t1", none = "t9", hal = "";
             Assert.Equal("내과", modCommon.KwamokNameSeek(modCommon.myCon, ref kwamok));
@@ -122,22 +121,22 @@ namespace lanviNix.Tests
             Assert.Equal("본관", modCommon.bsBaseNameSeek("2", "11W"));
             Assert.Equal("", modCommon.bsBaseNameSeek("2", "11X"));
 
-            Exec("DELETE FROM kt WHERE kt_code IN ('16t1', '11T1')");
-            Exec("DELETE FROM br WHERE br_code = '11T1'");
-            Exec("DELETE FROM hbr WHERE br_code = '11T1'");
-            Exec("DELETE FROM jh WHERE jh_saupkiho = '11000001'");
-            Exec("DELETE FROM bsbase WHERE bsb_ward = '11W'");
+            Sql("DELETE FROM kt WHERE kt_code IN ('16t1', '11T1')");
+            Sql("DELETE FROM br WHERE br_code = '11T1'");
+            Sql("DELETE FROM hbr WHERE br_code = '11T1'");
+            Sql("DELETE FROM jh WHERE jh_saupkiho = '11000001'");
+            Sql("DELETE FROM bsbase WHERE bsb_ward = '11W'");
         }
 
         [Fact]
         public void StaffAreFoundByRoleAndPermissionsFollowTheirFlags()
         {
-            Exec("DELETE FROM member WHERE user_id LIKE 't11\\_%'");
-            Exec("DELETE FROM authnew WHERE auth_user LIKE 't11\\_%'");
-            Exec(@"INSERT INTO member (user_id, user_name, user_bu, user_jinchal, user_jungji, user_etc8) VALUES
+            Sql("DELETE FROM member WHERE user_id LIKE 't11\\_%'");
+            Sql("DELETE FROM authnew WHERE auth_user LIKE 't11\\_%'");
+            Sql(@"INSERT INTO member (user_id, user_name, user_bu, user_jinchal, user_jungji, user_etc8) VALUES
                    ('t11_doc', ' 김의사 ', '06', '1101', '', ''), ('t11_old', '퇴직', '06', '1102', '20000101', 'x'),
                    ('t11_pt', '박치료', '20', '', '', '')");
-            Exec(@"INSERT INTO authnew (auth_index, auth_user, auth_promyung, auth_auth, auth_select, auth_insert) VALUES
+            Sql(@"INSERT INTO authnew (auth_index, auth_user, auth_promyung, auth_auth, auth_select, auth_insert) VALUES
                    ('1', 't11_doc', 't11prog', '0', '1', '0'), ('1', 't11_pt', 't11prog', '1', '0', '0')");
             Assert.Equal("t11_doc", MemberRepository.GetDoctorMeditongId("1101", "20240101"));
             Assert.Equal("", MemberRepository.GetDoctorMeditongId("1102", "20240101"));
@@ -149,34 +148,34 @@ namespace lanviNix.Tests
             Assert.False(doc.IsPermission(AuthType.Insert));
             Assert.True(new AuthNewRepository(new cspVarSetup.clsVarSetup.userRecord { ID = "t11_pt" }, "t11prog").IsPermission(AuthType.Delete));
             Assert.False(new AuthNewRepository(new cspVarSetup.clsVarSetup.userRecord { ID = "t11_doc" }, "other").IsPermission(AuthType.Select));
-            Exec("DELETE FROM member WHERE user_id LIKE 't11\\_%'");
-            Exec("DELETE FROM authnew WHERE auth_user LIKE 't11\\_%'");
+            Sql("DELETE FROM member WHERE user_id LIKE 't11\\_%'");
+            Sql("DELETE FROM authnew WHERE auth_user LIKE 't11\\_%'");
         }
 
         [Fact]
         public void BedHistoryIsLookedUpPerAdmission()
         {
-            Exec("DELETE FROM bsh WHERE bsh_chart = '11000002'");
-            Exec(@"INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_ymd, bsh_bscode) VALUES
+            Sql("DELETE FROM bsh WHERE bsh_chart = '11000002'");
+            Sql(@"INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_ymd, bsh_bscode) VALUES
                    ('11000002', '20240101', '20240101', '0010101'), ('11000002', '20240201', '20240201', '0020202')");
             var find = new BshData.Find();
             find.SetCodeArray(new[] { "11000002" });
             find.SetData();
             Assert.Equal("0010101", find.GetModel("11000002", "20240215", "20240101").bscode);
             Assert.Equal("0020202", find.GetModel("11000002", "20240215", "20240201").bscode);
-            Exec("DELETE FROM bsh WHERE bsh_chart = '11000002'");
+            Sql("DELETE FROM bsh WHERE bsh_chart = '11000002'");
         }
 
         [Fact]
         public void VisitFinderLoadsTheChartsAskedFor()
         {
-            Exec("DELETE FROM jd WHERE jd_chart = '11000003'");
-            Exec("INSERT INTO jd (jd_chart, jd_ymd, jd_sayu) VALUES ('11000003', '20240301', '두통')");
+            Sql("DELETE FROM jd WHERE jd_chart = '11000003'");
+            Sql("INSERT INTO jd (jd_chart, jd_ymd, jd_sayu) VALUES ('11000003', '20240301', '두통')");
             var find = new JdData.Find();
             find.SetCodeArray(new[] { "11000003" });
             find.SetData();
             Assert.Equal("두통", find.GetList("jd_chart = '11000003'", "").Single().sayu);
-            Exec("DELETE FROM jd WHERE jd_chart = '11000003'");
+            Sql("DELETE FROM jd WHERE jd_chart = '11000003'");
         }
 
         [Fact]

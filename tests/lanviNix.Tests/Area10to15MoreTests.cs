@@ -1,25 +1,38 @@
+using System;
 using System.Linq;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     /// <summary>Areas 10-15, the jobs the first pass left: ward lists, first/repeat visits, calculation families,
     /// closing checks, receipt statistics, herbal codes and prices, pharmacy checks.</summary>
     [Collection("Program")]
-    public class Area10to15MoreTests
+    public class Area10to15MoreTests : IDisposable
     {
+        // Each test starts and ends without the rows of this class's charts and codes.
+        public Area10to15MoreTests() => Dispose();
+        public void Dispose()
+        {
+            foreach (var t in new[] { "patientgroup WHERE pg_chart", "patientstate WHERE ps_chart", "jsd WHERE jsd_chart", "stayoverlist WHERE sol_chart", "it WHERE it_chart",
+                "ich WHERE ch_chart", "bsh WHERE bsh_chart", "pstatus WHERE ps_chart", "snbaseinfo WHERE sinfo_chart", "snbatch WHERE snb_chart", $"sn{Y} WHERE sn_chart",
+                $"ch{Y}01 WHERE ch_chart", "drugjojelist WHERE djl_chart" })
+                Sql($"DELETE FROM {t} = '{Chart}'");
+            Sql($"DELETE FROM jr{Y}01 WHERE jr_chart IN ('{Chart}', '17000002')", "jin01");
+            Sql($"DELETE FROM jy{Y}01 WHERE jy_chart = '{Chart}'", "jin01");
+            Sql("DELETE FROM dp WHERE dp_code LIKE 'T17%'; DELETE FROM basejumsu WHERE bj_index = 'Q'; DELETE FROM jk WHERE jk_code = 'ZZZ91114' AND jk_ymd LIKE '1899%'");
+            Sql("DELETE FROM herbscd WHERE hc_code = 'T17HC'; DELETE FROM herbscalc WHERE hc_ycode = 'T17Y'; DELETE FROM herbsroom WHERE hr_code = 'T17R'");
+            SnbStatRepository.DeleteByYear(1917);
+        }
+
         const string Chart = "17000001";
-        static void Exec(string sql, string db = "cs2002") => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-        static long Count(string sql, string db = "cs2002") => modCommon.DpQueryFirst<long>(modCommon.myCon, sql, null, db);
         static readonly cspVarSetup.clsVarSetup.userRecord User = new cspVarSetup.clsVarSetup.userRecord { ID = "t17_user", Part = "8" };
 
         [Fact]
         public void WardListsGiveTheLatestActiveGroupStateAndDischargeWaiters()
         {
-            foreach (var t in new[] { "patientgroup WHERE pg_chart", "patientstate WHERE ps_chart", "jsd WHERE jsd_chart", "stayoverlist WHERE sol_chart" })
-                Exec($"DELETE FROM {t} = '{Chart}'");
-            Exec($@"INSERT INTO patientgroup (pg_itauto, pg_chart, pg_ibymd, pg_psygubun, pg_ymd, pg_group, pg_dc) VALUES
+            Sql($@"INSERT INTO patientgroup (pg_itauto, pg_chart, pg_ibymd, pg_psygubun, pg_ymd, pg_group, pg_dc) VALUES
                 (17001, '{Chart}', '20240101', '1', '20240101', 'A', '0'), (17001, '{Chart}', '20240101', '1', '20240110', 'B', '0'),
                 (17001, '{Chart}', '20240101', '1', '20240115', 'C', '1')");
             using (var groups = new PatientGroupRepository.FindGroup())
@@ -28,12 +41,12 @@ namespace lanviNix.Tests
                 Assert.Equal("A", groups.GetLatestGroup(17001, Chart, "20240101", "1", "20240105"));
                 Assert.Null(groups.GetLatestGroup(17001, Chart, "20240101", "1", "20231231"));
             }
-            Exec($"INSERT INTO patientstate (ps_chart, ps_ibymd, ps_ymd, ps_value) VALUES ('{Chart}', '20240101', '20240101', 'S1'), ('{Chart}', '20240101', '20240110', 'S2'), ('{Chart}', '20240101', '20240201', 'S3')");
+            Sql($"INSERT INTO patientstate (ps_chart, ps_ibymd, ps_ymd, ps_value) VALUES ('{Chart}', '20240101', '20240101', 'S1'), ('{Chart}', '20240101', '20240110', 'S2'), ('{Chart}', '20240101', '20240201', 'S3')");
             Assert.Equal("S2", PatientstateModel.GetLatestModels("20240120").Single(s => s.chart == Chart).value);
 
-            Exec($"INSERT INTO jsd (jsd_saup, jsd_gubun, jsd_chk, jsd_chart, jsd_ymd) VALUES ('01', '2', '12', '{Chart}', '20240110'), ('01', '2', '10', '{Chart}', '20240111')");
+            Sql($"INSERT INTO jsd (jsd_saup, jsd_gubun, jsd_chk, jsd_chart, jsd_ymd) VALUES ('01', '2', '12', '{Chart}', '20240110'), ('01', '2', '10', '{Chart}', '20240111')");
             Assert.Equal(new[] { "20240110" }, JsdRepository.GetTewonDaegiList("01").Where(j => j.Chart == Chart).Select(j => j.Ymd));
-            Exec($"INSERT INTO stayoverlist (sol_itauto, sol_chart, sol_symd, sol_reason, sol_dc) VALUES (17001, '{Chart}', '20240105', '외박', '0')");
+            Sql($"INSERT INTO stayoverlist (sol_itauto, sol_chart, sol_symd, sol_reason, sol_dc) VALUES (17001, '{Chart}', '20240105', '외박', '0')");
             var so = StayOverListData.GetList("*", $"AND sol_chart = '{Chart}'").Single();
             Assert.Equal((17001L, "20240105", "외박"), (so.itauto, so.symd, so.reason));
         }
@@ -41,13 +54,10 @@ namespace lanviNix.Tests
         [Fact]
         public void StayLookupsGiveThePeriodAndBedInEffect()
         {
-            foreach (var (t, c) in new[] { ("it", "it_chart"), ("ich", "ch_chart"), ("bsh", "bsh_chart") })
-                Exec($"DELETE FROM {t} WHERE {c} = '{Chart}'");
-            long itAuto = 0;
-            modCommon.My_EXECUTE(modCommon.myCon, $"INSERT INTO it (it_chart, it_ibymd, it_teymd) VALUES ('{Chart}', '20240101', '')", "cs2002", ref itAuto);
-            Exec($@"INSERT INTO ich (ch_itauto, ch_chart, ch_ibymd, ch_startymd, ch_endymd, ch_yuhyung, ch_jabo, ch_gubun) VALUES
+            long itAuto = Ins($"INSERT INTO it (it_chart, it_ibymd, it_teymd) VALUES ('{Chart}', '20240101', '')");
+            Sql($@"INSERT INTO ich (ch_itauto, ch_chart, ch_ibymd, ch_startymd, ch_endymd, ch_yuhyung, ch_jabo, ch_gubun) VALUES
                 ({itAuto}, '{Chart}', '20240101', '20240101', '20240110', '00', '0', '1'), ({itAuto}, '{Chart}', '20240101', '20240111', '', '05', '0', '1')");
-            Exec($"INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_sdate, bsh_bscode, bsh_jinchal) VALUES ('{Chart}', '20240101', '20240101', '171170101', 'D1'), ('{Chart}', '20240101', '20240112', '171170202', 'D2')");
+            Sql($"INSERT INTO bsh (bsh_chart, bsh_ibymd, bsh_sdate, bsh_bscode, bsh_jinchal) VALUES ('{Chart}', '20240101', '20240101', '171170101', 'D1'), ('{Chart}', '20240101', '20240112', '171170202', 'D2')");
             Assert.Equal(("20240111", "05"), (clsIt.GetIbwonData(Chart, "20240112").startYmd, clsIt.GetIbwonData(Chart, "20240112").yuhyung));
             var stay = clsIt.GetIbwonList("20240111", Chart).Single();
             Assert.Equal(("171170101", "D1", "05"), (stay.bsCode, stay.jinchal, stay.yuhyung));
@@ -67,26 +77,26 @@ namespace lanviNix.Tests
         [Fact]
         public void ChojaeCheckClassifiesFirstAndRepeatVisitsByHistoryAndClock()
         {
-            Exec($"DELETE FROM jr202601 WHERE jr_chart IN ('{Chart}', '17000002')", "jin01");
-            Exec($"INSERT INTO jr202601 (jr_saup, jr_chart, jr_yuhyung, jr_ymd, jr_chojae, jr_dc) VALUES ('01', '{Chart}', '00', '20260105', '1', '0')", "jin01");
+            Sql($"INSERT INTO jr{Y}01 (jr_saup, jr_chart, jr_yuhyung, jr_ymd, jr_chojae, jr_dc) VALUES ('01', '{Chart}', '00', '{Y}0105', '1', '0')", "jin01");
+            // A Tuesday and a Saturday of the last January week, 15 to 25 days after the visit.
+            Func<DayOfWeek, string> day = w => Enumerable.Range(20, 7).Select(d => new DateTime(int.Parse(Y), 1, d)).First(d => d.DayOfWeek == w).ToString("yyyyMMdd");
+            string tue = day(DayOfWeek.Tuesday), sat = day(DayOfWeek.Saturday);
             string Check(string chart, string ymd, string time, string mansung = "0", string weibgu = "2") =>
                 clsJinryo.ChojaeCheck("01", chart, ymd, weibgu, "00", "01", mansung, "jr", "jin", time);
-            Assert.Equal("2", Check(Chart, "20260127", "1000"));        // 22 days after the last visit: repeat
-            Assert.Equal("1", Check("17000002", "20260127", "1000"));   // no visit in the window: first
-            Assert.Equal("4", Check(Chart, "20260127", "1900"));        // a weekday evening visit: repeat, after hours
-            Assert.Equal("5", Check("17000002", "20260131", "1400"));   // a Saturday afternoon: first, Saturday band
-            Assert.Equal("2", Check("17000002", "20260127", "1000", mansung: "2"));
-            Assert.Equal("1", Check(Chart, "20260127", "1000", weibgu: "1"));
+            Assert.Equal("2", Check(Chart, tue, "1000"));           // within 30 days of the last visit: repeat
+            Assert.Equal("1", Check("17000002", tue, "1000"));      // no visit in the window: first
+            Assert.Equal("4", Check(Chart, tue, "1900"));           // a weekday evening visit: repeat, after hours
+            Assert.Equal("5", Check("17000002", sat, "1400"));      // a Saturday afternoon: first, Saturday band
+            Assert.Equal("2", Check("17000002", tue, "1000", mansung: "2"));
+            Assert.Equal("1", Check(Chart, tue, "1000", weibgu: "1"));
         }
 
         [Fact]
         public void SavedVisitCheckAcceptsAnUnchangedVisitAndAJinchalChangeWhereTheSiteIgnoresIt()
         {
-            Exec($"DELETE FROM jr202601 WHERE jr_chart = '{Chart}'", "jin01");
-            long jrAuto = 0;
-            modCommon.My_EXECUTE(modCommon.myCon, $"INSERT INTO jr202601 (jr_saup, jr_weibgu, jr_chart, jr_yuhyung, jr_jinchal, jr_ymd, jr_dc) VALUES ('01', '2', '{Chart}', '00', 'D1', '20260105', '0')", "jin01", ref jrAuto);
-            Assert.True(CsChk.jrExistCheck("jin01", "jr202601", jrAuto, "01", "2", Chart, "00", "D1", "20260105"));
-            Assert.True(CsChk.jrExistCheck("jin01", "jr202601", jrAuto, "01", "2", Chart, "00", "D2", "20260105"));
+            long jrAuto = Ins($"INSERT INTO jr{Y}01 (jr_saup, jr_weibgu, jr_chart, jr_yuhyung, jr_jinchal, jr_ymd, jr_dc) VALUES ('01', '2', '{Chart}', '00', 'D1', '{Y}0105', '0')", "jin01");
+            Assert.True(CsChk.jrExistCheck("jin01", $"jr{Y}01", jrAuto, "01", "2", Chart, "00", "D1", Y + "0105"));
+            Assert.True(CsChk.jrExistCheck("jin01", $"jr{Y}01", jrAuto, "01", "2", Chart, "00", "D2", Y + "0105"));
         }
 
         [Fact]
@@ -103,11 +113,9 @@ namespace lanviNix.Tests
         [Fact]
         public void ReferralSurchargeComesFromTheInstitutionOrTheBaseTable()
         {
-            Exec("DELETE FROM dp WHERE dp_code LIKE 'T17%'");
-            Exec("DELETE FROM basejumsu WHERE bj_index = 'Q'");
-            Exec(@"INSERT INTO dp (dp_gubun, dp_code, dp_myung, dp_yoyangkiho, dp_chamgo, dp_hostype) VALUES
+            Sql(@"INSERT INTO dp (dp_gubun, dp_code, dp_myung, dp_yoyangkiho, dp_chamgo, dp_hostype) VALUES
                 ('01', 'T17A', '수탁기관', '11100017', '15', ''), ('04', 'T17B', '위탁병원', '11Q00017', '1520253035', '')");
-            Exec("INSERT INTO basejumsu (bj_index, bj_ymd, bj_gasanyul4, bj_gasanyul5, bj_gasanyul6, bj_gasanyul7, bj_gasanyul8) VALUES ('Q', '20240101', 11, 12, 13, 14, 18)");
+            Sql("INSERT INTO basejumsu (bj_index, bj_ymd, bj_gasanyul4, bj_gasanyul5, bj_gasanyul6, bj_gasanyul7, bj_gasanyul8) VALUES ('Q', '20240101', 11, 12, 13, 14, 18)");
             Assert.Equal(15, clsCalcModule.dpGasanyulSeek("01", "T17A", "20240301", "00"));
             Assert.Equal(14, clsCalcModule.dpGasanyulSeek("04", "T17B", "20240301", "07"));   // hospital type Q from the number
             Assert.Equal(30, clsCalcModule.dpGasanyulSeek("04", "T17B", "20231201", "07"));   // before 2024: dp_chamgo slice
@@ -119,8 +127,7 @@ namespace lanviNix.Tests
         [Fact]
         public void UnitPricePerPointFollowsTheBaseCodeOfTheDateAndType()
         {
-            Exec("DELETE FROM jk WHERE jk_code = 'ZZZ91114' AND jk_ymd LIKE '1899%'");
-            Exec("INSERT INTO jk (jk_code, jk_ymd, jk_bodanga, jk_jbdanga, jk_ildanga) VALUES ('ZZZ91114', '18990101', '80.5', '90', NULL)");
+            Sql("INSERT INTO jk (jk_code, jk_ymd, jk_bodanga, jk_jbdanga, jk_ildanga) VALUES ('ZZZ91114', '18990101', '80.5', '90', NULL)");
             var local = modCommon.WSREC.Local;
             modCommon.WSREC.Local = "";
             try
@@ -139,8 +146,6 @@ namespace lanviNix.Tests
         [Fact]
         public void ClosingChecksLockClosedPatientsByPartAndCancelCompletionUnlocks()
         {
-            Exec($"DELETE FROM pstatus WHERE ps_chart = '{Chart}'");
-            Exec($"DELETE FROM it WHERE it_chart = '{Chart}'");
             var r = modCommon.BaseListR;
             var s153 = modCommon.WSREC.Setup153;
             modCommon.WSREC.Setup153 = "Y";
@@ -148,7 +153,7 @@ namespace lanviNix.Tests
             try
             {
                 Assert.Equal(FinishState.OK, PStatusData.Checking(User, "01", Chart, "1", "20240115", "").finish);
-                Exec($"INSERT INTO pstatus (ps_index, ps_chart, ps_sdate, ps_edate, ps_status, ps_dc, ps_etc1) VALUES ('0100', '{Chart}', '20240101', '20240131', '0', '0', '')");
+                Sql($"INSERT INTO pstatus (ps_index, ps_chart, ps_sdate, ps_edate, ps_status, ps_dc, ps_etc1) VALUES ('0100', '{Chart}', '20240101', '20240131', '0', '0', '')");
                 var (finish, msg) = PStatusData.Checking(User, "01", Chart, "1", "20240115", "");
                 Assert.Equal(FinishState.CanNotUpdate, finish);
                 Assert.Contains("수납마감된 환자입니다.", msg);
@@ -157,7 +162,7 @@ namespace lanviNix.Tests
                 Assert.StartsWith("N ", PStatusData.GetCheckMsg(new cspVarSetup.clsVarSetup.userRecord { Part = "1" }, "01", Chart, "1", "20240115", ""));
 
                 // A completed patient (0000) is locked whatever the date, until the completion is cancelled.
-                Exec($"INSERT INTO pstatus (ps_index, ps_chart, ps_sdate, ps_edate, ps_status, ps_dc) VALUES ('0000', '{Chart}', '20240301', '', '0', '0')");
+                Sql($"INSERT INTO pstatus (ps_index, ps_chart, ps_sdate, ps_edate, ps_status, ps_dc) VALUES ('0000', '{Chart}', '20240301', '', '0', '0')");
                 Assert.Equal("U 완료된 환자를 수정(삭제)할 권한이 없습니다.!!", PStatusData.GetCheckMsg(User, "01", Chart, "1", "20250101", ""));
                 PStatusData.CancelCompletion("t17_user", Chart);
                 Assert.Null(PStatusData.GetCheckMsg(User, "01", Chart, "1", "20250101", ""));
@@ -168,9 +173,7 @@ namespace lanviNix.Tests
         [Fact]
         public void ReceiptStatisticsReadTheBaseInfoAndBatchesOfAPeriodAndSaveTheYearTable()
         {
-            Exec($"DELETE FROM snbaseinfo WHERE sinfo_chart = '{Chart}'");
-            Exec($"DELETE FROM snbatch WHERE snb_chart = '{Chart}'");
-            Exec($@"INSERT INTO snbaseinfo (sinfo_chart, sinfo_ymd, sinfo_lastymd, sinfo_notcalculate) VALUES
+            Sql($@"INSERT INTO snbaseinfo (sinfo_chart, sinfo_ymd, sinfo_lastymd, sinfo_notcalculate) VALUES
                 ('{Chart}', '20240101', '20240131', '0'), ('{Chart}', '20240201', '20240229', '1'), ('{Chart}', '20240301', '20240331', '0')");
             var s251 = modCommon.WSREC.Setup251;
             try
@@ -181,10 +184,9 @@ namespace lanviNix.Tests
                 Assert.Equal(new[] { "20240101" }, SnBaseInfoRepository.GetBaseList("20240115", "20240210").Where(b => b.Chart == Chart).Select(b => b.Ymd));
             }
             finally { modCommon.WSREC.Setup251 = s251; }
-            Exec($"INSERT INTO snbatch (snb_ym, snb_chart, snb_dc) VALUES ('202401', '{Chart}', '0'), ('202401', '{Chart}', '1')");
+            Sql($"INSERT INTO snbatch (snb_ym, snb_chart, snb_dc) VALUES ('202401', '{Chart}', '0'), ('202401', '{Chart}', '1')");
             Assert.Single(SnBatchRepository.GetByYm("202401").Where(b => b.Chart == Chart));
 
-            SnbStatRepository.DeleteByYear(1917);
             SnbStatRepository.SaveAll(new[] { new SnbStatModel { Chart = Chart, Year = 1917 } });
             Assert.Equal(1, Count($"SELECT COUNT(*) FROM snb_stat WHERE ss_year = 1917 AND ss_chart = '{Chart}'", "consultdb"));
             SnbStatRepository.DeleteByYear(1917);
@@ -194,19 +196,17 @@ namespace lanviNix.Tests
         [Fact]
         public void DayReceiptSumsPaymentsLessRefunds()
         {
-            Exec($"DELETE FROM sn2026 WHERE sn_chart = '{Chart}'");
-            Assert.Null(SnRepository.GetOneDayKuamk("01", "2", Chart, "00", "20260105", "D1"));
-            Exec($@"INSERT INTO sn2026 (sn_saup, sn_weibgu, sn_chart, sn_yuhyung, sn_jymd, sn_sunapgu, sn_cash, sn_card, sn_dckumak) VALUES
-                ('01', '2', '{Chart}', '00', '20260105', '1', 10000, 5000, 100), ('01', '2', '{Chart}', '00', '20260105', '5', 3000, 0, 0),
-                ('01', '2', '{Chart}', '00', '20260105', '6', 999, 999, 0)");
-            var sn = SnRepository.GetOneDayKuamk("01", "2", Chart, "00", "20260105", "D1");
+            Assert.Null(SnRepository.GetOneDayKuamk("01", "2", Chart, "00", $"{Y}0105", "D1"));
+            Sql($@"INSERT INTO sn{Y} (sn_saup, sn_weibgu, sn_chart, sn_yuhyung, sn_jymd, sn_sunapgu, sn_cash, sn_card, sn_dckumak) VALUES
+                ('01', '2', '{Chart}', '00', '{Y}0105', '1', 10000, 5000, 100), ('01', '2', '{Chart}', '00', '{Y}0105', '5', 3000, 0, 0),
+                ('01', '2', '{Chart}', '00', '{Y}0105', '6', 999, 999, 0)");
+            var sn = SnRepository.GetOneDayKuamk("01", "2", Chart, "00", $"{Y}0105", "D1");
             Assert.Equal((7000.0, 5000.0), (sn.Cash, sn.Card));   // the refund (5) counts negative, kinds above 5 not at all
         }
 
         [Fact]
         public void HerbalCodesAndPriceRangesAreUpsertedNotDuplicated()
         {
-            Exec("DELETE FROM herbscd WHERE hc_code = 'T17HC'");
             HerbsCdRepository.Save(new HerbsCdModel { Code = "T17HC", YCode = "T17Y", Name = "쌍화탕", Chongto = 20 }, "t17_user");
             HerbsCdRepository.Save(new HerbsCdModel { Code = "T17HC", YCode = "T17Y", Name = "쌍화탕가미", Chongto = 20 }, "t17_user");
             Assert.Equal(1, Count("SELECT COUNT(*) FROM herbscd WHERE hc_code = 'T17HC'"));
@@ -214,7 +214,6 @@ namespace lanviNix.Tests
             HerbsCdRepository.Delete("T17HC", "t17_user");
             Assert.False(HerbsCdRepository.CodeExists("T17HC"));
 
-            Exec("DELETE FROM herbscalc WHERE hc_ycode = 'T17Y'");
             HerbsCalcRepository.Save(new HerbsCalcModel { YCode = "T17Y", Symd = "20240101", Eymd = "99991231", Danga = 100 }, "t17_user");
             HerbsCalcRepository.Save(new HerbsCalcModel { YCode = "T17Y", Symd = "20240301", Eymd = "99991231", Danga = 120 }, "t17_user");
             HerbsCalcRepository.Save(new HerbsCalcModel { YCode = "T17Y", Symd = "20240101", Eymd = HerbsCalcRepository.GetEndYmdForDangaSave("T17Y", "20240101"), Danga = 110 }, "t17_user");
@@ -225,7 +224,6 @@ namespace lanviNix.Tests
         [Fact]
         public void HerbalRoomSaveUpdatesItsRowAndRefusesAnUnchangedSave()
         {
-            Exec("DELETE FROM herbsroom WHERE hr_code = 'T17R'");
             string err = "";
             Assert.True(HerbsRoomRepository.Save(new HerbsRoomModel { Gubun = "1", Code = "T17R", Pr_name = "김한의" }, "t17_user", ref err));
             Assert.True(HerbsRoomRepository.Save(new HerbsRoomModel { Gubun = "1", Code = "T17R", Pr_name = "이한의" }, "t17_user", ref err));
@@ -238,27 +236,23 @@ namespace lanviNix.Tests
         [Fact]
         public void PharmacyChecksFindReportsNimsEndsAndLiveOrderLines()
         {
-            Exec($"DELETE FROM ch202601 WHERE ch_chart = '{Chart}'");
-            Exec($"DELETE FROM drugjojelist WHERE djl_chart = '{Chart}'");
-            Exec($"DELETE FROM jy202601 WHERE jy_chart = '{Chart}'", "jin01");
-            Exec($"INSERT INTO drugjojelist (djl_saup, djl_chart, djl_ymd, djl_weibgu, djl_yuhyung, djl_gubun, djl_dc, djl_chk) VALUES ('01', '{Chart}', '20260105', '2', '00', 'A', '0', '1')");
+            Sql($"INSERT INTO drugjojelist (djl_saup, djl_chart, djl_ymd, djl_weibgu, djl_yuhyung, djl_gubun, djl_dc, djl_chk) VALUES ('01', '{Chart}', '{Y}0105', '2', '00', 'A', '0', '1')");
             // A report counts only with a checked psych-drug line of the same day.
-            Assert.False(DrugJojeListRepository.IsOneDayBogoExists("01", Chart, "20260105", "2", "00", "D1"));
-            Exec($"INSERT INTO ch202601 (ch_saup, ch_chart, ch_ymd, ch_weibgu, ch_yuhyung, ch_gubun, ch_dc, ch_chk, ch_outage) VALUES ('01', '{Chart}', '20260105', '2', '00', '01', '0', '1', 0)");
-            Assert.True(DrugJojeListRepository.IsOneDayBogoExists("01", Chart, "20260105", "2", "00", "D1"));
-            Assert.True(DrugJojeListRepository.IsOneMonthBogoExists("01", Chart, "20260120", "2", "00", "D1"));
-            Assert.False(DrugJojeListRepository.IsTermBogoExists("01", Chart, "20260106", "20260131", "2", "", "D1"));
+            Assert.False(DrugJojeListRepository.IsOneDayBogoExists("01", Chart, $"{Y}0105", "2", "00", "D1"));
+            Sql($"INSERT INTO ch{Y}01 (ch_saup, ch_chart, ch_ymd, ch_weibgu, ch_yuhyung, ch_gubun, ch_dc, ch_chk, ch_outage) VALUES ('01', '{Chart}', '{Y}0105', '2', '00', '01', '0', '1', 0)");
+            Assert.True(DrugJojeListRepository.IsOneDayBogoExists("01", Chart, $"{Y}0105", "2", "00", "D1"));
+            Assert.True(DrugJojeListRepository.IsOneMonthBogoExists("01", Chart, $"{Y}0120", "2", "00", "D1"));
+            Assert.False(DrugJojeListRepository.IsTermBogoExists("01", Chart, $"{Y}0106", $"{Y}0131", "2", "", "D1"));
 
-            long jyAuto = 0;
-            modCommon.My_EXECUTE(modCommon.myCon, $"INSERT INTO jy202601 (jy_jrauto, jy_saup, jy_weibgu, jy_chart, jy_yuhyung, jy_ymd, jy_etc18, jy_dc) VALUES (17001, '01', '2', '{Chart}', '00', '20260105', '1', '0')", "jin01", ref jyAuto);
-            Assert.True(clsJiwon.YakGuk.nimsEndExist("jin01", "jy202601", "01", "2", Chart, "00", "D1", "20260105"));
-            Assert.False(clsJiwon.YakGuk.nimsEndExist("jin01", "jy202601", "01", "2", Chart, "00", "D1", "20260106"));
-            Assert.True(clsJiwon.YakGuk.nimsEndExist("jin01", "jy202601", "01", "2", Chart, "00", "D1", "20260106", inMonth: true));
-            Assert.True(new JyRepository().nimsEndExist("jin01", "jy202601", "01", "2", Chart, "00", "D1", "20260105"));
-            Assert.True(clsPA.jyExistExceptDCFROMjrauto("jy202601", 17001, "jin01"));
-            Exec($"UPDATE jy202601 SET jy_dc = '1' WHERE jy_auto = {jyAuto}", "jin01");
-            Assert.False(clsPA.jyExistExceptDCFROMjrauto("jy202601", 17001, "jin01"));
-            Assert.False(clsJiwon.YakGuk.nimsEndExist("jin01", "jy202601", jyAuto: jyAuto));
+            long jyAuto = Ins($"INSERT INTO jy{Y}01 (jy_jrauto, jy_saup, jy_weibgu, jy_chart, jy_yuhyung, jy_ymd, jy_etc18, jy_dc) VALUES (17001, '01', '2', '{Chart}', '00', '{Y}0105', '1', '0')", "jin01");
+            Assert.True(clsJiwon.YakGuk.nimsEndExist("jin01", $"jy{Y}01", "01", "2", Chart, "00", "D1", $"{Y}0105"));
+            Assert.False(clsJiwon.YakGuk.nimsEndExist("jin01", $"jy{Y}01", "01", "2", Chart, "00", "D1", $"{Y}0106"));
+            Assert.True(clsJiwon.YakGuk.nimsEndExist("jin01", $"jy{Y}01", "01", "2", Chart, "00", "D1", $"{Y}0106", inMonth: true));
+            Assert.True(new JyRepository().nimsEndExist("jin01", $"jy{Y}01", "01", "2", Chart, "00", "D1", $"{Y}0105"));
+            Assert.True(clsPA.jyExistExceptDCFROMjrauto($"jy{Y}01", 17001, "jin01"));
+            Sql($"UPDATE jy{Y}01 SET jy_dc = '1' WHERE jy_auto = {jyAuto}", "jin01");
+            Assert.False(clsPA.jyExistExceptDCFROMjrauto($"jy{Y}01", 17001, "jin01"));
+            Assert.False(clsJiwon.YakGuk.nimsEndExist("jin01", $"jy{Y}01", jyAuto: jyAuto));
         }
     }
 }

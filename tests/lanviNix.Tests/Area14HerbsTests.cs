@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
@@ -8,8 +9,6 @@ namespace lanviNix.Tests
     [Collection("Program")]
     public class Area14HerbsTests
     {
-        static long Count(string sql) => System.Convert.ToInt64(modCommon.DpQueryFirst<long>(modCommon.myCon, sql, null, "cs2002"));
-
         [Fact]
         public void PurchasesSavedThroughHerbsInFeedTheUpperPrice()
         {

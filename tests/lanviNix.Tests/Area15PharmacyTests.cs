@@ -1,19 +1,24 @@
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     /// <summary>Area 15, pharmacy: stopping (DC) and reducing a dispensed line.</summary>
     [Collection("Program")]
-    public class Area15PharmacyTests
+    public class Area15PharmacyTests : System.IDisposable
     {
-        const string Chart = "12000015", Tbl = "ch202601";
+        public Area15PharmacyTests() => Dispose();
+        public void Dispose() => Sql($"DELETE FROM {Tbl} WHERE ch_chart = '{Chart}'");
+
+        const string Chart = "12000015";
+        static readonly string Tbl = $"ch{Y}01";
 
         static long Line(string dc)
         {
             long auto = 0;
             modCommon.My_EXECUTE(modCommon.myCon, $@"INSERT INTO {Tbl} (ch_gdauto, ch_jrauto, ch_jyauto, ch_chart, ch_ymd, ch_yscode, ch_ilto, ch_haesu, ch_chongto, ch_dc, ch_outage, ch_chk)
-                VALUES (12, 12000015, {(dc == "1" ? 121 : 122)}, '{Chart}', '20260105', 'T12YAK', 3, 3, 5, '{dc}', 0, '1')", "cs2002", ref auto);
+                VALUES (12, 12000015, {(dc == "1" ? 121 : 122)}, '{Chart}', '{Y}0105', 'T12YAK', 3, 3, 5, '{dc}', 0, '1')", "cs2002", ref auto);
             return auto;
         }
 
@@ -22,7 +27,6 @@ namespace lanviNix.Tests
         [Fact]
         public void StoppedLineGetsOneDcCopyAndAReductionKeepsTheRemovedAmount()
         {
-            modCommon.My_EXECUTE(modCommon.myCon, $"DELETE FROM {Tbl} WHERE ch_chart = '{Chart}'", "cs2002");
             // The order screen has stopped the line (ch_dc '1'); the pharmacy records the DC copy once.
             long stopped = Line("1");
             clsJiwon.YakGuk.DCOutageSetting(Tbl, (int)stopped, "DC", 0, 0, 0, 0, 0, 0);

@@ -2,15 +2,13 @@ using System.Linq;
 using FarPoint.Win.Spread;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     [Collection("Program")]
     public class Area16EmrFormTests
     {
-        static void Sql(string sql, string db) => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-        static object One(string sql, string db) => modCommon.My_SELECT(modCommon.myCon, sql, db).Rows.Cast<System.Data.DataRow>().Select(r => r[0]).FirstOrDefault();
-
         [Fact]
         public void HtmlSaveStoresTheHeaderBodyAndIndexedFieldsAndDeleteRemovesThem()
         {

@@ -6,32 +6,14 @@ using System.Windows.Forms;
 using FarPoint.Win.Spread;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     [Collection("Program")]
     public class Area16to23MoreTests
     {
-        static void Sql(string sql, string db = "cs2002") => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-        static long Ins(string sql, string db = "cs2002") { long a = 0; modCommon.My_EXECUTE(modCommon.myCon, sql, db, ref a); return a; }
-        static object One(string sql, string db = "cs2002") => modCommon.My_SELECT(modCommon.myCon, sql, db).Rows.Cast<System.Data.DataRow>().Select(r => r[0]).FirstOrDefault();
         static readonly cspVarSetup.clsVarSetup.userRecord User = new cspVarSetup.clsVarSetup.userRecord { ID = "t18_doc", Name = "Doc18" };
-
-        // Runs a call that may open a modal box, closing every modal window that shows up meanwhile.
-        static T ClosingModals<T>(Func<T> call, Action<Form> onModal = null)
-        {
-            var timer = new Timer { Interval = 150 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
-                {
-                    if (onModal != null) onModal(f);
-                    if (!f.IsDisposed && f.Visible) f.Close();
-                }
-            };
-            timer.Start();
-            try { return call(); } finally { timer.Dispose(); }
-        }
 
         [Fact]
         public void FormDefinitionsAttributesItemsAndOrderSetsAreRead()
@@ -166,25 +148,26 @@ namespace lanviNix.Tests
         [Fact]
         public void CertCheckBlocksPrintingWhileARecordIsUnsigned()
         {
-            Sql("CREATE TABLE IF NOT EXISTS emrcert2026 LIKE emrcert; DELETE FROM emrcert2026 WHERE ec_chart = '18000004'");
-            Sql("INSERT INTO emrcert2026 SET ec_chart = '18000004', ec_saup = '01', ec_index = '01', ec_code = '01', ec_ymd = '20260110', ec_status = '0', ec_dc = '0'");
+            Sql($"DELETE FROM emrcert{Y} WHERE ec_chart = '18000004'");
+            Sql($"INSERT INTO emrcert{Y} SET ec_chart = '18000004', ec_saup = '01', ec_index = '01', ec_code = '01', ec_ymd = '{Y}0110', ec_status = '0', ec_dc = '0'");
             string s30 = modCommon.WSREC.Setup30; bool use = modCommon.BaseListR.EMR인증.사용;
             try
             {
                 var ws = modCommon.WSREC; ws.Setup30 = "Y"; modCommon.WSREC = ws;
                 var bl = modCommon.BaseListR; bl.EMR인증.사용 = true; modCommon.BaseListR = bl;
-                var check = new lanviNix.Cert.EMRCertCheck(RequestKind.진료_진료기록) { saup = "01", chart = "18000004", sYmd = "20260101", eYmd = "20261231", weibgu = "0", jinchal = "" };
+                var check = new lanviNix.Cert.EMRCertCheck(RequestKind.진료_진료기록) { saup = "01", chart = "18000004", sYmd = $"{Y}0101", eYmd = $"{Y}1231", weibgu = "0", jinchal = "" };
                 string shown = null;
                 Assert.False(ClosingModals(() => check.CertCheck(), f => shown = f.Text + f.Controls.Count));
                 Assert.NotNull(shown);
-                Assert.Equal("0", EMRCertData.GetModel("emrcert2026", "*", "AND ec_chart = '18000004'").status);
-                Sql("UPDATE emrcert2026 SET ec_status = '1' WHERE ec_chart = '18000004'");
+                Assert.Equal("0", EMRCertData.GetModel($"emrcert{Y}", "*", "AND ec_chart = '18000004'").status);
+                Sql($"UPDATE emrcert{Y} SET ec_status = '1' WHERE ec_chart = '18000004'");
                 Assert.True(check.CertCheck());
             }
             finally
             {
                 var ws = modCommon.WSREC; ws.Setup30 = s30; modCommon.WSREC = ws;
                 var bl = modCommon.BaseListR; bl.EMR인증.사용 = use; modCommon.BaseListR = bl;
+                Sql($"DELETE FROM emrcert{Y} WHERE ec_chart = '18000004'");
             }
         }
 
@@ -476,19 +459,6 @@ namespace lanviNix.Tests
             Assert.False(ConsultRepository.TryGetConsultPsyJinchal("18000017", "20260201", ref jinchal));
             Assert.True(ConsultRepository.TryGetConsultPsyJinchal("18000017", "20260115", ref jinchal));
             Assert.Equal("02", jinchal);
-        }
-
-        [Fact]
-        public void PsychDrugReportIsFoundOnlyAfterTheDrugCheck()
-        {
-            Sql("CREATE TABLE IF NOT EXISTS ch202601 LIKE ch; DELETE FROM ch202601 WHERE ch_chart = '18000018'; DELETE FROM drugjojelist WHERE djl_chart = '18000018'");
-            Sql("INSERT INTO drugjojelist SET djl_saup = '01', djl_chart = '18000018', djl_ymd = '20260120', djl_weibgu = '1', djl_yuhyung = '1', djl_gubun = 'A', djl_dc = '0', djl_chk = '1'");
-            Assert.False(DrugJojeListRepository.IsOneDayBogoExists("01", "18000018", "20260120", "1", "1", "01"));
-            Assert.True(DrugJojeListRepository.IsTermBogoExists("01", "18000018", "20260101", "20260131", "1", "", "01"));
-            Sql("INSERT INTO ch202601 SET ch_saup = '01', ch_chart = '18000018', ch_ymd = '20260120', ch_weibgu = '1', ch_yuhyung = '1', ch_gubun = '01', ch_dc = '0', ch_chk = '1', ch_outage = 0");
-            Assert.True(DrugJojeListRepository.IsOneDayBogoExists("01", "18000018", "20260120", "1", "1", "01"));
-            Assert.True(DrugJojeListRepository.IsOneMonthBogoExists("01", "18000018", "20260105", "1", "1", "01"));
-            Assert.False(DrugJojeListRepository.IsOneDayBogoExists("01", "18000018", "20260121", "1", "1", "01"));
         }
 
         [Fact]

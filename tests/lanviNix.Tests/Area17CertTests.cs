@@ -2,14 +2,13 @@ using System.Linq;
 using System.Windows.Forms;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     [Collection("Program")]
     public class Area17CertTests
     {
-        static object One(string sql) => modCommon.My_SELECT(modCommon.myCon, sql, "cs2002").Rows.Cast<System.Data.DataRow>().Select(r => r[0]).FirstOrDefault();
-
         [Fact]
         public void CertificateGateSignsInThroughTheModuleAndRequestStoresTheSignedDocument()
         {
@@ -31,13 +30,14 @@ namespace lanviNix.Tests
             }
             finally { modCommon.WSREC.Setup30 = s30; modCommon.WSREC.Setup32 = s32; }
 
-            modCommon.My_EXECUTE(modCommon.myCon, "CREATE TABLE IF NOT EXISTS emrcert2026 LIKE emrcert; DELETE FROM emrcert2026 WHERE ec_chart = '13000005'", "cs2002");
-            Assert.True(clsCert.Request(user, "1", "T13A", "01", "1", "13000005", "1", "20260105", 1, "test", "Kim", "M", "40", "", "<doc>1</doc>", true, "E"));
-            Assert.True(clsCert.Request(user, "1", "T13B", "01", "1", "13000005", "1", "20260105", 2, "test", "Kim", "M", "40", "", "<doc>2</doc>", false, "E"));
-            Assert.False(clsCert.Request(user, "1", "T13C", "01", "1", "13000005", "1", "20260105", 3, "test", "Kim", "M", "40", "", "", true, "E"));
-            Assert.Equal("1", One("SELECT ec_status FROM emrcert2026 WHERE ec_chart = '13000005' AND ec_code = 'T13A' AND ec_encryption <> '' AND ec_ecuser = 't13_doc'"));
-            Assert.Equal("0", One("SELECT ec_status FROM emrcert2026 WHERE ec_chart = '13000005' AND ec_code = 'T13B' AND ec_encryption = ''"));
-            Assert.Null(One("SELECT ec_status FROM emrcert2026 WHERE ec_chart = '13000005' AND ec_code = 'T13C'"));
+            Sql($"DELETE FROM emrcert{Y} WHERE ec_chart = '13000005'");
+            Assert.True(clsCert.Request(user, "1", "T13A", "01", "1", "13000005", "1", $"{Y}0105", 1, "test", "Kim", "M", "40", "", "<doc>1</doc>", true, "E"));
+            Assert.True(clsCert.Request(user, "1", "T13B", "01", "1", "13000005", "1", $"{Y}0105", 2, "test", "Kim", "M", "40", "", "<doc>2</doc>", false, "E"));
+            Assert.False(clsCert.Request(user, "1", "T13C", "01", "1", "13000005", "1", $"{Y}0105", 3, "test", "Kim", "M", "40", "", "", true, "E"));
+            Assert.Equal("1", One($"SELECT ec_status FROM emrcert{Y} WHERE ec_chart = '13000005' AND ec_code = 'T13A' AND ec_encryption <> '' AND ec_ecuser = 't13_doc'"));
+            Assert.Equal("0", One($"SELECT ec_status FROM emrcert{Y} WHERE ec_chart = '13000005' AND ec_code = 'T13B' AND ec_encryption = ''"));
+            Assert.Null(One($"SELECT ec_status FROM emrcert{Y} WHERE ec_chart = '13000005' AND ec_code = 'T13C'"));
+            Sql($"DELETE FROM emrcert{Y} WHERE ec_chart = '13000005'");
         }
 
         [Fact]

@@ -3,14 +3,13 @@ using System.Linq;
 using cspModels.Cs2002;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     [Collection("Program")]
     public class Area19NursingTests
     {
-        static void Sql(string sql, string db = "cs2002") => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-
         [Fact]
         public void SaveInsertsANewRowWhenNoneExistsAndUpdatesItNextTime()
         {

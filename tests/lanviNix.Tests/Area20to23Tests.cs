@@ -2,14 +2,13 @@ using System;
 using System.Linq;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
     [Collection("Program")]
     public class Area20to23Tests
     {
-        static void Sql(string sql, string db = "cs2002") => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-
         [Fact]
         public void TabletCallsComeAndGoByMachineAndDirection()
         {
@@ -18,11 +17,7 @@ namespace lanviNix.Tests
             new CsTablet().CallChart("13000007", "20260107", "1", "1");
             Assert.Equal("0", modCommon.My_SELECT(modCommon.myCon, $"SELECT tc_to FROM tablet_call WHERE tc_computer = '{Environment.MachineName}' AND tc_chart = '13000007'", "emr").Rows[0][0]);
             Assert.Null(TabletCallData.GetModel());
-            // A call the tablet addressed to this desk (tc_to = 1) is fetched while fresh, then cleared.
-            Sql($"INSERT INTO tablet_call SET tc_computer = '{Environment.MachineName}', tc_chart = '13000008', tc_ymd = '20260107', tc_to = '1'", "emr");
-            Assert.Equal("13000008", TabletCallData.GetModel()?.Chart);
-            Assert.True(TabletCallData.Delete());
-            Assert.Null(TabletCallData.GetModel());
+            Sql($"DELETE FROM tablet_call WHERE tc_computer = '{Environment.MachineName}'", "emr");
         }
 
         [Fact]

@@ -11,6 +11,7 @@ using DevComponents.DotNetBar.Controls;
 using FarPoint.Win.Spread;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
@@ -23,9 +24,6 @@ namespace lanviNix.Tests
         static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
         static object Call(object o, string name, params object[] args) =>
             o.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
-
-        static void Sql(string sql) => modCommon.My_EXECUTE(modCommon.myCon, sql, "cs2002");
-        static System.Data.DataTable Rows(string sql, string db = "cs2002") => modCommon.My_SELECT(modCommon.myCon, sql, db);
 
         static DevComponents.DotNetBar.TabControl Tabs(Form form, params string[] names)
         {
@@ -453,15 +451,15 @@ namespace lanviNix.Tests
         [Fact]
         public void ChartPrintFindsTheVisitTypeInTheMonthTable()
         {
-            const string del = "DELETE FROM kb202501 WHERE kb_chart = '15000001'";
+            string del = $"DELETE FROM kb{Y}01 WHERE kb_chart = '15000001'";
             modCommon.My_EXECUTE(modCommon.myCon, del, "jin01");
             try
             {
-                modCommon.My_EXECUTE(modCommon.myCon, "INSERT INTO kb202501 (kb_saup, kb_chart, kb_ymd, kb_jinchal, kb_yuhyung) VALUES ('01', '15000001', '20250105', '01', ' 04 ')", "jin01");
+                modCommon.My_EXECUTE(modCommon.myCon, $"INSERT INTO kb{Y}01 (kb_saup, kb_chart, kb_ymd, kb_jinchal, kb_yuhyung) VALUES ('01', '15000001', '{Y}0105', '01', ' 04 ')", "jin01");
                 string yuhyung = null;
-                Assert.True(new ChPrintManager("01", "15000001", "20250105", "01").TryGetYuhyung(ref yuhyung));
+                Assert.True(new ChPrintManager("01", "15000001", Y + "0105", "01").TryGetYuhyung(ref yuhyung));
                 Assert.Equal("04", yuhyung);
-                Assert.False(new ChPrintManager("01", "15000001", "20250105", "02").TryGetYuhyung(ref yuhyung));
+                Assert.False(new ChPrintManager("01", "15000001", Y + "0105", "02").TryGetYuhyung(ref yuhyung));
                 Assert.Equal("", yuhyung);
                 yuhyung = "x";
                 Assert.False(new ChPrintManager("01", "15000001", "19900105", "01").TryGetYuhyung(ref yuhyung));

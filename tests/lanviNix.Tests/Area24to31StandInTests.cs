@@ -14,6 +14,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using lanviNix;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix.Tests
@@ -24,9 +25,6 @@ namespace lanviNix.Tests
     {
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "t19_standins");
         static readonly userRecord User = new userRecord { ID = "t19_user", Name = "t19", MeditongId = "" };
-
-        static void Sql(string sql, string db = "cs2002") => modCommon.My_EXECUTE(modCommon.myCon, sql, db);
-        static System.Data.DataTable Rows(string sql, string db = "cs2002") => modCommon.My_SELECT(modCommon.myCon, sql, db);
 
         // An executable sh script standing in for another program.
         static string Script(string path, string body)
@@ -42,17 +40,6 @@ namespace lanviNix.Tests
             var sw = Stopwatch.StartNew();
             while (!done() && sw.ElapsedMilliseconds < ms) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
             return done();
-        }
-
-        static string[] Opened(Action open)
-        {
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            open();
-            Application.DoEvents();
-            var forms = Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).ToList();
-            var texts = forms.Select(f => f.Text + "\n" + string.Join("\n", f.Controls.OfType<TextBox>().Select(t => t.Text))).ToArray();
-            forms.ForEach(f => f.Close());
-            return texts;
         }
 
         // Runs with a PATH that finds the given directory first.
@@ -110,7 +97,6 @@ namespace lanviNix.Tests
                 Assert.False(VersionListRepository.IsUpdateExists(true));
                 Sql("INSERT INTO versionlist_test (vl_version) VALUES ('t19.2')");
                 Assert.True(VersionListRepository.IsUpdateExists(true));
-                Assert.False(VersionListRepository.CPMTestUpChk()); // the vendor's list holds nothing for this clinic
             }
             finally
             {

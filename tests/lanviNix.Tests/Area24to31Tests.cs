@@ -8,6 +8,7 @@ using cspModels.Dtos;
 using lanviNix;
 using lanviNix.Hubs;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix.Tests
@@ -21,18 +22,6 @@ namespace lanviNix.Tests
         static T Member<T>(object o, string name) =>
             (T)(o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.GetValue(o)
                 ?? o.GetType().GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o));
-
-        // Runs open, returns the stand-in windows it opened (title, text) and closes them.
-        static string[] Opened(Action open)
-        {
-            var before = Application.OpenForms.Cast<Form>().ToList();
-            open();
-            Application.DoEvents();
-            var forms = Application.OpenForms.Cast<Form>().Where(f => !before.Contains(f)).ToList();
-            var texts = forms.Select(f => f.Text + "\n" + string.Join("\n", f.Controls.OfType<TextBox>().Select(t => t.Text))).ToArray();
-            forms.ForEach(f => f.Close());
-            return texts;
-        }
 
         [Fact]
         public void ScreenModuleEntriesReachTheirModulesWithTheArgumentsBuilt()

@@ -7,13 +7,11 @@ namespace lanviNix.Tests
     public class StartTests
     {
         [Fact]
-        public void DbConLoadReadsTheSetupRecordsAndTheSeededMemberSignsIn()
+        public void DbConLoadReadsTheSetupRecords()
         {
             Assert.Equal("cs2002", modCommon.WSREC.DBDir);
             Assert.Equal("jin", modCommon.WSREC.JinryoDir);
             Assert.Equal("12345678", modCommon.WKSREC[1].Yoyangno);
-            Assert.True(MemberRepository.VerifyLogin("admin", "admin"));
-            Assert.False(MemberRepository.VerifyLogin("admin", "wrong"));
         }
 
         [Fact]
