@@ -274,6 +274,8 @@ namespace lanviNix
             ClearEvent(GuSet);
             ClearEvent(WeSet);
             ClearEvent(BasisSet);
+            ClearEvent(ChimSet);
+            ClearEvent(HyulSet);
         }
 
         /// <summary>

@@ -178,7 +178,7 @@ SELECT {0} FROM {1} WHERE 1=1 ", fromQuery, TableName);
 
             public JkModel GetModel(string ysCode, string ymd)
             {
-                string key = $"{ysCode}|{ymd}";
+                string key = $"{hanbang}|{ysCode}|{ymd}";
 
                 JkModel rslt = default(JkModel);
                 if (dataDict.TryGetValue(key, out object dataModel))

@@ -83,9 +83,8 @@ namespace lanviNix {
             AND ps_bucode = @BuCode
     ";
             DpExecute(myCon, query, ps, "cs2002");
-            // The log records ps.InUser, not UpUser, and the where clause is built from the
-            // model's values.
-            CsLog.Save(WSREC.DBDir, "printstatus", SaveLogKind.Update, ps.InUser,
+            // The where clause is built from the model's values.
+            CsLog.Save(WSREC.DBDir, "printstatus", SaveLogKind.Update, ps.UpUser,
                        $"AND ps_ymd = '{ps.Ymd}' AND ps_jyauto = {ps.JyAuto} AND ps_bucode = '{ps.BuCode}' ");
         }
     }

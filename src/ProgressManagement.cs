@@ -34,10 +34,10 @@ namespace lanviNix
             isChanged = percent != _per;
             if (isChanged)
                 _per = percent;
-            if (_count == 1)
-                state = ProgressState.Start;
-            else if (_count == _totalCount)
+            if (_count == _totalCount)
                 state = ProgressState.Finish;
+            else if (_count == 1)
+                state = ProgressState.Start;
             else
                 state = ProgressState.Proceeding;
             _onProgress?.Invoke(this, new ProgressManagementEventArgs(percent, state, isChanged));

@@ -90,11 +90,11 @@ namespace lanviNix
                 {
                     // 트랜잭션이 시작되지 않았을 경우
                     // 트랜잭션 시작 및 콜백 실행
-                    _connectionTransactionState.AddOrUpdate(connectionId, true, (key, oldValue) => true);
-                    // Here the flag is set before BeginTransaction; if the begin throws, the flag
-                    // stays true, since the finally below is never entered.
                     using (var transaction = con.BeginTransaction())
                     {
+                        // Set only after BeginTransaction succeeds, so a failed begin leaves the
+                        // flag false.
+                        _connectionTransactionState.AddOrUpdate(connectionId, true, (key, oldValue) => true);
                         try
                         {
                             callback();

@@ -51,7 +51,7 @@ AND tb_seq = @seq ";
             var sql = " REPLACE INTO tb (tb_gubun, tb_myung, tb_seq, tb_chk) VALUES (@Gubun, @Myung, @Seq, @Chk) ";
 
             DpExecute(myCon, sql, tbLsit, "cs2002");
-            tbLsit.ForEach(tb => CsLog.Save(WSREC.DBDir, "tb", SaveLogKind.Create, userId, $" AND tb_gubun = '{tb.Gubun}' AND tb_myung = '{tb.Myung}'  AND tb_seq = {tb.Seq}  "));
+            tbLsit.ForEach(tb => CsLog.Save(WSREC.DBDir, "tb", SaveLogKind.Create, userId, $" AND tb_gubun = '{SqlStr(tb.Gubun)}' AND tb_myung = '{SqlStr(tb.Myung)}'  AND tb_seq = {tb.Seq}  "));
         }
 
         public static void Delete(int auto, string userId)

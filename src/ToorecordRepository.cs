@@ -146,7 +146,7 @@ WHERE tr_gdauto = @gdauto");
 
         /// <summary>
         /// String fields use ordinal CompareString, where null equals empty, and numeric fields use
-        /// !=. With includeRecord false, Record is skipped.
+        /// !=. With includeRecord false, Record and Notes are skipped.
         /// </summary>
         public static bool IsEqual(TooRecord prev, TooRecord tr, bool includeRecord = true)
         {
@@ -250,7 +250,7 @@ WHERE tr_gdauto = @gdauto");
             {
                 return false;
             }
-            else if(includeRecord && Operators.CompareString(prev.Record, tr.Record, false) != 0)
+            else if(includeRecord && (Operators.CompareString(prev.Record, tr.Record, false) != 0 || Operators.CompareString(prev.Notes, tr.Notes, false) != 0))
             {
                 return false; 
             }

@@ -232,7 +232,7 @@ namespace lanviNix
                 // values go in as parameters; any failure, including a bad query, is caught and
                 // turned into an empty string.
                 string datasql = string.Format(" SELECT ldl_etc4 FROM ltcdrglist \r\n      WHERE ldl_index = '0'\r\n      AND ldl_saup = @Saup\r\n      AND ldl_chart = @Chart\r\n      AND ldl_ibymd = @Ibymd\r\n      AND ldl_yuhyung = @Yuhyung      \r\n      AND LEFT(ldl_startymd, 6) = '{0}'\r\n      AND ldl_dc <> '1'\r\n    ", escapeSqlValue(Strings.Left(Ymd, 6)));
-                return modCommon.DpQuerySingle<string>(modCommon.myCon, datasql, new { Saup = Saup, Chart = Chart, Ibymd = Ibymd, Yuhyung = Yuhyung }, modCommon.WSREC.DBDir);
+                return modCommon.DpQuerySingle<string>(modCommon.myCon, datasql, new { Saup = Saup, Chart = Chart, Ibymd = Ibymd, Yuhyung = Yuhyung }, modCommon.WSREC.DBDir) ?? "";
             }
             catch (Exception ex)
             {

@@ -646,7 +646,7 @@ namespace lanviNix
         ORDER BY jk_ymd DESC
         LIMIT 1 ";
 
-                result = DpQuerySingle<string>(myCon, sql, new { ysCode = baseCode, Ymd }, WSREC.DBDir);
+                result = DpQuerySingle<string>(myCon, sql, new { ysCode = baseCode, Ymd }, WSREC.DBDir) ?? "";
             }
             catch (Exception ex)
             {

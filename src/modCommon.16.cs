@@ -558,7 +558,7 @@ namespace lanviNix
             // keyed from 1, so "ABC" gives {1:"A",2:"B",3:"C"}.
             if (Dt.Rows.Count > 0)
             {
-                string Value = Conversions.ToString(Dt.Rows[0]["ps_value"]);
+                string Value = Conversions.ToString(Dt.Rows[0]["ps_value"] + "");
                 for (int i = 0; i <= Value.Length - 1; i++)
                 {
                     dic.Add(i + 1, Conversions.ToString(Value[i]));

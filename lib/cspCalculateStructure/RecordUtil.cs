@@ -51,11 +51,19 @@ namespace cspCalculateStructure
         internal static object Value(DataRow dR, string column) =>
             dR.Table.Columns.Contains(column) ? dR[column] : null;
 
-        internal static object Value(IDataRecord reader, string column)
+        /// <summary>
+        /// The current row of a reader by column name. The values are taken once, in column order, since
+        /// the program's readers (modCommon.MyReader) are sequential and cannot go back to a prior column.
+        /// </summary>
+        internal static Func<string, object> Values(IDataRecord reader)
         {
+            var row = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i < reader.FieldCount; i++)
-                if (string.Equals(reader.GetName(i), column, StringComparison.OrdinalIgnoreCase)) return reader.GetValue(i);
-            return null;
+            {
+                object v = reader.GetValue(i);
+                if (!row.ContainsKey(reader.GetName(i))) row[reader.GetName(i)] = v;
+            }
+            return column => row.TryGetValue(column, out var v) ? v : null;
         }
     }
 }

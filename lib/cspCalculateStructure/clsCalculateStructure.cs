@@ -45,7 +45,7 @@ namespace cspCalculateStructure
             /// <summary>Fills the fields from the current row of a reader (columns not selected keep their value).</summary>
             public void SetFieldsFromStruct(IDataRecord reader)
             {
-                this = (jyRecord)RecordUtil.Fill(this, "jy_", Columns, c => RecordUtil.Value(reader, c));
+                this = (jyRecord)RecordUtil.Fill(this, "jy_", Columns, RecordUtil.Values(reader));
             }
         }
 

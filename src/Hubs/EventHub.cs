@@ -44,11 +44,12 @@ public class EventHub : IEventHub
     {
         var eventType = typeof(TArgs);
 
-        foreach (var keyObj in _dict.Keys)
+        // Copies, so a handler may register or unregister (open or close a screen) meanwhile.
+        foreach (var keyObj in new List<object>(_dict.Keys))
         {
-            if (_dict[keyObj].ContainsKey(eventType))
+            if (_dict.TryGetValue(keyObj, out var byType) && byType.ContainsKey(eventType))
             {
-                foreach (Action<TArgs> item in _dict[keyObj][eventType])
+                foreach (Action<TArgs> item in byType[eventType].ToArray())
                 {
                     item.Invoke(args);
                 }
