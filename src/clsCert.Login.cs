@@ -1,6 +1,5 @@
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-using MySql.Data.MySqlClient;
 using static lanviNix.modCommon;
 
 namespace lanviNix
@@ -61,55 +60,27 @@ namespace lanviNix
             string tbl = "emrcert" + Strings.Left(ymd, 4);
             TableCreate(myCon, "emrcert", WSREC.DBDir, tbl);
 
-            string ecDate = certified ? "DATE_FORMAT(now(),'%Y%m%d%H%i%s')" : "''";
             string sql = $@"
 INSERT INTO {tbl} SET 
   ec_auto = NULL
 , ec_date = DATE_FORMAT(now(),'%Y%m%d%H%i%s')
-, ec_saup = '{Esc(saup)}'
-, ec_weibgu = '{Esc(weibgu)}'
-, ec_index = '{Esc(index)}'
-, ec_code = '{Esc(code)}'
-, ec_ymd = '{Esc(ymd)}'
-, ec_chart = '{Esc(chart)}'
-, ec_jinchal = '{Esc(jinchal)}'
-, ec_check = '0'
-, ec_eauto = {eauto}
-, ec_suname = '{Esc(suname)}'
-, ec_sex = '{Esc(sex)}'
-, ec_age = '{Esc(age)}'
-, ec_bscode = '{Esc(bscode)}'
-, ec_program = '{Esc(name)}'
-, ec_user = '{Esc(mUsrR.ID)}'
-, ec_computer = '{Esc(COMNAME)}'
-, ec_username = '{Esc(mUsrR.Name)}'
-, ec_type = '{Esc(ecType)}'
-, ec_status = '{(certified ? "1" : "0")}'
-, ec_cert = '{Esc(cert)}'
-, ec_decryption = NULL
-, ec_encryption = '{Esc(signed)}'
-, ec_ecuser = '{(certified ? Esc(mUsrR.ID) : "")}'
-, ec_ecdate = {ecDate}
-, ec_eccert = '{Esc(cert)}'
-, ec_dc = '0'
-, ec_dcuser = ''
-, ec_dcdate = ''
-, ec_dccert = ''
-, ec_etc1 = ''
-, ec_etc2 = ''
-, ec_etc3 = ''
-, ec_etc4 = ''
-, ec_etc5 = ''
-, ec_xml = '{Esc(xml)}' ";
-            long auto = 0;
-            My_EXECUTE(myCon, sql, WSREC.DBDir, ref auto);
+, ec_saup = @saup, ec_weibgu = @weibgu, ec_index = @index, ec_code = @code, ec_ymd = @ymd
+, ec_chart = @chart, ec_jinchal = @jinchal, ec_check = '0', ec_eauto = @eauto
+, ec_suname = @suname, ec_sex = @sex, ec_age = @age, ec_bscode = @bscode, ec_program = @name
+, ec_user = @user, ec_computer = @computer, ec_username = @userName, ec_type = @ecType
+, ec_status = @status, ec_cert = @cert, ec_decryption = NULL, ec_encryption = @signed
+, ec_ecuser = @ecUser, ec_ecdate = IF(@certified, DATE_FORMAT(now(),'%Y%m%d%H%i%s'), '')
+, ec_eccert = @cert, ec_dc = '0', ec_dcuser = '', ec_dcdate = '', ec_dccert = ''
+, ec_etc1 = '', ec_etc2 = '', ec_etc3 = '', ec_etc4 = '', ec_etc5 = ''
+, ec_xml = @xml ";
+            long auto = DpExecute(myCon, sql, new
+            {
+                saup, weibgu, index, code, ymd, chart, jinchal, eauto, suname, sex, age, bscode, name,
+                user = mUsrR.ID, computer = COMNAME, userName = mUsrR.Name, ecType,
+                status = certified ? "1" : "0", cert, signed, ecUser = certified ? mUsrR.ID : "", certified, xml
+            }, WSREC.DBDir);
 
             return auto > 0 && (certified || !sign);
-        }
-
-        private static string Esc(string value)
-        {
-            return MySqlHelper.EscapeString(value ?? "");
         }
     }
 }

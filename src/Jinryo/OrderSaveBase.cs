@@ -172,12 +172,11 @@ namespace lanviNix.Jinryo
         /// </summary>
         protected void SaveSd()
         {
-            DataTable table = modCommon.My_SELECT(modCommon.myCon, $@"
+            dynamic sums = modCommon.DpQueryFirst<dynamic>(modCommon.myCon, $@"
 SELECT IFNULL(SUM(jy_kumak), 0) AS chong, IFNULL(SUM(IF(jy_gu = '2', jy_kumak, 0)), 0) AS bigup FROM {this.jyTbl}
-WHERE jy_jrauto = {this.jr.Auto} AND jy_dc <> '1' ", this.jinryoDB);
-            decimal chong = table.Rows.Count > 0 ? Conversions.ToDecimal(table.Rows[0]["chong"]) : decimal.Zero;
-            decimal bigup = table.Rows.Count > 0 ? Conversions.ToDecimal(table.Rows[0]["bigup"]) : decimal.Zero;
-            table.Dispose();
+WHERE jy_jrauto = @jrAuto AND jy_dc <> '1' ", new { jrAuto = this.jr.Auto }, this.jinryoDB);
+            decimal chong = Conversions.ToDecimal(sums.chong);
+            decimal bigup = Conversions.ToDecimal(sums.bigup);
 
             decimal sunab = decimal.Zero;
             if (!this.TryGetSunabKuamk(chong, bigup, ref sunab))
