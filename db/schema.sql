@@ -7,7 +7,7 @@
 --   emr, emrlog   chart forms, tablet tables and their logs
 --   b2n           interface views the program builds itself (B2NViewBuilder); interface: intfresult and the SP_* procedures it creates
 --   galnerix      herbsin (HerbsCalcRepository); certification: the remote-sign server database (no table is read)
---   cpm           the vendor's after-sales contract server (CsMariaServer("cpm")): shipped empty, so the contract check always refuses
+--   cpm           the vendor's after-sales contract server (CsMariaServer("cpm")): shipped empty and refusing new rows (triggers), so the contract check always refuses
 --   consultdb     the yearly receipt statistics snb_stat (SnbStatRepository names it outright)
 -- WSREC.DBEtc = "4" (MariaDB/InnoDB paths of the code).
 -- Tables named by period are shipped as templates under their base name (jin01.jr, jin01.jy, jin01.js, jin01.jc, jin01.sy,
@@ -9785,6 +9785,12 @@ CREATE TABLE IF NOT EXISTS `cpm`.`cs` (
   `cs_testupdate` varchar(255) DEFAULT '',
   PRIMARY KEY (`cs_gubun`, `cs_code`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+-- cpm stands in for the vendor's contract server, which has no contract for this machine: it refuses new rows.
+CREATE OR REPLACE TRIGGER `cpm`.`cs_refuse` BEFORE INSERT ON `cpm`.`cs` FOR EACH ROW
+  SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'cpm: no after-sales contract can be added here';
+CREATE OR REPLACE TRIGGER `cpm`.`asa_refuse` BEFORE INSERT ON `cpm`.`asa` FOR EACH ROW
+  SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'cpm: no after-sales contract can be added here';
 
 -- The version lists are read from the clinic's database (VersionListRepository: myCon, WSREC.DBDir), not from cpm.
 CREATE TABLE IF NOT EXISTS `cs2002`.`versionlist` (

@@ -68,7 +68,7 @@ namespace chsMain
                 ("전과리스트", () => CsRef.Forms.전과리스트(U))));
             menu.Items.Add(MenuOf("대화상자",
                 ("목록 검색", () => modCommon.SprSearchShow(spr, 0, 1)),
-                ("사용자 목록", () => lblInfo.Text = "선택: " + myDialog.ShowList("사용자", MemberRepository.GetIdAndNames().Select(x => x.Item2).ToList())),
+                ("사용자 목록", () => lblInfo.Text = "선택: " + myDialog.ShowList(MemberRepository.GetIdAndNames().ToDictionary(x => x.Item1, x => $"{x.Item2} ({x.Item1})"), "사용자")),
                 ("메시지", () => { using (var f = new frmMessageBox("알림", $"{U.Name}({U.ID}) 차트 {Chart}", "확인", null, null, 0)) f.ShowDialog(this); })));
 
             // A click on a patient row takes its chart; a click on a column header opens the

@@ -1,4 +1,4 @@
-// Sign-in: user id and password, checked by MemberRepository.VerifyLogin.
+// Sign-in: user id and password, checked by MemberRepository.VerifyLogin; locked and stopped accounts are refused.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -50,7 +50,7 @@ namespace chsMain
         }
 
         /// <summary>
-        /// Checks the id and password; on success the member's record becomes the signed-in user
+        /// Checks the id and password, and refuses locked and stopped accounts; on success the member's record becomes the signed-in user
         /// wherever the code reads one (IActiveUser, and clsBaseList, which stamps baselist rows).
         /// </summary>
         public static bool SignIn(string id, string password, out userRecord usrR)
@@ -58,6 +58,9 @@ namespace chsMain
             usrR = default(userRecord);
             if (!MemberRepository.VerifyLogin(id, password)) return false;
             MemberModel m = MemberData.GetModel(id);
+            // A locked account, or one whose stop date is today or earlier, is refused as the code's
+            // own queries count it (active when user_jungji is empty or later than today).
+            if (m.@lock == "Y" || (m.jungji != "" && string.CompareOrdinal(m.jungji, DateTime.Now.ToString("yyyyMMdd")) <= 0)) return false;
             usrR = new userRecord { ID = m.id, Name = m.name, Part = m.part, Bu = m.bu, Jinchal = m.jinchal, MeditongId = m.etc8 };
             Bootstrapper.GetRequiredService<IActiveUser>().SetUser(usrR);
             clsBaseList._mUsrR = usrR;

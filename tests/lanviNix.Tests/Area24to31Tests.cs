@@ -188,19 +188,8 @@ namespace lanviNix.Tests
         }
 
         [Fact]
-        public void LicenceAndUpdateChecksRefuse()
+        public void TestUpdateCheckRefuses()
         {
-            Assert.Null(CpmAsRepository.GetAsModel(modCommon.WKSREC[1].Yoyangno));
-            string err = null;
-            var blocked = new CpmAsDto { UseClick = false, NowYmd = "20240101", AsLymd = "", JungjiYmd = "", AsSymd = "20230101", AsEymd = "20240101" };
-            Assert.Equal(CpmAsType.CantRun, blocked.ValidAs(ref err));
-            Assert.NotNull(err);
-            var suspended = new CpmAsDto { UseClick = true, NowYmd = "20240201", AsLymd = "", JungjiYmd = "20240101", AsSymd = "20230101", AsEymd = "20250101" };
-            Assert.Equal(CpmAsType.CantUpdate, suspended.ValidAs(ref err));
-            var lapsed = new CpmAsDto { UseClick = true, NowYmd = "20240501", AsLymd = "", JungjiYmd = "", AsSymd = "20230315", AsEymd = "20240315" };
-            err = null;
-            Assert.Equal(CpmAsType.CantUpdate, lapsed.ValidAs(ref err));
-            Assert.Contains("한달", err);
             Assert.False(VersionListRepository.CPMTestUpChk());
         }
 

@@ -1,5 +1,10 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
 using lanviNix;
+using MySql.Data.MySqlClient;
 using Xunit;
+using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
@@ -22,6 +27,42 @@ namespace lanviNix.Tests
             Assert.Equal(("admin", "관리자", "00", "9"), (usrR.ID, usrR.Name, usrR.Bu, usrR.Part));
             Assert.Equal("admin", Bootstrapper.GetRequiredService<IActiveUser>().UsrR.ID);
             Assert.Equal("관리자", clsBaseList._mUsrR.Name);
+        }
+
+        [Fact]
+        public void SignInRefusesLockedAndStoppedMembers()
+        {
+            string pass = ConvenientLib.Common.Cryption.Encrypt.Sha256("pw");
+            string today = DateTime.Now.ToString("yyyyMMdd"), tomorrow = DateTime.Now.AddDays(1).ToString("yyyyMMdd");
+            Sql($@"REPLACE INTO member (user_id, user_pass, user_name, user_lock, user_jungji) VALUES
+('st_locked', '{pass}', '잠금', 'Y', ''), ('st_stopped', '{pass}', '정지', '', '{today}'), ('st_later', '{pass}', '예정', '', '{tomorrow}')");
+            Assert.False(chsMain.SignInForm.SignIn("st_locked", "pw", out _));
+            Assert.False(chsMain.SignInForm.SignIn("st_stopped", "pw", out _));
+            Assert.True(chsMain.SignInForm.SignIn("st_later", "pw", out _));
+            Assert.True(chsMain.SignInForm.SignIn("admin", "admin", out _));
+        }
+
+        [Fact]
+        public void TheStartsContractCheckRefusesAndCpmTakesNoContract()
+        {
+            Assert.Throws<MySqlException>(() => Sql("INSERT INTO cs (cs_gubun, cs_code) VALUES ('001', '12345678')", "cpm"));
+            Assert.Throws<MySqlException>(() => Sql("INSERT INTO asa (asa_code, asa_startymd) VALUES ('12345678', '20240101')", "cpm"));
+            Assert.False(chsMain.Program.AsContractCheck(out string message));
+            Assert.Contains("12345678", message);
+        }
+
+        [Fact]
+        public void MainWindowListsMembersThatShareAName()
+        {
+            Sql("REPLACE INTO member (user_id, user_name) VALUES ('st_same1', '동명'), ('st_same2', '동명')");
+            int items = -1;
+            using (var main = new chsMain.MainForm(new cspVarSetup.clsVarSetup.userRecord { ID = "admin", Name = "관리자" }))
+            {
+                var menu = main.MainMenuStrip.Items.OfType<ToolStripMenuItem>().Single(m => m.Text == "대화상자");
+                var line = menu.DropDownItems.OfType<ToolStripMenuItem>().Single(m => m.Text == "사용자 목록");
+                ClosingModals(() => { line.PerformClick(); return 0; }, f => { if (f is frmListDialog) items = f.Controls.Find("lb", true).OfType<ListBox>().Single().Items.Count; });
+            }
+            Assert.Equal(MemberRepository.GetIdAndNames().Count, items);
         }
     }
 }
