@@ -34,6 +34,7 @@ Y=$(date +%Y)
     for m in 01 02 03 04 05 06 07 08 09 10 11 12; do
       for t in ch la; do echo "CREATE TABLE IF NOT EXISTS cs2002.$t$y$m LIKE cs2002.$t;"; done
       for t in jr jy js jc sy ji kb; do echo "CREATE TABLE IF NOT EXISTS jin01.$t$y$m LIKE jin01.$t;"; done
+      echo "CREATE TABLE IF NOT EXISTS mis01.jr$y$m LIKE jin01.jr;"
     done
   done
   echo "CREATE TABLE IF NOT EXISTS cs2002.d00001000 LIKE cs2002.d;"

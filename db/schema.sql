@@ -3,12 +3,13 @@
 --   cs2002        hospital database, WSREC.DBDir (the code also names it literally: "cs2002", cs2002.wj, ...)
 --   cs2002log     change-log tables (CreateTableUtils.AddLogTable, programLoadProcedure)
 --   jin01         per-site treatment database = WSREC.JinryoDir "jin" + site "01" (GetJinDBNameBySaup, Jinryo, JyRepository);
---                 WSREC.MisDir "mis" + site is the herbal-medicine site database, used only for sites whose kSetup11 is "Y" (none seeded)
 --   emr, emrlog   chart forms, tablet tables and their logs
 --   b2n           interface views the program builds itself (B2NViewBuilder); interface: intfresult and the SP_* procedures it creates
 --   galnerix      herbsin (HerbsCalcRepository); certification: the remote-sign server database (no table is read)
 --   cpm           the vendor's after-sales contract server (CsMariaServer("cpm")): shipped empty and refusing new rows (triggers), so the contract check always refuses
 --   consultdb     the yearly receipt statistics snb_stat (SnbStatRepository names it outright)
+--   mis01         WSREC.MisDir "mis" + site: the Korean-medicine visit database (its monthly jr tables, made by load.sh)
+--   suga          the code server that IcdData reads through ODBC (icd); test: the database modCommon.tbLoad opens
 -- WSREC.DBEtc = "4" (MariaDB/InnoDB paths of the code).
 -- Tables named by period are shipped as templates under their base name (jin01.jr, jin01.jy, jin01.js, jin01.jc, jin01.sy,
 -- jin01.ji, jin01.kb, cs2002.ch, cs2002.la: + yyyyMM; cs2002.sn, cs2002.emrcert, cs2002.emrsign: + yyyy; cs2002.d: history
@@ -20,6 +21,7 @@
 CREATE DATABASE IF NOT EXISTS `cs2002` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `cs2002log` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `jin01` DEFAULT CHARACTER SET utf8mb4;
+CREATE DATABASE IF NOT EXISTS `mis01` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `emr` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `emrlog` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `b2n` DEFAULT CHARACTER SET utf8mb4;
@@ -28,6 +30,8 @@ CREATE DATABASE IF NOT EXISTS `galnerix` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `certification` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `cpm` DEFAULT CHARACTER SET utf8mb4;
 CREATE DATABASE IF NOT EXISTS `consultdb` DEFAULT CHARACTER SET utf8mb4;
+CREATE DATABASE IF NOT EXISTS `suga` DEFAULT CHARACTER SET utf8mb4;
+CREATE DATABASE IF NOT EXISTS `test` DEFAULT CHARACTER SET utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`addorder` (
   `ad_auto` bigint NOT NULL AUTO_INCREMENT,
@@ -167,6 +171,30 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`besiklist` (
   `bl_yupdate` varchar(255) DEFAULT '',
   `bl_yupuser` varchar(255) DEFAULT '',
   `bl_yuser` varchar(255) DEFAULT '',
+  `bl_b_name` varchar(255) DEFAULT '',
+  `bl_b_calory` varchar(255) DEFAULT '',
+  `bl_b_indate` varchar(255) DEFAULT '',
+  `bl_b_update` varchar(255) DEFAULT '',
+  `bl_b_cancel` varchar(255) DEFAULT '',
+  `bl_b_memo` text DEFAULT '',
+  `bl_l_name` varchar(255) DEFAULT '',
+  `bl_l_calory` varchar(255) DEFAULT '',
+  `bl_l_indate` varchar(255) DEFAULT '',
+  `bl_l_update` varchar(255) DEFAULT '',
+  `bl_l_cancel` varchar(255) DEFAULT '',
+  `bl_l_memo` text DEFAULT '',
+  `bl_d_name` varchar(255) DEFAULT '',
+  `bl_d_calory` varchar(255) DEFAULT '',
+  `bl_d_indate` varchar(255) DEFAULT '',
+  `bl_d_update` varchar(255) DEFAULT '',
+  `bl_d_cancel` varchar(255) DEFAULT '',
+  `bl_d_memo` text DEFAULT '',
+  `bl_k_name` varchar(255) DEFAULT '',
+  `bl_k_calory` varchar(255) DEFAULT '',
+  `bl_k_indate` varchar(255) DEFAULT '',
+  `bl_k_update` varchar(255) DEFAULT '',
+  `bl_k_cancel` varchar(255) DEFAULT '',
+  `bl_k_memo` text DEFAULT '',
   PRIMARY KEY (`bl_auto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
@@ -2062,7 +2090,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`herbspress` (
   `hp_category` varchar(255) DEFAULT '',
   `hp_code` varchar(255) DEFAULT '',
   `hp_danga` double DEFAULT 0,
-  `hp_disease` double DEFAULT 0,
+  `hp_disease` varchar(255) DEFAULT '',
   `hp_eymd` varchar(255) DEFAULT '',
   `hp_name` varchar(255) DEFAULT '',
   `hp_symd` varchar(255) DEFAULT '',
@@ -2751,6 +2779,9 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`icd` (
   PRIMARY KEY (`icd_code`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- suga: the code server's database that IcdData reads over ODBC; its icd table is laid out as cs2002's.
+CREATE TABLE IF NOT EXISTS `suga`.`icd` LIKE `cs2002`.`icd`;
+
 CREATE TABLE IF NOT EXISTS `cs2002`.`ich` (
   `ch_accert` varchar(100) DEFAULT '',
   `ch_acdate` varchar(100) DEFAULT '',
@@ -2990,9 +3021,10 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`incomplete` (
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`incompletedtli` (
   `dli_blob` longblob,
-  `dli_dulauto` bigint DEFAULT 0,
-  `dli_kind` varchar(255) DEFAULT '',
-  `dli_text` mediumtext DEFAULT ''
+  `dli_dulauto` bigint NOT NULL DEFAULT 0,
+  `dli_kind` varchar(100) NOT NULL DEFAULT '',
+  `dli_text` mediumtext DEFAULT '',
+  PRIMARY KEY (`dli_dulauto`, `dli_kind`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`incompletedtul` (
@@ -4764,6 +4796,15 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`me` (
   `me_ymd` varchar(255) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+CREATE TABLE IF NOT EXISTS `cs2002`.`medinfo` (
+  `m_code` varchar(100) NOT NULL DEFAULT '',
+  `m_etc1` varchar(255) DEFAULT '',
+  `m_simsagijun` text DEFAULT '',
+  PRIMARY KEY (`m_code`)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
+
+CREATE TABLE IF NOT EXISTS `cs2002`.`hmedinfo` LIKE `cs2002`.`medinfo`;
+
 CREATE TABLE IF NOT EXISTS `cs2002`.`member` (
   `user_bu` varchar(255) DEFAULT '',
   `user_certdate` varchar(255) DEFAULT '',
@@ -4851,6 +4892,10 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`nmessage2` (
   `msg2_etc39` varchar(100) DEFAULT '',
   `msg2_etc4` varchar(100) DEFAULT '',
   `msg2_etc40` varchar(100) DEFAULT '',
+  `msg2_etc41` varchar(100) DEFAULT '',
+  `msg2_etc42` varchar(100) DEFAULT '',
+  `msg2_etc43` varchar(100) DEFAULT '',
+  `msg2_etc44` varchar(100) DEFAULT '',
   `msg2_etc5` varchar(100) DEFAULT '',
   `msg2_etc6` varchar(100) DEFAULT '',
   `msg2_etc7` varchar(100) DEFAULT '',
@@ -6279,10 +6324,6 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`reading` (
   `re_auto` bigint NOT NULL AUTO_INCREMENT,
   `re_chart` varchar(255) DEFAULT '',
   `re_dc` varchar(255) DEFAULT '',
-  `re_logcomputer` varchar(255) DEFAULT '',
-  `re_loggubun` varchar(255) DEFAULT '',
-  `re_logsign` varchar(255) DEFAULT '',
-  `re_loguser` varchar(255) DEFAULT '',
   `re_permit` varchar(255) DEFAULT '',
   `re_permit_edate` varchar(255) DEFAULT '',
   `re_request_eymd` varchar(255) DEFAULT '',
@@ -6292,7 +6333,8 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`reading` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`readinglog` (
-  `re_auto` bigint NOT NULL AUTO_INCREMENT,
+  `re_logauto` bigint NOT NULL AUTO_INCREMENT,
+  `re_auto` bigint DEFAULT 0,
   `re_chart` varchar(255) DEFAULT '',
   `re_dc` varchar(255) DEFAULT '',
   `re_logcomputer` varchar(255) DEFAULT '',
@@ -6304,7 +6346,7 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`readinglog` (
   `re_request_eymd` varchar(255) DEFAULT '',
   `re_request_id` varchar(255) DEFAULT '',
   `re_request_symd` varchar(255) DEFAULT '',
-  PRIMARY KEY (`re_auto`)
+  PRIMARY KEY (`re_logauto`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`readonlylog` (
@@ -7444,6 +7486,9 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`yj` (
   `ys_yoyangno` varchar(100) DEFAULT ''
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
+-- hyj: the Korean-medicine drug table, laid out as yj (YjData, clsCommon.yjKormyungSeek(..., true)).
+CREATE TABLE IF NOT EXISTS `cs2002`.`hyj` LIKE `cs2002`.`yj`;
+
 CREATE TABLE IF NOT EXISTS `cs2002`.`yk` (
   `yk_auto` bigint NOT NULL AUTO_INCREMENT,
   `yk_cancelcert` varchar(255) DEFAULT '',
@@ -7569,7 +7614,11 @@ CREATE TABLE IF NOT EXISTS `cs2002`.`ys` (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `cs2002`.`ysformula` (
+  `yf_basedose` varchar(255) DEFAULT '',
   `yf_etc1` varchar(255) DEFAULT '',
+  `yf_etc2` varchar(255) DEFAULT '',
+  `yf_fixed` varchar(255) DEFAULT '',
+  `yf_formula` text DEFAULT '',
   `yf_eymd` varchar(255) DEFAULT '',
   `yf_index` varchar(255) DEFAULT '',
   `yf_symd` varchar(255) DEFAULT '',
@@ -9368,8 +9417,8 @@ CREATE TABLE IF NOT EXISTS `emr`.`emrchartforms` (
 
 CREATE TABLE IF NOT EXISTS `emr`.`emrf` (
   `emrf_chart` varchar(255) DEFAULT '',
-  `emrf_dup` varchar(255) DEFAULT '',
-  `emrf_ecfauto` bigint DEFAULT 0,
+  `emrf_dup` varchar(100) NOT NULL DEFAULT '',
+  `emrf_ecfauto` bigint NOT NULL DEFAULT 0,
   `emrf_etc1` varchar(255) DEFAULT '',
   `emrf_etc2` varchar(255) DEFAULT '',
   `emrf_etc3` varchar(255) DEFAULT '',
@@ -9385,7 +9434,8 @@ CREATE TABLE IF NOT EXISTS `emr`.`emrf` (
   `emrf_updatedate` varchar(255) DEFAULT '',
   `emrf_username` varchar(255) DEFAULT '',
   `emrf_xml` mediumtext DEFAULT '',
-  `emrf_ymd` varchar(255) DEFAULT ''
+  `emrf_ymd` varchar(255) DEFAULT '',
+  PRIMARY KEY (`emrf_ecfauto`, `emrf_dup`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emr`.`emrfield` (
@@ -9562,12 +9612,13 @@ CREATE TABLE IF NOT EXISTS `emr`.`mrso` (
 
 CREATE TABLE IF NOT EXISTS `emr`.`tablet_call` (
   `tc_chart` varchar(255) DEFAULT '',
-  `tc_computer` varchar(255) DEFAULT '',
+  `tc_computer` varchar(255) NOT NULL DEFAULT '',
   `tc_date` datetime DEFAULT current_timestamp() ON UPDATE current_timestamp(),
   `tc_jinchal` varchar(255) DEFAULT '',
-  `tc_to` varchar(255) DEFAULT '0',
+  `tc_to` varchar(255) NOT NULL DEFAULT '0',
   `tc_ymd` varchar(255) DEFAULT '',
-  `tc_yuhyung` varchar(255) DEFAULT ''
+  `tc_yuhyung` varchar(255) DEFAULT '',
+  PRIMARY KEY (`tc_computer`, `tc_to`)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4;
 
 CREATE TABLE IF NOT EXISTS `emr`.`tablet_image` (

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 using Dapper;
 using Microsoft.VisualBasic;
@@ -131,9 +132,13 @@ namespace lanviNix
         /// <summary>
         /// Creates each listed table that is missing, in its database, with the columns of the
         /// schema's table whose name is the longest prefix of it (sn2025 from sn, jr202612 from jr).
+        /// A chart form's table made from "emrform" (emr.emrf<code>) comes with its log table
+        /// emrlog.emrflog<code>, where EMRF_Data.SaveLog writes.
         /// </summary>
         public static void TableCreate(MySqlConnection tCon, List<clsVarSetup.CreateTableRecord> ctList)
         {
+            ctList = ctList.SelectMany(c => c.DataDir == "emrform" && (c.TbName ?? "").StartsWith("emrf", StringComparison.OrdinalIgnoreCase)
+                ? new[] { c, new clsVarSetup.CreateTableRecord("emrlog", "emrflog" + c.TbName.Substring(4), c.DataDir) } : new[] { c }).ToList();
             const string templateSql = @"SELECT table_schema AS sch, table_name AS tbl FROM information_schema.tables
 WHERE table_type = 'BASE TABLE' AND table_schema NOT IN ('mysql', 'information_schema', 'performance_schema', 'sys') AND @tb LIKE CONCAT(REPLACE(table_name, '_', '\_'), '%')
 AND NOT (table_schema = @db AND table_name = @tb)

@@ -53,6 +53,10 @@ namespace lanviNix.Tests
                 var views = InformationSchemaRepository.GetTables("b2n");   // each view made can be read
                 Assert.Contains("neul_dept_mst", views, StringComparer.OrdinalIgnoreCase);
                 foreach (var view in views) Rows($"SELECT * FROM `{view}` LIMIT 0", "b2n");
+                // The meal view reads each meal's name, calories, memo and times from besiklist.
+                Sql("DELETE FROM besiklist WHERE bl_chart = '11000009'");
+                Sql("INSERT INTO besiklist (bl_chart, bl_ymd, bl_l_gubun, bl_l_name, bl_l_calory, bl_l_indate, bl_l_memo) VALUES ('11000009', '20240105', 'L1', '일반식', '700', '20240105113000', '싱겁게')");
+                Assert.Equal("일반식/700/싱겁게/1130", One("SELECT CONCAT(MEAL_CD_NM, '/', MEAL_CAL_AMT, '/', MEAL_MEMO_CONT, '/', MEAL_WRTE_TIM) FROM NEUL_MEAL_INF WHERE MEAL_PTNT_NO = '11000009'", "b2n"));
             }
             finally
             {

@@ -23,8 +23,8 @@ namespace lanviNix.Tests
         {
             Exec("DELETE FROM herbspress WHERE hp_code LIKE 'T20%'");
             Exec(@"INSERT INTO herbspress (hp_code, hp_name, hp_category, hp_disease, hp_danga, hp_symd, hp_eymd) VALUES
-                ('T20P', '쌍화탕', 'T20C', 7, 1000, '20240101', '20241231'), ('T20P', '쌍화탕신', 'T20C', 7, 1200, '20250101', '99991231'),
-                ('T20Q', '보중익기탕', 'T20C', 8, 900, '20240101', '99991231')");
+                ('T20P', '쌍화탕', 'T20C', '월경통', 1000, '20240101', '20241231'), ('T20P', '쌍화탕신', 'T20C', '월경통', 1200, '20250101', '99991231'),
+                ('T20Q', '보중익기탕', 'T20C', '안면신경마비', 900, '20240101', '99991231')");
         }
 
         [Fact]
@@ -48,11 +48,12 @@ namespace lanviNix.Tests
         public void StandardPrescriptionsAreLookedUpByCodeAndDate()
         {
             Press();
-            Assert.Equal(("쌍화탕", 1000.0, "7"), (HerbsPresRepository.GetName("T20P", "20240601"), HerbsPresRepository.GetDanga("T20P", "20240601"), HerbsPresRepository.GetDisease("T20P", "20240601")));
+            Assert.Equal(("쌍화탕", 1000.0, "월경통"), (HerbsPresRepository.GetName("T20P", "20240601"), HerbsPresRepository.GetDanga("T20P", "20240601"), HerbsPresRepository.GetDisease("T20P", "20240601")));
+            Assert.Equal(new[] { "N944", "N945", "N946" }, ConvertHerbsUtils.DiseaseToSkCodes(HerbsPresRepository.GetDisease("T20P", "20240601")).Item2);
             Assert.Equal(("쌍화탕신", 1200.0), (HerbsPresRepository.GetName("T20P", "20250601"), HerbsPresRepository.GetDanga("T20P", "20250601")));
             Assert.Equal(("0", 0.0, ""), (HerbsPresRepository.GetName("T20P", "20231231"), HerbsPresRepository.GetDanga("T20P", "20231231"), HerbsPresRepository.GetDisease("T20P", "20231231")));
             Assert.Contains("T20C", HerbsPresRepository.GetCategories());
-            Assert.Equal(new[] { "7", "8" }, HerbsPresRepository.GetDiseases("T20C"));
+            Assert.Equal(new[] { "안면신경마비", "월경통" }, HerbsPresRepository.GetDiseases("T20C"));
             var lookup = HerbsPresRepository.GetLookupByCodes(new[] { "T20P", "T20Q" });
             Assert.Equal((2, 1), (lookup["T20P"].Count(), lookup["T20Q"].Count()));
             Assert.Equal("T20C", HerbsPresRepository.GetModel("T20Q").Category);
@@ -95,7 +96,7 @@ namespace lanviNix.Tests
             Assert.True(HerbsRxRepository.herbsIsSubmit(20001, 20002, "01", "20240105"));
             Assert.True(HerbsRxRepository.herbsIsSubmit(9, 9, "01", "20240105", true));   // none saved: the check flag answers
             Assert.Equal((1, 1, 1), HerbsRxRepository.GetRxCount("20240105", "T20LIC"));
-            Assert.Equal(("7", 25), HerbsRxRepository.GetDiseaseChongto(Chart, "20240301"));
+            Assert.Equal(("월경통", 25), HerbsRxRepository.GetDiseaseChongto(Chart, "20240301"));
 
             HerbsRxlRepository.Save(rx.Auto, new List<HerbsRxlModel> { new HerbsRxlModel { Code = "T20A", Amount = 4, DataState = DataState.NEW } }, "t20_user");
             var r = modCommon.BaseListR;

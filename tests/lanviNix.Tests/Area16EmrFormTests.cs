@@ -14,8 +14,6 @@ namespace lanviNix.Tests
         {
             Sql("DELETE FROM mrform WHERE mrf_code = 'T13A'; DELETE FROM emrfield WHERE ef_mrfcode = 'T13A'; DELETE FROM emrfieldlist WHERE efl_mrfcode = 'T13A'; DELETE FROM emrchartforms WHERE ecf_chart = '13000003'", "emr");
             Sql("INSERT INTO mrform SET mrf_code = 'T13A', mrf_name = 'test form', mrf_kind = 'K1', mrf_etc2 = 'S1', mrf_efgubun = 'A', mrf_yuhyogubun = '0'; INSERT INTO emrfield SET ef_index = 2, ef_mrfcode = 'T13A', ef_fieldname = 'BP', ef_row = 1, ef_col = 2, ef_dup = 1", "emr");
-            // The form's log table comes with the form (made by the form designer, not by Save).
-            Sql("CREATE TABLE IF NOT EXISTS emrflogT13A LIKE emrflog", "emrlog");
             var user = new cspVarSetup.clsVarSetup.userRecord { ID = "t13_doc", Name = "Doc" };
             // The installed program folder has its temp folder, where the sheet is saved before it is stored.
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "temp"));

@@ -78,8 +78,10 @@ namespace lanviNix.Tests
         [Fact]
         public void FormBodiesAndHeadersAreReadFromTheTablesAndTheirLogs()
         {
-            Sql("CREATE TABLE IF NOT EXISTS emrfT18C LIKE emrf; DELETE FROM emrfT18C WHERE emrf_chart = '18000001'; DELETE FROM emrchartforms WHERE ecf_chart = '18000001'", "emr");
-            Sql("CREATE TABLE IF NOT EXISTS emrflogT18C LIKE emrflog; DELETE FROM emrflogT18C WHERE emrf_chart = '18000001'; DELETE FROM emrchartformslog WHERE ecf_chart = '18000001'", "emrlog");
+            string src = "emrform", db = "emr", table = "emrfT18C"; bool create = true;
+            modCommon.TableExist(ref modCommon.myCon, ref src, ref db, ref table, ref create);   // the form's table and its log, as Save makes them
+            Sql("DELETE FROM emrfT18C WHERE emrf_chart = '18000001'; DELETE FROM emrchartforms WHERE ecf_chart = '18000001'", "emr");
+            Sql("DELETE FROM emrflogT18C WHERE emrf_chart = '18000001'; DELETE FROM emrchartformslog WHERE ecf_chart = '18000001'", "emrlog");
             long ecf = Ins("INSERT INTO emrchartforms SET ecf_chart = '18000001', ecf_mrfcode = 'T18C', ecf_saup = '01', ecf_ymd = '20260118'", "emr");
             Sql($"INSERT INTO emrfT18C SET emrf_ecfauto = {ecf}, emrf_dup = 1, emrf_chart = '18000001', emrf_html = 'p1'; INSERT INTO emrfT18C SET emrf_ecfauto = {ecf}, emrf_dup = 2, emrf_chart = '18000001', emrf_html = 'p2'", "emr");
             Assert.Equal(new[] { "p1", "p2" }, EMRF_Data.GetList("T18C", ecf).Select(x => x.html).ToArray());

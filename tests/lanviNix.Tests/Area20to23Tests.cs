@@ -14,8 +14,9 @@ namespace lanviNix.Tests
         {
             Sql($"DELETE FROM tablet_call WHERE tc_computer = '{Environment.MachineName}'", "emr");
             // The desk pushes a call chart for the tablet; its own watcher does not take it back.
-            new CsTablet().CallChart("13000007", "20260107", "1", "1");
-            Assert.Equal("0", modCommon.My_SELECT(modCommon.myCon, $"SELECT tc_to FROM tablet_call WHERE tc_computer = '{Environment.MachineName}' AND tc_chart = '13000007'", "emr").Rows[0][0]);
+            new CsTablet().CallChart("13000006", "20260107", "1", "1");
+            new CsTablet().CallChart("13000007", "20260107", "1", "1");   // a new call replaces the computer's earlier one
+            Assert.Equal("13000007/0", Assert.Single(modCommon.My_SELECT(modCommon.myCon, $"SELECT CONCAT(tc_chart, '/', tc_to) FROM tablet_call WHERE tc_computer = '{Environment.MachineName}'", "emr").Rows.Cast<System.Data.DataRow>()).ItemArray[0]);
             Assert.Null(TabletCallData.GetModel());
             Sql($"DELETE FROM tablet_call WHERE tc_computer = '{Environment.MachineName}'", "emr");
         }
