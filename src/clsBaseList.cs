@@ -409,9 +409,9 @@ REPLACE baselist SET
         /// <param name="myung"></param>
         /// <param name="userId"></param>
         public static void SaveLog(SaveLogKind kind, string gubun, string code, string myung, string userId) {
-            // The trailing "A" and the AND-clause select the row or rows that CsLog records. Myung
-            // is added to the clause only when it is not blank.
-            CsLog.Save(modCommon.WSREC.DBDir, "baselist", kind, userId, $@"AND bl_gubun = '{EscapeSql(gubun)}' AND bl_code = '{EscapeSql(code)}' {(string.IsNullOrWhiteSpace(myung) ? "" : $@"AND bl_myung = '{EscapeSql(myung)}' ")}", "A");
+            // The trailing "A" and the AND-clause select the row or rows that CsLog records. The
+            // code "<Do Not Check>" (any code, as Delete reads it) and a blank Myung are left out.
+            CsLog.Save(modCommon.WSREC.DBDir, "baselist", kind, userId, $@"AND bl_gubun = '{EscapeSql(gubun)}' {(code == "<Do Not Check>" ? "" : $"AND bl_code = '{EscapeSql(code)}' ")}{(string.IsNullOrWhiteSpace(myung) ? "" : $@"AND bl_myung = '{EscapeSql(myung)}' ")}", "A");
         }
 
         /// <summary>

@@ -550,7 +550,8 @@ namespace lanviNix
                 if (String.CompareOrdinal(JMonthDay, BD) > 0)
                 {
                     NaiYear = Conversions.ToString(Conversions.ToDouble(NaiYear) - 1);
-                    NaiMonth = Conversions.ToString(12 - (Conversions.ToDouble(Strings.Mid(JMonthDay, 1, 2)) - Conversions.ToDouble(Strings.Mid(BD, 1, 2))));
+                    // In the birth month itself, before the birthday, it is 11 months, not 12.
+                    NaiMonth = Conversions.ToString(Math.Min(11, 12 - (Conversions.ToDouble(Strings.Mid(JMonthDay, 1, 2)) - Conversions.ToDouble(Strings.Mid(BD, 1, 2)))));
                 }
 
                 functionReturnValue = Strings.Format(Conversion.Val(NaiYear), "000") + " " + Strings.Format(Conversion.Val(NaiMonth), "00");
@@ -622,7 +623,8 @@ namespace lanviNix
                 if (String.CompareOrdinal(JMonthDay, BD) > 0)
                 {
                     NaiYear = Conversions.ToString(Conversions.ToDouble(NaiYear) - 1);
-                    NaiMonth = Conversions.ToString(12 - (Conversions.ToDouble(Strings.Mid(JMonthDay, 1, 2)) - Conversions.ToDouble(Strings.Mid(BD, 1, 2))));
+                    // In the birth month itself, before the birthday, it is 11 months, not 12.
+                    NaiMonth = Conversions.ToString(Math.Min(11, 12 - (Conversions.ToDouble(Strings.Mid(JMonthDay, 1, 2)) - Conversions.ToDouble(Strings.Mid(BD, 1, 2)))));
                 }
 
                 functionReturnValue = Strings.Format(myVal(NaiYear), "000") + " " + NaiMonth;
@@ -668,7 +670,8 @@ namespace lanviNix
                 if (String.CompareOrdinal(BD_Month, BD) > 0)
                 {
                     ASYear = Conversions.ToString(Conversions.ToDouble(ASYear) - 1);
-                    ASMonth = Conversions.ToString(12 - (Conversions.ToDouble(Strings.Mid(BD_Month, 1, 2)) - Conversions.ToDouble(Strings.Mid(BD, 1, 2))));
+                    // In the birth month itself, before the birthday, it is 11 months, not 12.
+                    ASMonth = Conversions.ToString(Math.Min(11, 12 - (Conversions.ToDouble(Strings.Mid(BD_Month, 1, 2)) - Conversions.ToDouble(Strings.Mid(BD, 1, 2)))));
                 }
 
                 functionReturnValue = Strings.Format(myVal(ASYear), "000") + " " + ASMonth;

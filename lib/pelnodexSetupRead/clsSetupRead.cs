@@ -1,7 +1,11 @@
 // The program's setup reader (pelnodexSetupRead.dll, and cspSetupRead.dll built from the same file):
 // opens the MariaDB connection from the client settings in the program's folder and loads the setup
-// records from the setup table (su_kwamok '00': su_no 'XML' for WSREC, 'SAUPXML' for WKSREC).
+// records from the setup table (su_kwamok '00': su_no 'XML' for WSREC, 'SAUPXML' for WKSREC), and
+// beside WSREC the baselist settings (modCommon.BaseListR).
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using lanviNix;
 using MySql.Data.MySqlClient;
@@ -61,12 +65,55 @@ namespace pelnodexSetupRead
             return SetupRead(serverSetup, ref tCon, ref BasePath, msgShow, ref xmlStr);
         }
 
+        /// <summary>
+        /// The baselist settings as BaseListData.SettingBase keeps them: a group's bl_gubun is the
+        /// name of its field and each member's bl_code its own name (a top-level Group_Member
+        /// names both); a bool is the row's existence, text and numbers come from bl_myung. The
+        /// basic-exam items take the 기초검사 rows by their number (as KcData reads them), the
+        /// eye-exam kinds the 검안실항목 rows (code to name). Members without a row keep their defaults.
+        /// </summary>
+        static BaseListRecord ReadBaseList(MySqlConnection tCon, string database)
+        {
+            var rows = new Dictionary<(string Gubun, string Code), string>();
+            using (var cmd = new MySqlCommand($"SELECT bl_gubun, bl_code, bl_myung FROM `{database}`.baselist", tCon))
+            using (var dr = cmd.ExecuteReader())
+                while (dr.Read()) rows[(Convert.ToString(dr[0]), Convert.ToString(dr[1]))] = Convert.ToString(dr[2]);
+
+            object record = new BaseListRecord();
+            FillMembers(record, null, rows);
+            var r = (BaseListRecord)record;
+            for (int i = 0; i < r.기초검사항목.Length; i++)
+                if (rows.TryGetValue(("기초검사", (i + 1).ToString()), out var name)) r.기초검사항목[i].Myung = name;
+            r.검안실.항목 = rows.Where(x => x.Key.Gubun == "검안실항목").ToDictionary(x => x.Key.Code, x => x.Value);
+            return r;
+        }
+
+        static void FillMembers(object target, string group, Dictionary<(string Gubun, string Code), string> rows)
+        {
+            foreach (var f in target.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                if (f.FieldType.IsValueType && !f.FieldType.IsPrimitive)
+                {
+                    object inner = f.GetValue(target);
+                    FillMembers(inner, f.Name, rows);
+                    f.SetValue(target, inner);
+                    continue;
+                }
+                var key = group != null ? (group, f.Name) : (f.Name.Split('_')[0], f.Name.Substring(f.Name.IndexOf('_') + 1));
+                if (group == null && !f.Name.Contains("_")) continue;
+                if (f.FieldType == typeof(bool)) f.SetValue(target, rows.ContainsKey(key));
+                else if (rows.TryGetValue(key, out var myung))
+                    f.SetValue(target, f.FieldType == typeof(int) ? (int)Microsoft.VisualBasic.Conversion.Val(myung) : (object)myung);
+            }
+        }
+
         /// <summary>Reads the server setup XML into WSREC through modCommon.XmlReadToSurec and returns the record.</summary>
         public object SetupRead(bool serverSetup, ref MySqlConnection tCon, ref string BasePath, bool msgShow, ref string xmlStr)
         {
             xmlStr = ReadSetupRow(tCon, "XML");
             modCommon.WSREC = default(SuRec);
             modCommon.XmlReadToSurec(xmlStr);
+            modCommon.BaseListR = ReadBaseList(tCon, string.IsNullOrEmpty(modCommon.WSREC.DBDir) ? SetupDatabase : modCommon.WSREC.DBDir);
             if (string.IsNullOrEmpty(BasePath)) BasePath = Application.StartupPath;
             return modCommon.WSREC;
         }

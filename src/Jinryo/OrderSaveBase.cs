@@ -172,6 +172,8 @@ namespace lanviNix.Jinryo
         /// </summary>
         protected void SaveSd()
         {
+            // Called outside Save(), the visit's key is not set yet: it is read back from its row.
+            if (this.jr.Auto == 0) this.SetJrStruct_Reload();
             dynamic sums = modCommon.DpQueryFirst<dynamic>(modCommon.myCon, $@"
 SELECT IFNULL(SUM(jy_kumak), 0) AS chong, IFNULL(SUM(IF(jy_gu = '2', jy_kumak, 0)), 0) AS bigup FROM {this.jyTbl}
 WHERE jy_jrauto = @jrAuto AND jy_dc <> '1' ", new { jrAuto = this.jr.Auto }, this.jinryoDB);

@@ -165,9 +165,11 @@ namespace lanviNix.Tests
                 clsBaseList.Replace("t16_bl", "A", "이름", "e1");
                 clsBaseList.Replace("t16_bl", "A", "이름2", "e1");
                 clsBaseList.Delete("t16_bl", "A");
+                clsBaseList.Replace("t16_bl", "B", "b");
+                clsBaseList.Delete("t16_bl");   // the whole group's delete logs each row
                 Assert.Equal("t16_user", One("SELECT bl_user FROM cs2002log.baselistlog WHERE bl_gubun = 't16_bl' AND bl_loggubun = 'U'"));
                 var logs = modCommon.My_SELECT(modCommon.myCon, "SELECT bl_loggubun, bl_loguser, bl_logtext FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");
-                Assert.Equal("ADU", string.Concat(logs.Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).OrderBy(g => g)));   // the unchanged re-save is not logged
+                Assert.Equal("AADDU", string.Concat(logs.Rows.Cast<System.Data.DataRow>().Select(r => r[0].ToString()).OrderBy(g => g)));   // the unchanged re-save is not logged
                 Assert.All(logs.Rows.Cast<System.Data.DataRow>(), r => Assert.Equal("t16_user", r[1]));
                 Assert.All(logs.Rows.Cast<System.Data.DataRow>(), r => Assert.Equal("A", r[2]));
                 Sql("DELETE FROM baselistlog WHERE bl_gubun = 't16_bl'", "cs2002log");

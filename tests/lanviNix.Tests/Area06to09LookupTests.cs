@@ -33,6 +33,9 @@ namespace lanviNix.Tests
             Assert.Equal("038 08", modCommon.NaiGaesan("20240315", "8507201234564"));
             Assert.Equal("M", modCommon.sexSeek("8507201234564"));
             Assert.Equal(38, modCommon.AgeCalculate2("20240315", "19850720"));
+            // The day before the birthday, in the birth month: 11 months.
+            string sex = "";
+            Assert.Equal(new[] { "038 11", "038 11", "038 11" }, new[] { modCommon.NaiGaesan("20240719", "8507201234564"), modCommon.NaiGaesan2("20240719", "8507201234564", ref sex), modCommon.AgeCalculate("20240719", "19850720") });
         }
 
         [Fact]

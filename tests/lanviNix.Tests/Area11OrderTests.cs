@@ -56,6 +56,10 @@ namespace lanviNix.Tests
             Assert.Equal(1, Count(Jin, $"SELECT COUNT(*) FROM ji{Y}01 WHERE jy_oauto = {jyAuto}"));
             Assert.Equal(1, Count("cs2002", $"SELECT COUNT(*) FROM ch{Y}01 WHERE ch_jyauto = {jyAuto} AND ch_gdauto > 0"));
             Assert.Equal(1500, Count("cs2002", $"SELECT sd_chongkumak FROM sd WHERE sd_chart = '{Chart}'"));
+            // The receipt summary written on its own, as a screen asks for it, finds the visit's lines too.
+            modCommon.My_EXECUTE(modCommon.myCon, $"DELETE FROM sd WHERE sd_chart = '{Chart}'", "cs2002");
+            new OrderSave(OrderLocation.물리치료실, new OrderRow(), user, "01", Ymd, Chart, "2", "00", "T12D", "T12PT", "").SaveSd();
+            Assert.Equal(1500, Count("cs2002", $"SELECT sd_chongkumak FROM sd WHERE sd_chart = '{Chart}'"));
 
             new OrderDelete(OrderLocation.물리치료실, new OrderRow(), user, "01", Ymd, Chart, "2", "00", "T12D", "T12PT", jyAuto, "").Delete();
             Assert.Equal("1", modCommon.DpQueryFirst<string>(modCommon.myCon, $"SELECT jy_dc FROM jy{Y}01 WHERE jy_auto = {jyAuto}", null, Jin));

@@ -20,6 +20,28 @@ namespace lanviNix.Tests
         }
 
         [Fact]
+        public void SetupLoadFillsTheBaselistSettings()
+        {
+            Sql(@"REPLACE INTO baselist (bl_gubun, bl_code, bl_myung) VALUES ('EMR인증', '사용', ''), ('기간', '퇴원후기간_일', '30'),
+('열람', '외래조회기간', '0,1,0'), ('FixedForm', 'FallGubun', '2'), ('기초검사', '2', '체온'), ('검안실항목', 'A', '시력')");
+            try
+            {
+                Assert.True(modCommon.DbConLoad2());
+                var r = modCommon.BaseListR;
+                Assert.True(r.EMR인증.사용);
+                Assert.False(r.수납마감.사용);
+                Assert.Equal((30, "0,1,0", "2"), (r.기간.퇴원후기간_일, r.열람.외래조회기간, r.FixedForm_FallGubun));
+                Assert.Equal(("체온", null), (r.기초검사항목[1].Myung, r.기초검사항목[0].Myung));
+                Assert.Equal("시력", Assert.Single(r.검안실.항목).Value);
+            }
+            finally
+            {
+                Sql("DELETE FROM baselist WHERE bl_gubun IN ('EMR인증', '기간', '열람', 'FixedForm', '기초검사', '검안실항목')");
+                modCommon.DbConLoad2();
+            }
+        }
+
+        [Fact]
         public void TheStartsSignInMakesTheMemberTheActiveUserAndTheBaselistUser()
         {
             Assert.False(chsMain.SignInForm.SignIn("admin", "wrong", out _));
