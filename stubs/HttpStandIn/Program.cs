@@ -1,11 +1,12 @@
 // Stand-in for the outside servers lanviNix calls (HIRA/GardeNix/comwel open APIs, download sites) and for its
 // line-message socket peers (the call manager on 40281, MediHome). Listens on 127.0.0.1 only:
-//   mono HttpStandIn.exe [--port N] [--line-port N]...    (--port 0 picks a free port; default 18080)
+//   mono HttpStandIn.exe [--port N] [--line-port N]... [--files DIR]    (--port 0 picks a free port; default 18080)
 // and prints "http 127.0.0.1:N" and "line 127.0.0.1:N" once listening. It is also an HTTP proxy: a request for an
-// absolute URL (http_proxy=http://127.0.0.1:N) is answered here the same way, so fixed http:// addresses in the code
+// absolute URL (from a process whose web proxy is http://127.0.0.1:N) is answered here the same way, so fixed http:// addresses in the code
 // reach it. Each answer is made from the request (nothing canned):
 //   - a body (POST/PUT): a JSON object comes back with "method", "path" and "key" (the SHA-256 of the body) added
 //     in front of its own fields; any other body comes back as sent;
+//   - no body, with --files DIR: the file at the request's path under DIR, as bytes (404 when there is none);
 //   - no body, with a query: a JSON object of "method", "path" and the query's names and values;
 //   - no body, no query: the path itself, as text (a download gets a file that holds its own address).
 // A socket peer answers every line it gets with the same line.
@@ -22,6 +23,8 @@ namespace HttpStandIn
 {
     public static class Program
     {
+        private static string filesDir;
+
         public static int Main(string[] args)
         {
             int httpPort = 18080;
@@ -30,7 +33,8 @@ namespace HttpStandIn
             {
                 if (args[i] == "--port") httpPort = int.Parse(args[i + 1]);
                 else if (args[i] == "--line-port") linePorts.Add(int.Parse(args[i + 1]));
-                else { Console.Error.WriteLine("usage: HttpStandIn.exe [--port N] [--line-port N]..."); return 2; }
+                else if (args[i] == "--files") filesDir = Path.GetFullPath(args[i + 1]);
+                else { Console.Error.WriteLine("usage: HttpStandIn.exe [--port N] [--line-port N]... [--files DIR]"); return 2; }
             }
             var http = new TcpListener(IPAddress.Loopback, httpPort);
             http.Start();
@@ -148,6 +152,12 @@ namespace HttpStandIn
                     Respond(s, 200, headers.TryGetValue("Content-Type", out var ct) ? ct : "application/octet-stream", body);
                 }
             }
+            else if (filesDir != null)
+            {
+                string file = Path.Combine(filesDir, path.TrimStart('/'));
+                if (File.Exists(file)) Respond(s, 200, "application/octet-stream", method == "HEAD" ? new byte[0] : File.ReadAllBytes(file));
+                else Respond(s, 404, "text/plain", Encoding.UTF8.GetBytes("no file " + path));
+            }
             else if (query.Length > 0)
             {
                 var sb = new StringBuilder("{" + Field("method", method) + "," + Field("path", path));
@@ -188,7 +198,7 @@ namespace HttpStandIn
 
         private static void Respond(Stream s, int status, string contentType, byte[] body)
         {
-            string head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : "Not Implemented") + "\r\n" +
+            string head = "HTTP/1.1 " + status + " " + (status == 200 ? "OK" : status == 404 ? "Not Found" : "Not Implemented") + "\r\n" +
                           "Content-Type: " + contentType + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
             var bytes = Encoding.ASCII.GetBytes(head);
             s.Write(bytes, 0, bytes.Length);

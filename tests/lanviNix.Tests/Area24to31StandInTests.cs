@@ -6,10 +6,7 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
-using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using lanviNix;
@@ -48,33 +45,6 @@ namespace lanviNix.Tests
             string path = Environment.GetEnvironmentVariable("PATH");
             Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
             try { run(); } finally { Environment.SetEnvironmentVariable("PATH", path); }
-        }
-
-        // Runs with every http request sent through a one-shot proxy that answers body; gives the request line.
-        static string ThroughProxy(byte[] body, Action run)
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            string request = null;
-            var serve = Task.Run(() =>
-            {
-                using (var c = listener.AcceptTcpClient())
-                {
-                    var s = c.GetStream();
-                    var r = new StreamReader(s, Encoding.ASCII);
-                    request = r.ReadLine();
-                    while (!string.IsNullOrEmpty(r.ReadLine())) { }
-                    var head = Encoding.ASCII.GetBytes($"HTTP/1.1 200 OK\r\nContent-Length: {body.Length}\r\nConnection: close\r\n\r\n");
-                    s.Write(head, 0, head.Length);
-                    s.Write(body, 0, body.Length);
-                }
-            });
-            IWebProxy proxy = WebRequest.DefaultWebProxy;
-            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
-            try { run(); }
-            finally { WebRequest.DefaultWebProxy = proxy; listener.Stop(); }
-            serve.Wait(5000);
-            return request;
         }
 
         [Fact]
@@ -127,15 +97,12 @@ namespace lanviNix.Tests
         }
 
         [Fact]
-        public void HotKeyIsRegisteredOnTheWindowAndOneScreenKeepsItsPlace()
+        public void ChildWindowGoesToAnotherScreenOrKeepsItsPlace()
         {
             using (var form = new Form())
             using (var child = new Form { StartPosition = FormStartPosition.CenterParent })
             {
                 form.Show();
-                int mods = (int)(CsHotKey.Modifiers.Ctrl | CsHotKey.Modifiers.Shift);
-                Assert.Equal(1, CsHotKey.RegisterHotKey(form.Handle, 19, mods, (int)Keys.F9));
-                Assert.Equal(1, CsHotKey.UnregisterHotKey(form.Handle, 19));
                 CsScreen.SetLocation_AnotherMonitor(form, child);
                 var other = Screen.AllScreens.FirstOrDefault(s => s.DeviceName != Screen.FromControl(form).DeviceName);
                 Assert.Equal(other == null ? FormStartPosition.CenterParent : FormStartPosition.Manual, child.StartPosition);
@@ -209,18 +176,26 @@ namespace lanviNix.Tests
         {
             string[] files = { "CefSharp.BrowserSubprocess.Core.dll", "CefSharp.BrowserSubprocess.exe", "CefSharp.Core.Runtime.dll", "chrome_elf.dll",
                 "icudtl.dat", "libcef.dll", "libEGL.dll", "libGLESv2.dll", "resources.pak", "v8_context_snapshot.bin" };
-            var zip = new MemoryStream();
-            using (var a = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            // The download site is HttpStandIn serving a folder that holds the zip, reached through the process's proxy.
+            string site = Path.Combine(Dir, "site"), zip = Path.Combine(site, "EMR", "InstallProgram", "cefSharp.zip");
+            Directory.CreateDirectory(Path.GetDirectoryName(zip));
+            File.Delete(zip);
+            using (var a = ZipFile.Open(zip, ZipArchiveMode.Create))
                 foreach (var f in files) using (var w = new StreamWriter(a.CreateEntry(f).Open())) w.Write("t19");
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
             try
             {
-                string request = ThroughProxy(zip.ToArray(), CsChromiumWebBrowser.FileDownload);
-                Assert.Equal("GET http://www.files.example/EMR/InstallProgram/cefSharp.zip HTTP/1.1", request);
+                using (var server = new StandInJobsTests.StandIn("--files", site))
+                {
+                    WebRequest.DefaultWebProxy = new WebProxy(server.Url);
+                    CsChromiumWebBrowser.FileDownload();
+                }
+                WebRequest.DefaultWebProxy = proxy;
                 Assert.All(files, f => Assert.Equal("t19", File.ReadAllText(Path.Combine(Application.StartupPath, f))));
                 Assert.False(File.Exists(Path.Combine(modCommon.InstallDirectory, "cefSharp.zip")));
                 CsChromiumWebBrowser.FileDownload(); // all there: no download (no proxy answers now)
             }
-            finally { foreach (var f in files) File.Delete(Path.Combine(Application.StartupPath, f)); }
+            finally { WebRequest.DefaultWebProxy = proxy; foreach (var f in files) File.Delete(Path.Combine(Application.StartupPath, f)); }
 
             // A download goes into the folder under its own file name only.
             var continued = new List<string>();

@@ -39,7 +39,31 @@ namespace lanviNix.Tests
             // Refusing branches open nothing.
             Assert.Empty(Opened(() => Assert.False(FormManager.Show예약등록(new Show예약등록Dto { Chart = " ", MUsrR = User }))));
             Assert.Empty(Opened(() => clsStat.FormLoad(User, "없는통계")));
-            Assert.Contains("gubun = \"1\"", Assert.Single(Opened(() => Assert.False(FormManager.Show입퇴원조회(false, null)))));
+        }
+
+        // Picks the search window's row that starts with text.
+        static Action<Form> Choose(string text) => f =>
+        {
+            var list = f.Controls.OfType<ListBox>().Single();
+            list.SelectedIndex = list.FindString(text);
+            f.AcceptButton.PerformClick();
+        };
+
+        [Fact]
+        public void SearchModulesHandBackThePickedPatientOrAdmission()
+        {
+            Sql("DELETE FROM wj WHERE wj_chart IN ('14000011', '14000012'); DELETE FROM it WHERE it_chart IN ('14000011', '14000012')");
+            Sql("INSERT INTO wj (wj_chart, wj_suname) VALUES ('14000011', 't14검색환자'), ('14000012', 't14다른환자')");
+            Sql("INSERT INTO it (it_chart, it_ibymd, it_teymd, it_dc) VALUES ('14000011', '20240101', '', ''), ('14000012', '20230101', '20230110', '')");
+            string code = "t14검색";
+            ClosingModals(() => { CsRef.PelnodexSeek.ClsSeek.InjukSearch(ref code); return 0; }, Choose("14000011"));
+            Assert.Equal("14000011  t14검색환자", code);
+            (string chart, string iBs, string iBymd) got = default;
+            Assert.True(ClosingModals(() => FormManager.Show입퇴원조회(true, r => got = r), Choose("14000012")));   // the discharged
+            Assert.Equal(("14000012", "20230101"), (got.chart, got.iBymd));
+            var stay = ClosingModals(() => CsRef.Forms.입퇴원조회("14000011", false), Choose("14000011"));
+            Assert.Equal(("14000011", "20240101", ""), (stay["차트번호"], stay["입원일자"], stay["퇴원일자"].Trim()));
+            Assert.False(ClosingModals(() => FormManager.Show입퇴원조회(false, null)));   // closed with nothing picked
         }
 
         [Fact]
@@ -141,10 +165,8 @@ namespace lanviNix.Tests
         [Fact]
         public void FontUtilsFamilyStaysUsableAfterReturn()
         {
-            var ttf = Directory.GetFiles("/usr/share/fonts", "*.ttf", SearchOption.AllDirectories).First();
-            var dir = Path.Combine(Application.StartupPath, "font");
-            Directory.CreateDirectory(dir);
-            File.Copy(ttf, Path.Combine(dir, "NanumSquareR.ttf"), true);
+            // Every face ships in the program's font folder.
+            foreach (CFontFamily face in Enum.GetValues(typeof(CFontFamily))) Assert.StartsWith("NanumSquare", FontUtils.GetFamily(face).Name);
             var family = FontUtils.GetFamily(CFontFamily.NanumSquareR);
             GC.Collect(); GC.WaitForPendingFinalizers();
             using (var font = new Font(family, 12f))

@@ -19,7 +19,7 @@ namespace lanviNix.Tests
     public class StandInJobsTests
     {
         /// <summary>Starts HttpStandIn.exe (loopback only) and gives its HTTP base address; stopped by Dispose.</summary>
-        private sealed class StandIn : IDisposable
+        internal sealed class StandIn : IDisposable
         {
             private readonly Process _p;
             public readonly string Url;
@@ -34,7 +34,7 @@ namespace lanviNix.Tests
                 var first = _p.StandardOutput.ReadLineAsync();
                 Assert.True(first.Wait(20000), "HttpStandIn did not start");
                 Url = "http://" + first.Result.Substring("http ".Length);
-                for (int i = 0; i < extraArgs.Length / 2; i++) _p.StandardOutput.ReadLine(); // the line peers listen
+                foreach (var _ in System.Linq.Enumerable.Where(extraArgs, a => a == "--line-port")) _p.StandardOutput.ReadLine(); // the line peers listen
             }
 
             public void Dispose()
