@@ -50,8 +50,9 @@ namespace chsMain
         }
 
         /// <summary>
-        /// Checks the id and password, and refuses locked and stopped accounts; on success the member's record becomes the signed-in user
-        /// wherever the code reads one (IActiveUser, and clsBaseList, which stamps baselist rows).
+        /// Checks the id and password, and refuses locked and stopped accounts; on success the
+        /// member's record becomes the signed-in user wherever the code reads one (IActiveUser, and
+        /// clsBaseList, which stamps baselist rows).
         /// </summary>
         public static bool SignIn(string id, string password, out userRecord usrR)
         {

@@ -12,6 +12,9 @@ namespace lanviNix.Tests
         [Fact]
         public void HtmlSaveStoresTheHeaderBodyAndIndexedFieldsAndDeleteRemovesThem()
         {
+            // A new form: its table and its log table are made by the first save.
+            Sql("DROP TABLE IF EXISTS emrfT13A", "emr");
+            Sql("DROP TABLE IF EXISTS emrflogT13A", "emrlog");
             Sql("DELETE FROM mrform WHERE mrf_code = 'T13A'; DELETE FROM emrfield WHERE ef_mrfcode = 'T13A'; DELETE FROM emrfieldlist WHERE efl_mrfcode = 'T13A'; DELETE FROM emrchartforms WHERE ecf_chart = '13000003'", "emr");
             Sql("INSERT INTO mrform SET mrf_code = 'T13A', mrf_name = 'test form', mrf_kind = 'K1', mrf_etc2 = 'S1', mrf_efgubun = 'A', mrf_yuhyogubun = '0'; INSERT INTO emrfield SET ef_index = 2, ef_mrfcode = 'T13A', ef_fieldname = 'BP', ef_row = 1, ef_col = 2, ef_dup = 1", "emr");
             var user = new cspVarSetup.clsVarSetup.userRecord { ID = "t13_doc", Name = "Doc" };
@@ -22,14 +25,17 @@ namespace lanviNix.Tests
             {
                 spr.Sheets[0].RowCount = 5; spr.Sheets[0].ColumnCount = 5;
                 spr.Sheets[0].Cells[1, 2].Value = "120/80";
-                Assert.True(EMRFormData.HTML.Save(spr, ref key, "20260103", user));
+                Assert.True(ClosingModals(() => EMRFormData.HTML.Save(spr, ref key, "20260103", user)));
+                key.Auto = System.Convert.ToInt64(One("SELECT ecf_auto FROM emrchartforms WHERE ecf_chart = '13000003'", "emr"));
+                Assert.True(ClosingModals(() => EMRFormData.HTML.Save(spr, ref key, "20260103", user)));   // an edit replaces the body
             }
             long auto = System.Convert.ToInt64(One("SELECT ecf_auto FROM emrchartforms WHERE ecf_chart = '13000003'", "emr"));
+            Assert.Equal(1L, Count($"SELECT COUNT(*) FROM emrfT13A WHERE emrf_ecfauto = {auto}", "emr"));
+            Assert.True(Count($"SELECT COUNT(*) FROM emrflogT13A WHERE emrf_ecfauto = {auto}", "emrlog") > 0);
             var saved = EMRChartFormsData.GetModel(auto);
             // The form's scan type and kind are taken from mrform on every save and come back as Etc1 and Etc2.
             Assert.Equal(new[] { "S1", "K1", "test form" }, new[] { saved.Etc1, saved.Etc2, saved.mrfName });
             Assert.Equal("120/80", One($"SELECT efl_fieldvalue FROM emrfieldlist WHERE efl_ecfauto = {auto} AND efl_fieldname = 'BP'", "emr"));
-            Assert.NotNull(One($"SELECT emrf_ecfauto FROM emrfT13A WHERE emrf_ecfauto = {auto}", "emr"));
 
             EMRFormData.HTML.Delete("T13A", user, auto);
             Assert.Null(One($"SELECT ecf_auto FROM emrchartforms WHERE ecf_auto = {auto}", "emr"));

@@ -1,7 +1,6 @@
 using System;
 using System.Data.Odbc;
 using System.Linq;
-using FarPoint.Win.Spread;
 using lanviNix;
 using MySql.Data.MySqlClient;
 using Xunit;
@@ -121,30 +120,6 @@ namespace lanviNix.Tests
             new IncompleteDtLiModel { Dulauto = 30003, Kind = "K", Text = "first" }.Save();
             new IncompleteDtLiModel { Dulauto = 30003, Kind = "K", Text = "second" }.Save();
             Assert.Equal("second", One("SELECT GROUP_CONCAT(dli_text) FROM incompletedtli WHERE dli_dulauto = 30003"));
-        }
-
-        [Fact]
-        public void NewFormIsSavedTheFirstTimeWithItsLogAndAnEditReplacesItsBody()
-        {
-            Sql("DROP TABLE IF EXISTS emrfT30E", "emr");
-            Sql("DROP TABLE IF EXISTS emrflogT30E", "emrlog");
-            Sql("DELETE FROM mrform WHERE mrf_code = 'T30E'; DELETE FROM emrchartforms WHERE ecf_chart = '30000004'", "emr");
-            Sql("INSERT INTO mrform SET mrf_code = 'T30E', mrf_name = 'new form', mrf_efgubun = 'A', mrf_yuhyogubun = '0'", "emr");
-            var user = new cspVarSetup.clsVarSetup.userRecord { ID = "t30_doc", Name = "Doc" };
-            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "temp"));
-            var key = new EMRChartFormsModel { Saup = "01", Chart = "30000004", Yuhyung = "1", Jinchal = "1", mrfCode = "T30E" };
-            using (var spr = new FpSpread())
-            {
-                spr.Sheets[0].RowCount = 3; spr.Sheets[0].ColumnCount = 3;
-                spr.Sheets[0].Cells[0, 0].Value = "first";
-                Assert.True(ClosingModals(() => EMRFormData.HTML.Save(spr, ref key, $"{Ym}04", user)));
-                key.Auto = Count("SELECT ecf_auto FROM emrchartforms WHERE ecf_chart = '30000004'", "emr");
-                spr.Sheets[0].Cells[0, 0].Value = "edited";
-                Assert.True(ClosingModals(() => EMRFormData.HTML.Save(spr, ref key, $"{Ym}04", user)));
-            }
-            Assert.Equal(1L, Count("SELECT COUNT(*) FROM emrchartforms WHERE ecf_chart = '30000004'", "emr"));
-            Assert.Equal(1L, Count($"SELECT COUNT(*) FROM emrfT30E WHERE emrf_ecfauto = {key.Auto}", "emr"));
-            Assert.True(Count($"SELECT COUNT(*) FROM emrflogT30E WHERE emrf_ecfauto = {key.Auto}", "emrlog") > 0);
         }
     }
 }
