@@ -1063,7 +1063,7 @@ ns_chart CARE_PTNT_NO,
 ns_ymd CARE_WRTE_DT,
 ns_time CARE_WRTE_TIM,
 ns_auto CARE_SEQ,
-TRIM(TRAILING '\r\n' FROM TRIM(TRAILING '\n' FROM CONCAT(ns_neyong1,'\n' , ns_neyong2))) CARE_CONT,
+TRIM(TRAILING '\n' FROM TRIM(TRAILING '\r\n' FROM CONCAT(ns_neyong1,'\n' , ns_neyong2))) CARE_CONT,
 CASE WHEN ns_update <> ''
 	 THEN ns_update
 	 ELSE ns_indate
