@@ -13,9 +13,11 @@ namespace lanviNix
         }
         public static void TraBhUdtToBhLatest()
         {
-            // OLD.bh_chart is used, so if an update moves a row to another chart, only the old
-            // chart is refreshed.
-            string contents = "\r\nCREATE TRIGGER IF NOT EXISTS tra_bh_udt_to_bh_latest\r\nAFTER UPDATE ON bh\r\nFOR EACH ROW\r\nBEGIN\r\n\tCALL usp_bh_latest_ins_del(OLD.bh_chart);\r\nEND";
+            // Both OLD.bh_chart and NEW.bh_chart are refreshed, so an update that moves a row to
+            // another chart keeps both charts current. The older trigger is dropped first, as
+            // CREATE TRIGGER IF NOT EXISTS would keep it.
+            modCommon.My_EXECUTE(modCommon.myCon, "DROP TRIGGER IF EXISTS tra_bh_udt_to_bh_latest", modCommon.WSREC.DBDir);
+            string contents = "\r\nCREATE TRIGGER IF NOT EXISTS tra_bh_udt_to_bh_latest\r\nAFTER UPDATE ON bh\r\nFOR EACH ROW\r\nBEGIN\r\n\tCALL usp_bh_latest_ins_del(OLD.bh_chart);\r\n\tIF NOT (NEW.bh_chart <=> OLD.bh_chart) THEN\r\n\t\tCALL usp_bh_latest_ins_del(NEW.bh_chart);\r\n\tEND IF;\r\nEND";
             modCommon.My_EXECUTE(modCommon.myCon, contents, modCommon.WSREC.DBDir);
         }
         public static void TraBhDelToBhLatest()

@@ -38,7 +38,7 @@ namespace lanviNix
             Create(PLType.Procedure, "usp_bh_latest_ins_del", 1, BhLatestPLCreator.UspBhLatestInsDel);
             Create(PLType.Trigger, "tra_bh_del_to_bh_latest", 1, BhLatestPLCreator.TraBhDelToBhLatest);
             Create(PLType.Trigger, "tra_bh_ins_to_bh_latest", 1, BhLatestPLCreator.TraBhInsToBhLatest);
-            Create(PLType.Trigger, "tra_bh_udt_to_bh_latest", 1, BhLatestPLCreator.TraBhUdtToBhLatest);
+            Create(PLType.Trigger, "tra_bh_udt_to_bh_latest", 2, BhLatestPLCreator.TraBhUdtToBhLatest);
         }
         #endregion
 

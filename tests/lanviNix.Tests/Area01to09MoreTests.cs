@@ -78,7 +78,10 @@ namespace lanviNix.Tests
             var latest = modCommon.My_SELECT(modCommon.myCon, "SELECT bh_auto FROM bh_latest WHERE bh_chart = '16000001'", "cs2002");
             Assert.Single(latest.Rows);
             Assert.Equal(One("SELECT bh_auto FROM bh WHERE bh_chart = '16000001' AND bh_chymd = '20240301'").ToString(), latest.Rows[0][0].ToString());
-            Sql("DELETE FROM bh WHERE bh_chart = '16000001'");
+            Sql("DELETE FROM bh WHERE bh_chart = '16000002'");
+            Sql("UPDATE bh SET bh_chart = '16000002' WHERE bh_chart = '16000001' AND bh_chymd = '20240301'");   // a row moved to another chart
+            Assert.NotNull(One("SELECT bh_auto FROM bh_latest WHERE bh_chart = '16000002'"));
+            Sql("DELETE FROM bh WHERE bh_chart IN ('16000001', '16000002')");
             Assert.Null(One("SELECT bh_auto FROM bh_latest WHERE bh_chart = '16000001'"));
         }
 
