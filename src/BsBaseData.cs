@@ -102,7 +102,7 @@ ORDER BY bsb_ward ASC ";
 SELECT bsb_station FROM bsbase 
 WHERE bsb_index = '2' 
 AND bsb_ward = '{MySqlHelper.EscapeString(ward)}' 
-ORDER BY bsb_ward ASC ";
+ORDER BY bsb_station ASC ";
 
 			using (MySqlDataReader rs = modCommon.MyReader(modCommon.myCon, query, modCommon.WSREC.DBDir))
 			{
