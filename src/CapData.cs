@@ -89,8 +89,8 @@ WHERE 1 = 1 ", fromQuery, tblName);
 
             // A column left out of fromQuery yields null, which converts to 0. Numeric fields
             // therefore read 0 when not selected.
-            this.auto = Conversions.ToLong(col("cap_auto"));
-            this.caauto = Conversions.ToLong(col("cap_caauto"));
+            this.auto = Conversions.ToLong(nvl(col("cap_auto")));
+            this.caauto = Conversions.ToLong(nvl(col("cap_caauto")));
             // ConcatenateObject with "" turns null or DBNull into "", and Trim strips padding from
             // fixed-width columns.
             this.chart = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(col("cap_chart"), "")));
@@ -98,7 +98,7 @@ WHERE 1 = 1 ", fromQuery, tblName);
             this.ymd = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(col("cap_ymd"), "")));
             this.gubun = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(col("cap_gubun"), "")));
             this.etc = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(col("cap_etc"), "")));
-            this.no = Conversions.ToInteger(col("cap_no"));
+            this.no = Conversions.ToInteger(nvl(col("cap_no")));
             this.path = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(col("cap_path"), "")));
             this.index = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(col("cap_index"), "")));
             // nvl maps DBNull to null, so a stored NULL image gives a null array instead of a
