@@ -23,11 +23,11 @@ namespace lanviNix
             List<CcModel> ccList;
             string query = $"\r\nSELECT cc_bunryu, cc_etc2, cc_etc3 FROM cc\r\nWHERE cc_gubun = '{EscapeSql(gubun)}' ";
 
-            // When the all-symptom exclusion is on, only jinchal '00' is kept. Combined with a
-            // non-'00' jinchal filter, no rows can match.
+            // When the all-symptom exclusion is on, rows with jinchal '00' are removed. A
+            // jinchal filter then narrows the remaining rows.
             if (modCommon.BaseListR.진료실.전체증상제외)
             {
-                query += " AND cc_jinchal = '00' ";
+                query += " AND cc_jinchal <> '00' ";
             }
 
             if (!string.IsNullOrWhiteSpace(jinchal))
