@@ -406,7 +406,7 @@ namespace lanviNix.Cert
             // An explicit auto list takes priority. Without one, every record for the chart on
             // that date is taken, excluding rows where ns_dc is '1', and all of them are signed
             // together.
-            if (key.autoList != null)
+            if (key.autoList != null && key.autoList.Count > 0)
             {
                 sql += $"\r\nAND ns_auto IN ({Join(key.autoList.ToArray(), ",")})";
             }
@@ -439,7 +439,7 @@ namespace lanviNix.Cert
         {
             var sql = " SELECT * FROM fixedform\r\nwhere 1=1";
 
-            if (key.autoList != null)
+            if (key.autoList != null && key.autoList.Count > 0)
             {
                 sql += $" AND ff_auto IN ({Join(key.autoList.ToArray(), ",")}) ";
             }
@@ -481,7 +481,7 @@ namespace lanviNix.Cert
         {
             var sql = " SELECT * FROM restraint\r\nWHERE 1=1";
 
-            if (key.autoList != null)
+            if (key.autoList != null && key.autoList.Count > 0)
             {
                 sql += $" AND rr_auto IN ({Join(key.autoList.ToArray(), ",")}) ";
             }
