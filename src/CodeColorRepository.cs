@@ -127,8 +127,7 @@ WHERE cc_table = '{MySqlHelper.EscapeString(tableName + "")}'";
                     // White is treated as "no colour", so the row is removed instead of stored.
                     // Only the exact text "255,255,255" matches; other spellings of white are
                     // saved.
-                    Delete(cc.Table, cc.Code, cc.Id, cc.ColorIdx);
-                    return true;
+                    return Delete(cc.Table, cc.Code, cc.Id, cc.ColorIdx);
                 }
 
                 // REPLACE overwrites any existing row with the same key columns, so saving twice
