@@ -549,9 +549,9 @@ namespace lanviNix
                 refroute = "";
                 checkTable = "hgd04";
                 showMessage = false;
-                // The hkt rows are written only when hgd04 does not exist. The check uses a
+                // The hkt rows are written only when hgd04 exists. The check uses a
                 // different table from the one it writes to.
-                if (!modCommon.TableExist(ref modCommon.myCon, ref refroute, ref modCommon.WSREC.DBDir, ref checkTable, ref showMessage))
+                if (modCommon.TableExist(ref modCommon.myCon, ref refroute, ref modCommon.WSREC.DBDir, ref checkTable, ref showMessage))
                 {
                     _sqlQuery = " REPLACE INTO hkt";
                     _sqlQuery += " (kt_code, kt_myung, kt_kita, kt_username) ";
