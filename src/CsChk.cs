@@ -135,7 +135,7 @@ namespace lanviNix
                 // Object compare against "1", so DBNull or any other value counts as not flagged.
                 if (Operators.ConditionalCompareObjectEqual(dt.Rows[0]["m_etc1"], "1", false))
                 {
-                    Msg = Conversions.ToString(dt.Rows[0]["m_simsagijun"]);
+                    Msg = Conversions.ToString("" + dt.Rows[0]["m_simsagijun"]);
                     rtnVal = true;
                 }
                 else

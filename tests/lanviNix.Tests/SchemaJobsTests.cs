@@ -25,6 +25,9 @@ namespace lanviNix.Tests
             Assert.True(CsChk.MedinfoEtc1Chk(true, "T30M", ref msg));
             Assert.Equal("한방 기준", msg);
             Assert.False(CsChk.MedinfoEtc1Chk(false, "T30N", ref msg));
+            Sql("REPLACE INTO medinfo (m_code, m_simsagijun, m_etc1) VALUES ('T30O', NULL, '1')");    // a flagged drug without its criteria text
+            Assert.True(CsChk.MedinfoEtc1Chk(false, "T30O", ref msg));
+            Assert.Equal("", msg);
         }
 
         [Fact]
