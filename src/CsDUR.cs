@@ -281,16 +281,16 @@ namespace lanviNix
 
         /// <summary>
         /// Writes the DUR client's IHIRADUR.ini and Sched.Ini. Broker keys are written only when
-        /// Setup179 is "1", so older broker values stay when it is not.
+        /// Setup179 is "1" and saup is not blank, so older broker values stay otherwise.
         /// </summary>
         public void HIRADURCOMIniSave(string saup)
         {
-            string brokerIp = this.GetBrokerIp(saup);
-            string brokerPort = this.GetBrokerPort(saup);
+            string brokerIp = String.IsNullOrWhiteSpace(saup) ? "" : this.GetBrokerIp(saup);
+            string brokerPort = String.IsNullOrWhiteSpace(saup) ? "" : this.GetBrokerPort(saup);
             string iniPath = Application.StartupPath + @"\dur\IHiraDur\IHIRADUR.ini";
             // Setup178 "Y" maps to "1" and any other value to "0".
             string standardResultWindow = (Operators.CompareString(Strings.UCase(modCommon.WSREC.Setup178), "Y", false) == 0) ? "1" : "0";
-            if (Operators.CompareString(Strings.Trim(modCommon.WSREC.Setup179), "1", false) == 0)
+            if ((Operators.CompareString(Strings.Trim(modCommon.WSREC.Setup179), "1", false) == 0) && !String.IsNullOrWhiteSpace(saup))
             {
                 modCommon.IniFile_Write(iniPath, "Broker", "Broker", "1");
                 modCommon.IniFile_Write(iniPath, "Broker", "BRO_Host1", brokerIp);
