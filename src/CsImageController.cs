@@ -74,6 +74,7 @@ namespace lanviNix
             {
                 scale = 1;
             }
+            this.scale = scale;
 
             int width = checked((int)Math.Round(baseImage.Size.Width * (scale / 100d)));
             int height = checked((int)Math.Round(baseImage.Size.Height * (scale / 100d)));
@@ -101,7 +102,8 @@ namespace lanviNix
             saveFile.Filter = "File Images (*.jpg;*.jpeg;) | *.jpg;*.jpeg; |PNG Images | *.png |GIF Images | *.GIF";
             if (saveFile.ShowDialog() == DialogResult.OK)
             {
-                changedImage.Save(saveFile.FileName);
+                string extension = System.IO.Path.GetExtension(saveFile.FileName).ToLowerInvariant();
+                changedImage.Save(saveFile.FileName, extension == ".jpg" || extension == ".jpeg" ? System.Drawing.Imaging.ImageFormat.Jpeg : extension == ".gif" ? System.Drawing.Imaging.ImageFormat.Gif : System.Drawing.Imaging.ImageFormat.Png);
                 saveFile.Dispose();
                 return true;
             }
@@ -166,7 +168,8 @@ namespace lanviNix
                     changeSize.Height = checked((int)Math.Round(changeSize.Height + changeSize.Height * 0.010d));
                     if (changeSize == minimumSize)
                     {
-                        break;
+                        changeSize.Width += 1;
+                        changeSize.Height += 1;
                     }
                 }
                 if (minimumSize != default(System.Drawing.Size))
