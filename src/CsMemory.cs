@@ -84,6 +84,7 @@ namespace lanviNix
             using (MemoryMappedViewAccessor accessor = MemoryMappedFile.CreateOrOpen(key.ToString(), maxSize).CreateViewAccessor())
             {
                 byte[] bytes = StrToBytes(tarText);
+                Array.Resize(ref bytes, (int)Math.Max(bytes.Length, accessor.Capacity));
                 accessor.WriteArray(0L, bytes, 0, bytes.Length);
             }
         }

@@ -488,6 +488,8 @@ namespace lanviNix.Tests
         {
             CsMemory.SetMappedFile(CsMemory.Key.optometry_key, "t15 검안");
             Assert.Equal("t15 검안", CsMemory.GetMappedFile(CsMemory.Key.optometry_key));
+            CsMemory.SetMappedFile(CsMemory.Key.optometry_key, "t15");                              // a shorter text leaves nothing of the longer one
+            Assert.Equal("t15", CsMemory.GetMappedFile(CsMemory.Key.optometry_key));
             CsMemory.SetMappedFile(CsMemory.Key.optometry_key, "");
             Assert.Equal("", CsMemory.GetMappedFile(CsMemory.Key.optometry_key));
             CsMemory.SetMapped(CsMemory.Key.CALL_MANAGER_MAIN_WINDOW_HANDLE, 1515L);
