@@ -52,11 +52,11 @@ namespace lanviNix
                     {
                         buf.Append(text[b]);
                         Size size = TextRenderer.MeasureText(buf.ToString(), font);
-                        if (size.Width > width)
+                        if (size.Width > width && buf.Length > 1)
                         {
-                            lines.Add(buf.ToString());
+                            lines.Add(buf.ToString(0, buf.Length - 1));
                             buf.Clear();
-
+                            buf.Append(text[b]);
                         }
                     }
                     if (buf.ToString().Length > 0)
