@@ -52,7 +52,8 @@ public class DapperMapper
         Type classType = type;
         var typeMap = new Cfg(classType, (t, columnName) =>
             t.GetProperties().FirstOrDefault(prop => prop.GetCustomAttributes(false).OfType<ColumnAttribute>()
-                .Any(attr => string.Equals(attr.Name, columnName, StringComparison.OrdinalIgnoreCase)))!);
+                .Any(attr => string.Equals(attr.Name, columnName, StringComparison.OrdinalIgnoreCase)))
+            ?? new Def(t).GetMember(columnName)?.Property!);
         
         Sql.SetTypeMap(type, (Sql.ITypeMap)typeMap);
         ProcessedTypes.Add(type);
