@@ -87,7 +87,7 @@ WHERE 1 = 1 ";
                     return null;
                 }
 
-                return dRc[Conversions.ToString(colNm)];
+                return Convert.IsDBNull(dRc[Conversions.ToString(colNm)]) ? null : dRc[Conversions.ToString(colNm)];
             }
 
             // Appending "" turns a null or DBNull value into a string before Trim, so every string
@@ -99,7 +99,7 @@ WHERE 1 = 1 ";
             this.jinchal = Strings.Trim(Conversions.ToString(getColValue("dd_jinchal") + ""));
             this.ymd = Strings.Trim(Conversions.ToString(getColValue("dd_ymd") + ""));
             this.ibymd = Strings.Trim(Conversions.ToString(getColValue("dd_ibymd") + ""));
-            // Numeric fields skip the +"" step, so only a missing column maps to 0 here.
+            // Numeric fields skip the +"" step, so a missing column or a NULL value maps to 0 here.
             this.dup = Conversions.ToInteger(getColValue("dd_dup"));
             this.chojae = Strings.Trim(Conversions.ToString(getColValue("dd_chojae") + ""));
             this.gubun = Strings.Trim(Conversions.ToString(getColValue("dd_gubun") + ""));
