@@ -128,7 +128,7 @@ WHERE 1=1 ";
             // the table is deleted.
             if (!string.IsNullOrEmpty(ecfAuto))
                 execSql += $@"
-AND emrf_ecfauto = {ecfAuto}";
+AND emrf_ecfauto = '{modCommon.SqlStr(ecfAuto)}'";
 
             if (whereQuery is not null)
                 execSql += whereQuery;
