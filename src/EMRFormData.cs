@@ -1467,9 +1467,9 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
           }
           else
           {
-            // When the element exists but lacks the attribute, GetNamedItem returns null and this
-            // line throws.
-            result = tmpElement.Attributes.GetNamedItem(attrName).InnerText;
+            // When the element exists but lacks the attribute, GetNamedItem returns null and an
+            // empty string is returned.
+            result = tmpElement.Attributes.GetNamedItem(attrName)?.InnerText ?? "";
             tmpElement = null;
             oNodeList = null;
           }
@@ -1844,13 +1844,13 @@ WHERE jh_saupkiho = '{SqlEscape(Saupkiho)}' ";
         // with the same key already existed.
         if (isReplace)
         {
+          ecfKey.Ymd = ymd;
           gTmp = EMRChartFormsData.Replace(ecfKey, mUsrR.ID);
           action = SaveLogKind.Create;
         }
         else
         {
-          // Ymd is overwritten only on the non-replace path, so the Replace call above uses
-          // whatever date ecfKey already held.
+          // Ymd is set to the save date on this path as well as on the replace path.
           ecfKey.Ymd = ymd;
           if (gTmp != 0.0)
           {

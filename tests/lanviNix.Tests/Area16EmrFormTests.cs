@@ -37,6 +37,12 @@ namespace lanviNix.Tests
             Assert.Equal(new[] { "S1", "K1", "test form" }, new[] { saved.Etc1, saved.Etc2, saved.mrfName });
             Assert.Equal("120/80", One($"SELECT efl_fieldvalue FROM emrfieldlist WHERE efl_ecfauto = {auto} AND efl_fieldname = 'BP'", "emr"));
 
+            // Saved anew over the day's form (answered yes): the record keeps the save date.
+            var anew = new EMRChartFormsModel { Saup = "01", Chart = "13000003", Yuhyung = "1", Jinchal = "1", mrfCode = "T13A" };
+            using (var spr = new FpSpread())
+                Assert.True(ClosingModals(() => EMRFormData.HTML.Save(spr, ref anew, "20260103", user), f => f.DialogResult = System.Windows.Forms.DialogResult.Yes));
+            Assert.Equal("20260103", One("SELECT ecf_ymd FROM emrchartforms WHERE ecf_chart = '13000003' ORDER BY ecf_auto DESC LIMIT 1", "emr"));
+
             EMRFormData.HTML.Delete("T13A", user, auto);
             Assert.Null(One($"SELECT ecf_auto FROM emrchartforms WHERE ecf_auto = {auto}", "emr"));
             Assert.Null(One($"SELECT efl_auto FROM emrfieldlist WHERE efl_ecfauto = {auto}", "emr"));
