@@ -68,7 +68,17 @@ namespace lanviNix
                 && Operators.CompareString(etc2, fs.etc2, false) == 0
                 && Operators.CompareString(etc3, fs.etc3, false) == 0
                 && Operators.CompareString(etc4, fs.etc4, false) == 0
-                && Operators.CompareString(etc5, fs.etc5, false) == 0;
+                && Operators.CompareString(etc5, fs.etc5, false) == 0
+                && Operators.CompareString(value1, fs.value1, false) == 0
+                && Operators.CompareString(value2, fs.value2, false) == 0
+                && Operators.CompareString(value3, fs.value3, false) == 0
+                && Operators.CompareString(value4, fs.value4, false) == 0
+                && Operators.CompareString(value5, fs.value5, false) == 0
+                && Operators.CompareString(value6, fs.value6, false) == 0
+                && Operators.CompareString(value7, fs.value7, false) == 0
+                && Operators.CompareString(value8, fs.value8, false) == 0
+                && Operators.CompareString(value9, fs.value9, false) == 0
+                && Operators.CompareString(value10, fs.value10, false) == 0;
         }
     }
 }
