@@ -69,24 +69,31 @@ namespace lanviNix
             // The dialog runs on a thread-pool thread, so the caller can wait on it without
             // showing a form on its own thread. The ManualResetEventSlim is how the two threads
             // sync.
-            Task.Run(() =>
+            var task = Task.Run(() =>
             {
-                using (var frm = new Common.Users.frmReConnect())
+                try
                 {
-                    var _ = new ReconnectController(frm, connFunc);
-                    frm.ShowDialog();
-                    // State is read before the using block disposes the form. A value read after
-                    // disposal would come from a closed dialog.
-                    state = _.State;
+                    using (var frm = new Common.Users.frmReConnect())
+                    {
+                        var _ = new ReconnectController(frm, connFunc);
+                        frm.ShowDialog();
+                        // State is read before the using block disposes the form. A value read after
+                        // disposal would come from a closed dialog.
+                        state = _.State;
+                    }
                 }
-                // Set is outside the using block, so the waiting caller wakes only after the form
-                // has been disposed. If ShowDialog throws, Set never runs and the Wait below never
-                // returns.
-                done.Set();
+                finally
+                {
+                    // Set is outside the using block, so the waiting caller wakes only after the form
+                    // has been disposed. It runs even if the dialog throws.
+                    done.Set();
+                }
             });
             // This blocks the calling thread until the dialog closes. If the caller is the UI
             // thread, its message loop is stalled for that time.
             done.Wait();
+            // An exception from the dialog thread is raised here on the calling thread.
+            task.GetAwaiter().GetResult();
 
             // A Fail result ends the process with exit code 0. Application.Exit alone only asks
             // the message loops to close, so Environment.Exit follows to end the process at once.
