@@ -534,7 +534,7 @@ GROUP BY hp_disease
         {
             clsCalcModule.monthTermSeek(sDate, Symd, Eymd, ref Symd2, ref Eymd2);
 
-            UpTbl = modCommon.WSREC.MisDir + Saup + ".jr" + Strings.Trim(sDate);
+            UpTbl = (modCommon.WKSREC[(int)Math.Round(Conversion.Val(Saup))].kSetup11 == "Y" ? modCommon.WSREC.MisDir : modCommon.WSREC.JinryoDir) + Saup + ".jr" + Strings.Trim(sDate);
 
             string sql = $"""
  SELECT *, {modCommon.Decryptsql("jr_jumin", "jr_jumin")} FROM herbsrx 

@@ -53,6 +53,8 @@ namespace lanviNix.Tests
         public void HerbalClaimsAreFoundAndDeletedByVisitInTheKoreanMedicineDatabase()
         {
             string ymd = Ym + "03";
+            string hanbang = modCommon.WKSREC[1].kSetup11;
+            modCommon.WKSREC[1].kSetup11 = "Y";
             Sql("DELETE FROM hcheopdata WHERE cd_chart = '30000001'");
             Sql("DELETE FROM herbsrx WHERE rx_chart = '30000001'");
             Sql($"DELETE FROM jr{Ym} WHERE jr_chart = '30000001'", "mis01");
@@ -65,6 +67,7 @@ namespace lanviNix.Tests
             Assert.True(clsCalcModule.herbsCarDelete("01", "1", "30000001", "00", "1", ymd));
             Assert.Equal(0L, Count("SELECT COUNT(*) FROM hcheopdata WHERE cd_chart = '30000001'"));
             Sql("DELETE FROM herbsrx WHERE rx_chart = '30000001'");
+            modCommon.WKSREC[1].kSetup11 = hanbang;
         }
 
         [Fact]
