@@ -100,7 +100,7 @@ ORDER BY ul_dup ";
 SELECT * FROM incompleteul
 INNER JOIN incompleteli
 ON ul_title = li_ultitle
-ORDER BY ul_dup, li_dup";
+ORDER BY ul_dup, ul_title, li_dup";
 
             // This uses My_Reader, not the MyReader used elsewhere in these models.
             using (var dr = My_Reader(myCon, sql, lanviNix.modCommon.WSREC.DBDir))
