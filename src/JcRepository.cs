@@ -80,7 +80,8 @@ AND jc_jinchal = '{Esc(jinchal)}'";
 ORDER BY jc_ymd, jc_spcode ";
 
             List<JcModel> result = null;
-            if (MChamgosCookiesDict.TryGetValue(sql, out result))
+            var cacheKey = $"{distinct}|{sql}";
+            if (MChamgosCookiesDict.TryGetValue(cacheKey, out result))
             {
                 return result;
             }
@@ -103,7 +104,7 @@ ORDER BY jc_ymd, jc_spcode ";
 
             // The cached list is the same instance that is returned, so changes a caller makes to
             // it show up in later cached calls.
-            MChamgosCookiesDict[sql] = result;
+            MChamgosCookiesDict[cacheKey] = result;
 
             return result;
         }
@@ -226,6 +227,13 @@ AND jc_spcode = '{Esc(jc.Spcode)}'";
         /// </summary>
         public void SetJcModelDataBySetting(JcModel jc, bool appendLine)
         {
+            if (modCommon.TableExists(JinDb, $"jc{Strings.Left(jc.Ymd, 6)}") == false)
+            {
+                // No month table yet means no earlier note, so this is the first dup.
+                jc.Dup = 1;
+                return;
+            }
+
             JcModel otherJc = GetMyungseModelBySpCode(jc);
 
             

@@ -270,6 +270,17 @@ namespace lanviNix.Tests
             Assert.Equal(new[] { ("JT001", "셋째"), ("JX999", "첫째\r\n둘째") }, notes.Select(n => (n.Spcode, n.Chamgo)));
             repo.Delete(c);
             Assert.Single(new JcRepository("01").GetMChamgos(Ymd, Ymd, Chart, "2", "00", "D1", true));
+
+            // The first notes of a month without its table yet: the first save makes it, the second note follows it.
+            Exec("DROP TABLE IF EXISTS jc209901", Jin);
+            var d = Note("JX999", "넷째"); d.Ymd = "20990105";
+            repo.SetJcModelDataBySetting(d, false);
+            repo.Save(d);
+            var e = Note("JT001", "다섯째"); e.Ymd = "20990105";
+            repo.SetJcModelDataBySetting(e, false);
+            repo.Save(e);
+            Assert.Equal((1, 2), (d.Dup, e.Dup));
+            Exec("DROP TABLE jc209901", Jin);
         }
 
         [Fact]
