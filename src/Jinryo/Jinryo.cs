@@ -353,7 +353,7 @@ WHERE gd_auto = {gdAuto} ";
         {
             // Runs after DeleteJy, so the order just discontinued no longer counts as active. The
             // header is marked only when no active lines remain.
-            if (jyAuto != 0)
+            if (jrAuto != 0)
             {
                 var query = $@" 
 SELECT 1 FROM {jyTbl} 
