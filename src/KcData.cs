@@ -255,7 +255,7 @@ AND bl_myung = '{SqlStr(columnTag)}' ";
                 {
                     foreach (var kc in deleteList)
                     {
-                        KcDelete(chart, kc.ymd, kc.kctime); //삭제가 필요한 항목은 삭제
+                        My_EXECUTE(myCon, $"DELETE FROM kc WHERE kc_chart = '{SqlStr(chart)}' AND kc_auto = {kc.auto} ", WSREC.DBDir); //삭제가 필요한 항목은 삭제
                     }
                 }
                 if (newList.Count > 0)
