@@ -127,7 +127,7 @@ namespace lanviNix
             ibymd = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_ibymd"), "")));
             ymd = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_ymd"), "")));
             // Same numeric rule as md_auto: a missing column gives 0.
-            dup = Conversions.ToInteger(item("md_dup"));
+            dup = Conversions.ToInteger(od(item("md_dup")));
             teymd = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_teymd"), "")));
             yuhyung = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_yuhyung"), "")));
             bscode = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_bscode"), "")));
@@ -137,7 +137,7 @@ namespace lanviNix
             nurse = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_nurse"), "")));
             weymd = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_weymd"), "")));
             ilto = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_ilto"), "")));
-            haesu = Conversions.ToInteger(item("md_haesu"));
+            haesu = Conversions.ToInteger(od(item("md_haesu")));
             hcode = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_hcode"), "")));
             mcode = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_mcode"), "")));
             yongbup = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_yongbup"), "")));
@@ -173,7 +173,7 @@ namespace lanviNix
             username = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_username"), "")));
 
             // A missing column gives 0 here as well.
-            jyauto = Conversions.ToLong(item("md_jyauto"));
+            jyauto = Conversions.ToLong(od(item("md_jyauto")));
 
             etc1 = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_etc1"), "")));
             etc2 = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(item("md_etc2"), "")));

@@ -1233,8 +1233,8 @@ WHERE jr_auto = {jrAuto} ";
                 DataRow dR = rsMd.Rows[0];
 
                 mdAuto = Conversions.ToInteger(dR["md_auto"]);
-                oHaesu = Conversions.ToInteger(dR["md_haesu"]);
-                mdDup = Conversions.ToInteger(dR["md_dup"]);
+                oHaesu = Conversions.ToInteger(dR["md_haesu"] is DBNull ? null : dR["md_haesu"]);
+                mdDup = Conversions.ToInteger(dR["md_dup"] is DBNull ? null : dR["md_dup"]);
                 oYongbup = Strings.Trim(dR["md_etc2"] + "");
                 mdUser = Strings.Trim(dR["md_username"] + "");
 
