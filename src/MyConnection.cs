@@ -118,7 +118,8 @@ namespace lanviNix
                 {
                     if (i == cnt)
                     {
-                        throw ex;
+                        connection.Dispose();
+                        throw;
                     }
                     else
                     {
