@@ -16,7 +16,7 @@ namespace lanviNix {
             List<string> returnValue = new();
             var query = "SELECT name FROM mysql.proc WHERE db = @db AND `type` = @type";
             modCommon.myCon.ChangeDatabase("mysql");
-            var cmd = new MySqlCommand(query, modCommon.myCon);
+            using var cmd = new MySqlCommand(query, modCommon.myCon);
             cmd.Parameters.AddWithValue("@db", db ?? "");
             cmd.Parameters.AddWithValue("@type", type ?? "");
             using (var dr = cmd.ExecuteReader())
