@@ -69,7 +69,7 @@ namespace lanviNix
             {
                 if (!dRc.Table.Columns.Contains(colNm?.ToString()))
                     return null;
-                return dRc[Conversions.ToString(colNm)];
+                return Information.IsDBNull(dRc[Conversions.ToString(colNm)]) ? null : dRc[Conversions.ToString(colNm)];
             };
 
             Func<object, string> getStr = colNm => Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(getVal(colNm), "")));
