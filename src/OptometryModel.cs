@@ -66,7 +66,7 @@ namespace lanviNix
             // of throwing.
             Func<string, object> col = columnNm =>
             {
-                return dR.Table.Columns.Contains(columnNm) ? dR[columnNm] : null;
+                return dR.Table.Columns.Contains(columnNm) && !dR.IsNull(columnNm) ? dR[columnNm] : null;
             };
 
             // Absent or DBNull columns give 0 here and in sort, and null or empty for strings; a
