@@ -87,6 +87,7 @@ namespace lanviNix
       ( NULL, p_userid, 'BP', p_sbp, p_dbp, p_hr, p_devicenum, p_datetimes);
 		END";
 
+            modCommon.My_EXECUTE(modCommon.myCon, "DROP PROCEDURE IF EXISTS SP_INSERT_BP", "interface");
             modCommon.My_EXECUTE(modCommon.myCon, query, "interface");
         }
 
@@ -108,6 +109,7 @@ namespace lanviNix
       ( NULL, p_userid, 'BSM', p_ht, p_wt, p_bmi, p_devicenum, p_datetimes);
 		END";
 
+            modCommon.My_EXECUTE(modCommon.myCon, "DROP PROCEDURE IF EXISTS SP_INSERT_BSM", "interface");
             modCommon.My_EXECUTE(modCommon.myCon, query, "interface");
         }
 
@@ -124,6 +126,7 @@ namespace lanviNix
       WHERE wj_chart = LPAD(p_keyword, 8, '0');
     END";
 
+            modCommon.My_EXECUTE(modCommon.myCon, "DROP PROCEDURE IF EXISTS SP_SELECT_NAME", "interface");
             modCommon.My_EXECUTE(modCommon.myCon, query, "interface");
         }
     }
