@@ -61,7 +61,7 @@ AND a.ps_ymd = b.maxymd";
 
                     s.chart = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(dr["ps_chart"]);
                     s.ibymd = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(dr["ps_ibymd"]);
-                    s.value = Microsoft.VisualBasic.CompilerServices.Conversions.ToString(dr["ps_value"]);
+                    s.value = dr["ps_value"] is System.DBNull ? "" : Microsoft.VisualBasic.CompilerServices.Conversions.ToString(dr["ps_value"]);
 
                     ret.Add(s);
                 }
