@@ -90,7 +90,11 @@ FROM restraint, it
 
             if (signImage != null)
             {
-                string strImg = modCommon.Blob_To_Str(ImageToBytes(new Bitmap(signImage), System.Drawing.Imaging.ImageFormat.Png));
+                string strImg;
+                using (Bitmap signBmp = new Bitmap(signImage))
+                {
+                    strImg = modCommon.Blob_To_Str(ImageToBytes(signBmp, System.Drawing.Imaging.ImageFormat.Png));
+                }
                 string strEfAutoList = string.Join(",", EfAutoList);
                 string strRlAutoList = string.Join(",", RlAutoList);
                 string sql;
