@@ -25,7 +25,7 @@ namespace lanviNix
                 string code = Strings.Trim(Conversions.ToString(workSheet.Cells[e.Row, this.YsCodeColumn].Value));
                 if (Operators.CompareString(code, "", false) != 0)
                 {
-                    string hmcode = YsData.GetModel("ys_hmcode", string.Format("AND ys_code = '{0}'", code)).hmcode;
+                    string hmcode = YsData.GetModel("ys_hmcode", string.Format("AND ys_code = '{0}'", code.Replace("'", "''"))).hmcode;
                     if (Operators.CompareString(Strings.Left(hmcode, 2), "04", false) == 0 && Operators.CompareString(Strings.Mid(hmcode, 3, 2), "11", false) == 0)
                     {
                         workSheet.Cells[e.Row, this.Column].CellType = GetGcComboCellType();
