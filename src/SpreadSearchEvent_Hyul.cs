@@ -53,7 +53,7 @@ namespace lanviNix
         {
             if (Operators.CompareString(ysCode, "", false) == 0)
                 return null;
-            var list = HyhData.GetList("yh_hcode, yh_hmyung", string.Format("AND yh_code = '{0}' AND yh_gubun = 'A' ORDER BY yh_hmyung", ysCode));
+            var list = HyhData.GetList("yh_hcode, yh_hmyung", string.Format("AND yh_code = '{0}' AND yh_gubun = 'A' ORDER BY yh_hmyung", ysCode.Replace("'", "''")));
             if (list.Count == 0)
                 return null;
             var controller = new clsSpread.GcComboCellController(270, 300, 1);
@@ -92,7 +92,7 @@ namespace lanviNix
                 var code = Strings.Trim(Conversions.ToString(sheet.Cells[e.Row, this.YsCodeColumn].Value));
                 if (Operators.CompareString(code, "", false) != 0)
                 {
-                    var ys = YsData.GetModel("ys_hmcode", string.Format("AND ys_code = '{0}'", code));
+                    var ys = YsData.GetModel("ys_hmcode", string.Format("AND ys_code = '{0}'", code.Replace("'", "''")));
                     if (Operators.CompareString(Strings.Left(ys.hmcode, 2), "04", false) == 0)
                     {
                         sheet.Cells[e.Row, e.Column].CellType = GetGcComboCellType(code);
