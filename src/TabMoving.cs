@@ -180,6 +180,7 @@ namespace lanviNix
             // An empty string skips rebuilding, but the current order is still captured by
             // SetPrevTabiList.
             if (Operators.CompareString(saveString, "", false) != 0) {
+                hideTabiList.Clear();
                 List<object> ctrlList = GetCtrlList(saveString);
                 // Add_Tab must run before Hide_Tab, because removing and re-adding tabs can reset
                 // their visibility.
