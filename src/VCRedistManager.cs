@@ -172,7 +172,7 @@ namespace lanviNix
                 using (var proc = Process.Start(psi))
                 {
                     proc.WaitForExit();
-                    if (proc.ExitCode == 0)
+                    if (proc.ExitCode == 0 || proc.ExitCode == 3010)
                     {
                         Console.WriteLine($"{info.Name} 설치 정상 종료");
                     }
