@@ -33,7 +33,7 @@ namespace lanviNix
             vcode = Strings.Trim(Conversions.ToString(dGet("vis_vcode") + ""));
             gubun = Strings.Trim(Conversions.ToString(dGet("vis_gubun") + ""));
             skcode = Strings.Trim(Conversions.ToString(dGet("vis_skcode") + ""));
-            dup = Conversions.ToInteger(dGet("vis_dup"));
+            dup = dGet("vis_dup") is DBNull ? 0 : Conversions.ToInteger(dGet("vis_dup"));
             vmyung = Strings.Trim(Conversions.ToString(dGet("vis_vmyung") + ""));
             skmyung = Strings.Trim(Conversions.ToString(dGet("vis_skmyung") + ""));
             etc1 = Strings.Trim(Conversions.ToString(dGet("vis_etc1") + ""));
