@@ -47,10 +47,9 @@ namespace lanviNix
                     State = dto.State,
                     SubVersion = subVersion
                 };
-                // The new version is recorded before the view is built. If the build below throws,
-                // the row already claims the new version, and "A" views will not be retried on the
-                // next run.
-                if (olndBaseVersion < dto.Version)
+                // For "U" and "D" the new version is recorded before the view is handled. "A" views
+                // record it only after the build succeeds, so a failed build is retried on the next run.
+                if (olndBaseVersion < dto.Version && dto.State != "A")
                 {
                     ViewVersionRepository.Save(newVersion);
                 }
@@ -59,7 +58,11 @@ namespace lanviNix
                 {
                     // "A" creates the view only when the stored version is older than dto.Version.
                     case "A": // ADD
-                        if (canUpdate) editor.Create(dto.Name);
+                        if (canUpdate)
+                        {
+                            editor.Create(dto.Name);
+                            ViewVersionRepository.Save(newVersion);
+                        }
                         break;
                     // "U" always calls the builder whatever the stored version, and saves again
                     // only when the builder reports that it built the current version.
