@@ -133,10 +133,20 @@ public struct WjModel
         this.etc18 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc18"), "")));
         this.etc19 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc19"), "")));
         this.etc20 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc20"), "")));
+        this.etc21 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc21"), "")));
+        this.etc22 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc22"), "")));
+        this.etc23 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc23"), "")));
+        this.etc24 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc24"), "")));
+        this.etc25 = Trim(Conversions.ToString(Operators.ConcatenateObject(dtVal("wj_etc25"), "")));
 
         if (Operators.CompareString(this.jumin, "", false) != 0)
         {
             this.jumin = modCommon.DecryptValue(this.jumin, this.enctype);
+        }
+
+        if (Operators.CompareString(this.etc22, "", false) != 0)
+        {
+            this.etc22 = modCommon.DecryptValue(this.etc22, this.enctype);
         }
 
         this.hasData = true;
