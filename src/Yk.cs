@@ -101,7 +101,7 @@ namespace lanviNix
             // non-numeric value throws.
             auto = Conversions.ToLong(Col("yk_auto"));
             // Concatenating with "" turns DBNull and null into an empty string before trimming, so
-            // every string field except rtf ends up non-null.
+            // every string field ends up non-null.
             chojin = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_chojin"), "")));
             gubun = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_gubun"), "")));
             chart = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_chart"), "")));
@@ -117,9 +117,9 @@ namespace lanviNix
             ykname = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_ykname"), "")));
             sayucode = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_sayucode"), "")));
             sayu = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_sayu"), "")));
-            // rtf is neither concatenated nor trimmed, so a null or DBNull value is not turned
-            // into "" the way the other fields are.
-            rtf = Conversions.ToString(Col("yk_rtf"));
+            // rtf is not trimmed, but a null or DBNull value is still turned into "" the way the
+            // other fields are.
+            rtf = Conversions.ToString(Operators.ConcatenateObject(Col("yk_rtf"), ""));
             check = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_check"), "")));
             username = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_username"), "")));
             sayugubun = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(Col("yk_sayugubun"), "")));
