@@ -148,7 +148,7 @@ namespace lanviNix
             // This field is the only one not routed through string concatenation. A missing column
             // gives null, which the VB conversion turns into 0, so maxilto reads as 0 rather than
             // as an empty value.
-            maxilto = Conversions.ToDecimal(getValue("ys_maxilto"));
+            maxilto = Conversions.ToDecimal(getValue("ys_maxilto") is DBNull ? null : getValue("ys_maxilto"));
             notjumsu = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(getValue("ys_notjumsu"), "")));
             //             2009-09-09, 당일복약 정보 추가
             etc4 = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(getValue("ys_etc4"), "")));

@@ -272,7 +272,7 @@ namespace lanviNix
             ysR.AddIlto = Strings.Trim(dR["ys_addilto"] + "");                  // 가산일투
             ysR.WeChk = Strings.Trim(dR["ys_wechk"] + "");                      // 가중치체크
             ysR.Jinchal = Strings.Trim(dR["ys_jinchal"] + "");                  // 의료질평가 진찰포함
-            ysR.MaxIlto = Conversions.ToDouble(dR["ys_maxilto"]);                        // 최고일투
+            ysR.MaxIlto = Conversions.ToDouble(dR["ys_maxilto"] is DBNull ? null : dR["ys_maxilto"]);                        // 최고일투
 
             ysR.Etc1 = Strings.Trim(dR["ys_etc1"] + "");                       // 기타
             ysR.Etc2 = Strings.Trim(dR["ys_etc2"] + "");                       // 기타
@@ -487,7 +487,7 @@ namespace lanviNix
             hysR.boHoon = Strings.Trim(dR["ys_bohoon"] + "");                   // 기관유형별 또는 의료기관 종별 보훈가산율 적용여부 0:미적용 1:적용
             hysR.Jinchal = Strings.Trim(dR["ys_jinchal"] + "");                 // 의료질평가 진찰포함
             // Direct conversion of the column object: DBNull or non-numeric content throws.
-            hysR.MaxIlto = Conversions.ToDouble(dR["ys_maxilto"]);                       // ^최고일투
+            hysR.MaxIlto = Conversions.ToDouble(dR["ys_maxilto"] is DBNull ? null : dR["ys_maxilto"]);                       // ^최고일투
             // Kept as text. By the column note, "1" excludes the item from the per-category total.
             hysR.notJumsu = Strings.Trim(dR["ys_notjumsu"] + "");               // ^분류별 총점 누계에서 제외할 시 "1"
             // The four child day columns are converted directly and throw on DBNull. Each row
