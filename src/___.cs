@@ -339,8 +339,8 @@ ORDER BY in_ymd DESC, in_dup");
             {
                 foreach (System.Data.DataRow dR in dt.Rows)
                 {
-                    // The check runs before Add, so the list can reach Count + 1 entries.
-                    if (ReturnValue.Count > Count)
+                    // The check runs before Add, so the list stops at Count entries.
+                    if (ReturnValue.Count >= Count)
                         break;
                     ReturnValue.Add(Conversions.ToString(dR["in_ymd"]));
                 }
