@@ -15,6 +15,16 @@ namespace lanviNix
 {
     public partial class clsCalcModule
     {
+        private static string SqlStr(string value)
+        {
+            return (value ?? "").Replace("\\", "\\\\").Replace("'", "''");
+        }
+
+        private static string SqlIdent(string value)
+        {
+            return "`" + (value ?? "").Replace("`", "``") + "`";
+        }
+
         static string jrUnionSqlSeek(
             string Saup,
             string Weibgu,
@@ -38,17 +48,17 @@ namespace lanviNix
             {
                 monthTermSeek(Ym, Symd, Eymd, ref startYmd, ref endYmd);
 
-                string tableSql = modCommon.WSREC.MisDir + Saup + ".jr" + Strings.Trim(Ym);
+                string tableSql = SqlIdent(modCommon.GetJinDBNameBySaup(Saup)) + "." + SqlIdent("jr" + Strings.Trim(Ym));
 
                 string setSql = " SELECT *, " + modCommon.Decryptsql("jr_jumin", "jr_jumin") + " FROM hcheopdata \r\n" +
                                 "        INNER JOIN " + tableSql + " ON ( cd_jrauto = jr_auto AND cd_ymd = jr_ymd AND cd_chart = jr_chart )\r\n" +
-                                "        WHERE cd_saup = '" + Saup + "' \r\n" +
-                                "        AND jr_weibgu = '" + Weibgu + "'\r\n" +
-                                "        AND jr_chart = '" + Chart + "'\r\n" +
-                                "        AND jr_yuhyung = '" + Yuhyung + "'\r\n" +
-                                "        AND jr_jinchal = '" + Jinchal + "'\r\n" +
-                                "        AND cd_ymd >= '" + startYmd + "'\r\n" +
-                                "        AND cd_ymd <= '" + endYmd + "' ";
+                                "        WHERE cd_saup = '" + SqlStr(Saup) + "' \r\n" +
+                                "        AND jr_weibgu = '" + SqlStr(Weibgu) + "'\r\n" +
+                                "        AND jr_chart = '" + SqlStr(Chart) + "'\r\n" +
+                                "        AND jr_yuhyung = '" + SqlStr(Yuhyung) + "'\r\n" +
+                                "        AND jr_jinchal = '" + SqlStr(Jinchal) + "'\r\n" +
+                                "        AND cd_ymd >= '" + SqlStr(startYmd) + "'\r\n" +
+                                "        AND cd_ymd <= '" + SqlStr(endYmd) + "' ";
 
                 if (!isDelete)
                 {
@@ -131,8 +141,8 @@ namespace lanviNix
             string sql = " SELECT cd_status FROM hcheopdata\r\n" +
                          "      WHERE cd_jrauto = " + Convert.ToString(jrAuto) + "\r\n" +
                          "      AND cd_jyauto = " + Convert.ToString(jyAuto) + "\r\n" +
-                         "      AND cd_saup = '" + Saup + "'\r\n" +
-                         "      AND cd_ymd = '" + Ymd + "'\r\n" +
+                         "      AND cd_saup = '" + SqlStr(Saup) + "'\r\n" +
+                         "      AND cd_ymd = '" + SqlStr(Ymd) + "'\r\n" +
                          "      AND cd_notsubmit <> '1'\r\n" +
                          "      AND cd_dc <> '1' ";
 
@@ -261,8 +271,8 @@ namespace lanviNix
             bool result;
 
             string sql = " SELECT * FROM herbscarconsent \r\n" +
-                         "      WHERE hcc_chart = '" + Chart + "'\r\n" +
-                         "      AND hcc_ymd <= '" + Ymd + "'       \r\n" +
+                         "      WHERE hcc_chart = '" + SqlStr(Chart) + "'\r\n" +
+                         "      AND hcc_ymd <= '" + SqlStr(Ymd) + "'       \r\n" +
                          "      AND hcc_dc <> '1'\r\n" +
                          "      ORDER BY hcc_ymd DESC ";
 
