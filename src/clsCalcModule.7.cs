@@ -90,8 +90,8 @@ namespace lanviNix
                     Microsoft.VisualBasic.Strings.Trim(Gongsang) == "7") && Microsoft.VisualBasic.Strings.Trim(U100) != "1")
                 {
                     // Rare-disease special calculation under an EdiDir level below "082", or with
-                    // Gongsang "4"/"7" without U100 "1". The amount comes from Kumak3, but unlike
-                    // the branch at 118, Kumak3 is not cleared here.
+                    // Gongsang "4"/"7" without U100 "1". The amount comes from Kumak3, and as in
+                    // the other branches, Kumak3 is cleared afterwards.
                     if (Microsoft.VisualBasic.Strings.Trim(notWDRG) == "1")
                     {
                         //큰항목 세팅
@@ -123,6 +123,7 @@ namespace lanviNix
 
                         // Example: mCode "20" gives emCode "02".
                         emCode = Microsoft.VisualBasic.Strings.Format(modCommon.myVal(Microsoft.VisualBasic.Strings.Left(mCode, 1)), "00");
+                        Kumak3 = 0;
                     }
                     else
                     {
