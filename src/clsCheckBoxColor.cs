@@ -11,6 +11,7 @@ namespace lanviNix
     {
         public clsCheckBoxColor()
         {
+            InitializeComponent();
         }
 
         private void InitializeComponent()
