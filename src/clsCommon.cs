@@ -271,6 +271,7 @@ AND (
             // Takes the first matching row, and the query has no ORDER BY. When several type-07
             // rows exist, which one is returned is not fixed.
             rtnVal = (dt.Rows[0]["bh_etc2"] + "").Trim();
+            dt.Dispose();
             return rtnVal;
         }
 
