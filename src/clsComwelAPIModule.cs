@@ -70,7 +70,8 @@ public class clsComwelAPIModule
             reqObj = null;
             
             responseData = Conversions.ToString(NewLateBinding.LateGet(requestObj, null, "responseText", [], null, null, null));
-            return true;
+            int httpStatus = Conversions.ToInteger(NewLateBinding.LateGet(requestObj, null, "status", [], null, null, null));
+            return httpStatus >= 200 && httpStatus < 300;
         }
         catch (Exception ex)
         {
