@@ -129,9 +129,9 @@ namespace lanviNix
             object Nvl(object o) => Information.IsDBNull(o)? null : o;
 
 
-            // Integer fields skip Nvl; a missing column gives null, which converts to 0, but a
-            // DBNull value in the row is passed straight to ToInteger.
-            this.auto = Conversions.ToInteger(_InvokeMember("op_auto"));
+            // Integer fields also pass through Nvl; a missing column or a DBNull value gives
+            // null, which converts to 0.
+            this.auto = Conversions.ToInteger(Nvl(_InvokeMember("op_auto")));
             // Appending "" and trimming keeps every text field non-null, so later checks can
             // compare against "" without a null test.
             this.saup = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_saup"))) + "");
@@ -153,8 +153,8 @@ namespace lanviNix
             this.y_etime = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_y_etime"))) + "");
             // Planned hours and minutes are read as integers separately from the planned date and
             // time strings; nothing here checks them against y_sDt and y_eDt.
-            this.y_hour = Conversions.ToInteger(_InvokeMember("op_y_hour"));
-            this.y_min = Conversions.ToInteger(_InvokeMember("op_y_min"));
+            this.y_hour = Conversions.ToInteger(Nvl(_InvokeMember("op_y_hour")));
+            this.y_min = Conversions.ToInteger(Nvl(_InvokeMember("op_y_min")));
             this.symd = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_symd"))) + "");
             this.stime = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_stime"))) + "");
             this.eymd = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_eymd"))) + "");
@@ -208,7 +208,7 @@ namespace lanviNix
             this.circnurse = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_circnurse"))) + "");
             this.drains = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_drains"))) + "");
             this.spongecount = Strings.Trim(Conversions.ToString(Nvl(_InvokeMember("op_spongecount"))) + "");
-            this.biopsy = Conversions.ToInteger(_InvokeMember("op_biopsy"));
+            this.biopsy = Conversions.ToInteger(Nvl(_InvokeMember("op_biopsy")));
 
 
             // Joins a date and time string, reformats it with the "0000-00-00 00:00" mask, and
