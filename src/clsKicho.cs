@@ -374,7 +374,9 @@ AND doctor_code = '" + SqlText(Code) + "' " +
             if (doctorStruct.sign != null) {
                 // Wrapping the result in a new Bitmap gives the caller an image that does not
                 // depend on what ImgLoad returned.
-                image = new Bitmap(ImgLoad(doctorStruct.sign));
+                using (System.Drawing.Image loaded = ImgLoad(doctorStruct.sign)) {
+                    image = new Bitmap(loaded);
+                }
             }
 
             return image;
@@ -389,7 +391,9 @@ AND doctor_code = '" + SqlText(Code) + "' " +
             System.Drawing.Image image = null;
 
             if (doctorStruct.jik != null) {
-                image = new Bitmap(ImgLoad(doctorStruct.jik));
+                using (System.Drawing.Image loaded = ImgLoad(doctorStruct.jik)) {
+                    image = new Bitmap(loaded);
+                }
             }
 
             return image;
