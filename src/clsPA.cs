@@ -146,8 +146,10 @@ namespace lanviNix
         /// </param>
         public static void JyPickupSave(bool Hanbang, string DBName, string Chart, string ysCode, Dictionary<string, List<string>> dicJy, int Bs, string UserID, string nDate, bool dcPickup = false, string dcIndex = "")
         {
+            string dcIndexParam = dcIndex;
             for (int i = 0; i <= dicJy.Count - 1; i++)
             {
+                dcIndex = dcIndexParam;
                 string jyTbl = dicJy.Keys.ElementAtOrDefault(i);
 
                 if (!TableManagement.Instance.Exists(DBName, jyTbl))
@@ -544,7 +546,7 @@ WHERE jr_auto = {jrAuto} ";
                 foreach (DataRow dr in dt.Rows)
                 {
                     int jy_bs = (int)Math.Round(Conversion.Val(dr["jy_bs"] + ""));
-                    string jy_etc11 = Conversions.ToString(dr["jy_etc11"]);
+                    string jy_etc11 = dr["jy_etc11"] + "";
 
                     if (jy_bs > 0 & (jy_etc11 != ""  && jy_etc11 != "0"))
                     {
