@@ -279,7 +279,7 @@ ORDER BY re_request_symd, re_request_eymd ", modCommon.SqlString(Chart), modComm
                                     // every other Part value is let through.
                                     if (Operators.CompareString(mUsrR.Part, "0", false) == 0)
                                     {
-                                        if (modCommon.MyMsg("열람권한이 없습니다.\r\n\r\n(열람요청기록 없음)", "열람요청", "확인", "", 1, "한 결 시 스 템 (주)") == 1)
+                                        if (isCalledBack == false && modCommon.MyMsg("열람권한이 없습니다.\r\n\r\n(열람요청기록 없음)", "열람요청", "확인", "", 1, "한 결 시 스 템 (주)") == 1)
                                         {
                                             FormManager.ShowDialog열람요청(mUsrR, Chart);
                                             // The re-check passes isCalledBack = true so the
@@ -452,7 +452,7 @@ ORDER BY re_request_symd, re_request_eymd ", modCommon.SqlString(Chart), modComm
                             {
                                 if (Operators.CompareString(mUsrR.Part, "0", false) == 0)
                                 {
-                                    if (modCommon.MyMsg("열람권한이 없습니다.\r\n\r\n(열람요청기록 없음)", "열람요청", "확인", "", 1, "한 결 시 스 템 (주)") == 1)
+                                    if (isCalledBack == false && modCommon.MyMsg("열람권한이 없습니다.\r\n\r\n(열람요청기록 없음)", "열람요청", "확인", "", 1, "한 결 시 스 템 (주)") == 1)
                                     {
                                         FormManager.ShowDialog열람요청(mUsrR, Chart);
                                         CR = CanReading(mUsrR, Chart, Weibgu, Ymd, true);
