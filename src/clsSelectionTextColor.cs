@@ -116,12 +116,17 @@ namespace lanviNix
                     rtxtBox.SelectionLength = sText.Length;
 
                     rtxtBox.SelectionBackColor = BackColor;
-                    // When no colour is given, the default Color is applied here as the text
-                    // colour.
-                    rtxtBox.SelectionColor = ForeColor;
+                    // When no colour is given, the original text colour is kept.
+                    if (!ForeColor.Equals(default(System.Drawing.Color)))
+                    {
+                        rtxtBox.SelectionColor = ForeColor;
+                    }
                     if (Bold)
                     {
-                        rtxtBox.SelectionFont = new System.Drawing.Font(rtxtBox.Font, System.Drawing.FontStyle.Bold);
+                        using (var boldFont = new System.Drawing.Font(rtxtBox.Font, System.Drawing.FontStyle.Bold))
+                        {
+                            rtxtBox.SelectionFont = boldFont;
+                        }
                     }
                 }
             }
