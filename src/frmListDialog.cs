@@ -18,6 +18,7 @@ namespace lanviNix
         public frmListDialog()
         {
             Paint += frmListDialog_Paint;
+            Disposed += (s, e) => pen?.Dispose();
             InitializeComponent();
         }
 
