@@ -321,8 +321,8 @@ namespace lanviNix
                 if (File.Exists(imgFile))
                 {
                     imgFs = new FileStream(imgFile, FileMode.Open, FileAccess.Read);
-                    // The array is one byte longer than the file, so the last byte is always zero.
-                    imgbyteData = new byte[(int)imgFs.Length + 1];
+                    // The array is exactly the length of the file.
+                    imgbyteData = new byte[(int)imgFs.Length];
                     imgFs.Read(imgbyteData, 0, (int)imgFs.Length);
                     imgFs.Dispose();
                     imgFs.Close();
@@ -622,14 +622,14 @@ namespace lanviNix
         }
 
         /// <summary>
-        /// The table name is inserted without escaping and must be a fixed name. MySQL mid(x,2) is
-        /// the substring from the second character to the end. Codes ending in "00" and codes with
+        /// The table name is inserted without escaping and must be a fixed name. MySQL mid(x,1,2) is
+        /// the first two characters, the group. Codes ending in "00" and codes with
         /// blank characters 3-4 are group headers and are excluded.
         /// </summary>
         public static string KtSql(string kt_or_hkt, string Gubun)
         {
             string Sql = "SELECT kt_code, kt_myung , kt_kita FROM " + kt_or_hkt;
-            Sql = Sql + " WHERE mid(kt_code,2) = '" + EscapeSqlText(Gubun) + "'  AND ";
+            Sql = Sql + " WHERE mid(kt_code,1,2) = '" + EscapeSqlText(Gubun) + "'  AND ";
             Sql = Sql + " RIGHT(kt_code,2) <>'00' AND ";
             Sql = Sql + " TRIM(MID(kt_code,3 , 2)) <>'' ";
             Sql = Sql + " ORDER BY kt_code ASC ";
@@ -639,7 +639,7 @@ namespace lanviNix
         public static string brSql(string br_or_hbr, string Gubun, string Code, string SearchGubun = "", string Value = "")
         {
             string Sql = " SELECT * FROM " + br_or_hbr;
-            Sql = Sql + " WHERE mid(br_code,2) = '" + EscapeSqlText(Gubun) + "' ";
+            Sql = Sql + " WHERE mid(br_code,1,2) = '" + EscapeSqlText(Gubun) + "' ";
             // When SearchGubun is "코드", both lower bounds apply, so the larger one decides.
             Sql = Sql + " AND MID(br_code,3) >= '" + EscapeSqlText(Code) + "' ";
 
