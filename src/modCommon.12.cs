@@ -722,7 +722,9 @@ namespace lanviNix
             IntPtr tHan = (handle == null ? new IntPtr() : (IntPtr)handle);
             // Mode 1 sets the input method context of that window to native (Hangul) conversion.
             // The sentence mode is set to 0.
-            ImmSetConversionStatus(ImmGetContext(tHan), 1, 0);
+            var hImc = ImmGetContext(tHan);
+            ImmSetConversionStatus(hImc, 1, 0);
+            ReleaseImeContext(tHan, (IntPtr)hImc);
         }
 
         // 우리말 한글
@@ -732,7 +734,12 @@ namespace lanviNix
             IntPtr tHan = (handle == null ? new IntPtr() : (IntPtr)handle);
             // Mode 0 sets the input method context to alphanumeric, which switches the keyboard to
             // English.
-            ImmSetConversionStatus(ImmGetContext(tHan), 0, 0);
+            var hImc = ImmGetContext(tHan);
+            ImmSetConversionStatus(hImc, 0, 0);
+            ReleaseImeContext(tHan, (IntPtr)hImc);
         }
+
+        [DllImport("imm32.dll", EntryPoint = "ImmReleaseContext")]
+        private static extern bool ReleaseImeContext(IntPtr hWnd, IntPtr hIMC);
     }
 }

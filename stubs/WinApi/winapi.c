@@ -334,6 +334,7 @@ int SetProcessDpiAwareness(int value) { return 0; }
 /* imm32: no input context, so the conversion status is not changed */
 void *ImmGetContext(void *hwnd) { return NULL; }
 int ImmSetConversionStatus(void *himc, int conversion, int sentence) { return 0; }
+int ImmReleaseContext(void *hwnd, void *himc) { return 1; }
 
 /* iphlpapi: the MAC address from the kernel's ARP table (/proc/net/arp); none known gives
  * ERROR_BAD_NET_NAME (67) and a length of 0, as Windows does for a host that does not answer. */
