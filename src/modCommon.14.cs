@@ -264,9 +264,9 @@ namespace lanviNix
                                 RstText = Strings.Mid(RstText, 1, Strings.InStr(RstText, ".") + Sosu);
                             }
 
-                            // The value is written back as a double, so its string form is the
-                            // number's default format, not the typed characters.
-                            Microsoft.VisualBasic.CompilerServices.Versioned.CallByName(sender, "Text", Microsoft.VisualBasic.CallType.Set, System.Convert.ToDouble(RstText));
+                            // The text is written back as typed, so trailing zeros after the
+                            // decimal point are kept.
+                            Microsoft.VisualBasic.CompilerServices.Versioned.CallByName(sender, "Text", Microsoft.VisualBasic.CallType.Set, RstText);
                         }
 
                         // The caret goes just after the inserted key, even when range checking
@@ -774,7 +774,7 @@ namespace lanviNix
                 case 3:
                     int BPos1 = (int)System.Math.Round((BtnCenter - (HORIZON_POS * 2)) - (frmMyMsgX.btnText1.Width / 2d));
                     int BPos2 = (int)System.Math.Round((BtnCenter) - (frmMyMsgX.btnText2.Width / 2d));
-                    int BPos3 = (int)System.Math.Round((BtnCenter + (HORIZON_POS * 2)) - (frmMyMsgX.btnText2.Width / 2d));
+                    int BPos3 = (int)System.Math.Round((BtnCenter + (HORIZON_POS * 2)) - (frmMyMsgX.btnText3.Width / 2d));
 
                     frmMyMsgX.btnText1.Location = new Point(BPos1, BtnVertPos);
                     frmMyMsgX.btnText2.Location = new Point(BPos2, BtnVertPos);
@@ -788,7 +788,9 @@ namespace lanviNix
 
             // The result is whatever the form set in BtnIndex after closing; per the summary, 0
             // means cancel.
-            return frmMyMsgX.BtnIndex;
+            int BtnResult = frmMyMsgX.BtnIndex;
+            frmMyMsgX.Dispose();
+            return BtnResult;
         }
 
         /// <summary>
