@@ -595,6 +595,7 @@ namespace lanviNix
                 }
             }
 
+            process.Dispose();
             return commandExecuteRet;
         }
 
