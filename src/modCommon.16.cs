@@ -94,13 +94,16 @@ namespace lanviNix
                                 if (Conversions.ToBoolean(Operators.OrObject(Operators.CompareString(DisplayVersion, "", false) == 0, Operators.AndObject(Operators.CompareString(DisplayVersion, "", false) != 0, Operators.CompareObjectEqual(DisplayVersion, DVersion, false)))))
                                 {
                                     APP_FLAG = true;
+                                    objChild.Close();
                                     break;
                                 }
                             }
                         }
                     }
+                    objChild.Close();
                 }
 
+                objParent.Close();
                 ret = APP_FLAG;
             }
             else
@@ -303,6 +306,7 @@ namespace lanviNix
                     // Gasan is set to "1" only when a row is found. This overload leaves Gasan and
                     // dpMyung untouched when no row is found.
                     Gasan = "1";
+                    dpMyung = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(DtDp.Rows[0]["dp_myung"], "")));
                     ret = Strings.Trim(Conversions.ToString(Operators.ConcatenateObject(DtDp.Rows[0]["dp_yoyangkiho"], "")));
                 }
 
