@@ -51,7 +51,7 @@ namespace lanviNix
                 // This undoes only the work done since the savepoint. The rest of the enclosing
                 // transaction stays intact, and rethrowing keeps the original exception for the
                 // caller.
-                con.Execute(string.Format("ROLLBACK TO `{0}`", _savepointName));
+                try { con.Execute(string.Format("ROLLBACK TO `{0}`", _savepointName)); } catch { }
                 throw;
             }
         }
@@ -65,7 +65,7 @@ namespace lanviNix
             }
             catch (Exception ex)
             {
-                con.Execute(string.Format("ROLLBACK TO `{0}`", _savepointName));
+                try { con.Execute(string.Format("ROLLBACK TO `{0}`", _savepointName)); } catch { }
                 throw;
             }
         }
