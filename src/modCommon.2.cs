@@ -100,7 +100,7 @@ namespace lanviNix
         {
             try
             {
-                string Connstring = "DSN=" + ServerIP + ";UId=" + ID + ";Pwd=" + PW + ";";
+                string Connstring = "Server=" + ServerIP + ";UId=" + ID + ";Pwd=" + PW + ";";
 
                 MSSQLCon = new SqlConnection(Connstring);
                 MSSQLCon.Open();
