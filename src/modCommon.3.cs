@@ -314,8 +314,8 @@ namespace lanviNix
         /// </summary>
         public static DataTable ODBC_SELECT(OdbcConnection tCon, string SQuery, string DBNm = "")
         {
-            OdbcDataAdapter myAdp = new OdbcDataAdapter();
-            OdbcCommand myCmd = new OdbcCommand();
+            using OdbcDataAdapter myAdp = new OdbcDataAdapter();
+            using OdbcCommand myCmd = new OdbcCommand();
             DataTable myDt;
 
             myDt = new DataTable();
@@ -348,7 +348,7 @@ namespace lanviNix
         /// </summary>
         public static void ODBC_EXECUTE(OdbcConnection tCon, string SQuery, string DBNm = "")
         {
-            OdbcCommand myCmd = new OdbcCommand();
+            using OdbcCommand myCmd = new OdbcCommand();
             myCmd.CommandTimeout = 300;
 
             if (Strings.Trim(DBNm) == "")
@@ -716,6 +716,10 @@ namespace lanviNix
             }
             else if (Operators.CompareString(WSREC.DBEtc, "4", false) == 0)
             {
+                if (Operators.CompareString(DBName, "", false) == 0)
+                {
+                    DBName = WSREC.DBDir;
+                }
                 argsql = $@"SELECT 1 FROM INFORMATION_SCHEMA.tables 
               WHERE table_schema = '{MySqlHelper.EscapeString(DBName ?? "")}' 
               AND table_name = '{MySqlHelper.EscapeString(TbName ?? "")}' ";
