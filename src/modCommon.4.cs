@@ -22,7 +22,7 @@ namespace lanviNix
         /// </summary>
         public static String GetStrNew(String Myung, int StrSize = 0)
         {
-            if (StrSize == 0)
+            if (StrSize == 0 || StrSize > Strings.Len(Myung))
             {
                 StrSize = Strings.Len(Myung);
             }
