@@ -33,13 +33,16 @@ namespace lanviNix
 				// list. Indexing the empty list below returns null, and the ChildNodes access then
 				// throws with nodes already set, so no message is shown.
 				nodes = doc.SelectNodes("Setup");
-				// The loop variable is cast to XmlElement. The first child that is not an element,
-				// such as a comment or stray text, throws at this cast. That ends the loop with
-				// earlier fields already assigned and, because nodes is set, with no message.
+				// Children that are not elements, such as comments or stray text, are skipped.
 				// Children are handled in document order, so when an element name appears twice
 				// the later one wins.
-				foreach (XmlElement item in nodes[0].ChildNodes)
+				foreach (XmlNode node in nodes[0].ChildNodes)
 				{
+					XmlElement item = node as XmlElement;
+					if (item == null)
+					{
+						continue;
+					}
 					// The element name is lower-cased, so "ServerPath", "serverpath" and
 					// "SERVERPATH" all reach the same case. This is why every case label below
 					// must be written in lower case. A label with a capital letter would never
@@ -1163,8 +1166,8 @@ namespace lanviNix
 				// so the caller cannot tell that the load failed or stopped partway.
 				ProjectData.SetProjectError(ex);
 				// A null nodes means LoadXml threw, so none of the settings could be read.
-				// Failures after that point, such as a missing Value attribute, a non-element
-				// child or a missing Setup root, leave nodes non-null. Those failures are
+				// Failures after that point, such as a missing Value attribute
+				// or a missing Setup root, leave nodes non-null. Those failures are
 				// swallowed with no message, and WSREC keeps whatever was assigned up to the
 				// failing element.
 				if (nodes == null)
