@@ -26,7 +26,7 @@ namespace lanviNix
             if (list is null || list.Count == 0)
                 return null;
 
-            var dic = list.ToDictionary(x => x, x => x);
+            var dic = list.Distinct().ToDictionary(x => x, x => x);
             return ShowList(title, dic, formSize);
         }
 
