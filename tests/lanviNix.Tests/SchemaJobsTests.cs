@@ -96,7 +96,7 @@ namespace lanviNix.Tests
             try
             {
                 modCommon.WSREC.Setup66 = "localhost"; modCommon.WSREC.Setup68 = "lanvinix"; modCommon.WSREC.Setup69 = "lanvinix";
-                Assert.Equal("Y", modCommon.ServerConnect(ref con, "3306", "cs2002"));
+                Assert.Equal("Y", modCommon.ServerConnect(ref con, "3306", "suga"));
                 Sql("REPLACE INTO icd (icd_code, icd_myung) VALUES ('T30I', '상병 30')", "suga");
                 Assert.Equal("상병 30", IcdData.GetModel("*", " AND icd_code = 'T30I'", con).myung);
             }
