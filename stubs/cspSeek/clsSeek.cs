@@ -15,7 +15,7 @@ namespace cspSeek
 {
     public class clsSeek : cspRefInterface.ICspSeek
     {
-        // IRef.CspSeek: modCommon.15.cs opens the patient-group popup.
+        // IRef.CspSeek: modCommon.ComboSetAndChartSearch.cs opens the patient-group popup.
         public void PopUpWjBunryu(string chart, string ymd)
             => StandIn.Open(MethodBase.GetCurrentMethod(), chart, ymd);
 
