@@ -16,7 +16,7 @@ namespace lanviNix
         /// <summary>
         /// DoEvents(EndLoopCount) 호출 횟수 (공용 카운터)
         /// </summary>
-        public static int xa;
+        public static int doEventsCount;
 
         /// <summary>
         /// Safe index: the element at index, or default(T) when the list is null or index is out of

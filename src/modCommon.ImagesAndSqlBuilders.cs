@@ -793,7 +793,7 @@ namespace lanviNix
 
         /// <summary>
         /// Pending user input is pumped at once. Otherwise messages are pumped only every
-        /// EndLoopCount calls. xa is a shared static counter, so interleaved loops share the same
+        /// EndLoopCount calls. doEventsCount is a shared static counter, so interleaved loops share the same
         /// count.
         /// </summary>
         public static void DoEvents(int EndLoopCount)
@@ -804,13 +804,13 @@ namespace lanviNix
                 return;
             }
 
-            // If EndLoopCount is zero or negative, xa passes it without ever being equal, and only
+            // If EndLoopCount is zero or negative, doEventsCount passes it without ever being equal, and only
             // user input triggers pumping.
-            xa++;
-            if (EndLoopCount == xa)
+            doEventsCount++;
+            if (EndLoopCount == doEventsCount)
             {
                 Application.DoEvents();
-                xa = 0;
+                doEventsCount = 0;
             }
         }
 

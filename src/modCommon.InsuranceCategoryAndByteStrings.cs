@@ -723,8 +723,8 @@ namespace lanviNix
             // Mode 1 sets the input method context of that window to native (Hangul) conversion.
             // The sentence mode is set to 0.
             var hImc = ImmGetContext(tHan);
-            ImmSetConversionStatus(hImc, 1, 0);
-            ReleaseImeContext(tHan, (IntPtr)hImc);
+            ImmSetConversionStatus(hImc, IME_CMODE_NATIVE, IME_SMODE_NONE);
+            ReleaseImeContext(tHan, hImc);
         }
 
         // 우리말 한글
@@ -735,8 +735,8 @@ namespace lanviNix
             // Mode 0 sets the input method context to alphanumeric, which switches the keyboard to
             // English.
             var hImc = ImmGetContext(tHan);
-            ImmSetConversionStatus(hImc, 0, 0);
-            ReleaseImeContext(tHan, (IntPtr)hImc);
+            ImmSetConversionStatus(hImc, IME_CMODE_ALPHANUMERIC, IME_SMODE_NONE);
+            ReleaseImeContext(tHan, hImc);
         }
 
         [DllImport("imm32.dll", EntryPoint = "ImmReleaseContext")]

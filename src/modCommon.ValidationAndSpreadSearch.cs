@@ -148,7 +148,7 @@ namespace lanviNix
             // EM_FMTLINES with a nonzero wParam makes the edit control insert soft line breaks
             // ("\r\r\n") at each word-wrap point. The text then splits into the lines as they are
             // shown on screen.
-            _ = (long)SendMessage(Obj.Handle, EM_FMTLINES, new IntPtr(-1), new IntPtr(0));
+            _ = SendMessage(Obj.Handle, EM_FMTLINES, new IntPtr(-1), IntPtr.Zero);
             the_string = Obj.Text;
             // Each soft break "\r\r\n" becomes "\r\n", so wrapped lines and hard returns split the
             // same way.
@@ -158,7 +158,7 @@ namespace lanviNix
 
         public static string[] TextReturn(object Obj)
         {
-            _ = (long)SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "handle", new object[] { }, null, null, null), EM_FMTLINES, new IntPtr(-1), new IntPtr(0));
+            _ = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "handle", new object[] { }, null, null, null), EM_FMTLINES, new IntPtr(-1), IntPtr.Zero);
             var rArr = Strings.Split(Strings.Replace(Conversions.ToString(NewLateBinding.LateGet(Obj, null, "Text", new object[] { }, null, null, null)), "\r\r", "\r", 1, -1, Constants.vbBinaryCompare), "\r\n", -1, Constants.vbBinaryCompare);
             return rArr;
         }
@@ -167,7 +167,7 @@ namespace lanviNix
         {
             string[] rArr;
             object the_string;
-            _ = (long)SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "handle", new object[] { }, null, null, null), EM_FMTLINES, new IntPtr(-1), new IntPtr(0));
+            _ = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "handle", new object[] { }, null, null, null), EM_FMTLINES, new IntPtr(-1), IntPtr.Zero);
             the_string = NewLateBinding.LateGet(Obj, null, "Text", new object[] { }, null, null, null);
             the_string = Strings.Replace(Conversions.ToString(the_string), "\r\r", "\r", 1, -1, Constants.vbBinaryCompare);
             // Unlike TextReturn, this writes the normalized text back into the control, so the
@@ -184,13 +184,13 @@ namespace lanviNix
             string lpBuffer;
             long fltLength = 0, i;
 
-            lineCount = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_GETLINECOUNT, (IntPtr)0, (IntPtr)0);
+            lineCount = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero);
             // Each line's length is added to fltLength, and a CRLF is inserted at that point. The
             // inserted characters are not added to fltLength.
             for (i = 0; i <= lineCount - 1; i++)
             {
-                nLine = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINEINDEX, (IntPtr)i, (IntPtr)0);
-                lpBuffer = Strings.Space(Conversion.Int(SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINELENGTH, (IntPtr)nLine, (IntPtr)0)));
+                nLine = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINEINDEX, (IntPtr)i, IntPtr.Zero);
+                lpBuffer = Strings.Space(Conversion.Int(SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINELENGTH, (IntPtr)nLine, IntPtr.Zero)));
                 SendMessageStr((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), (IntPtr)EM_GETLINE, (IntPtr)i, ref lpBuffer);
                 fltLength = fltLength + Strings.Len(lpBuffer);
                 NewLateBinding.LateSet(Obj, null, "SelectionStart", new object[] { fltLength }, null, null);
