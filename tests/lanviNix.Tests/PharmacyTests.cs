@@ -4,11 +4,11 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Area 15, pharmacy: stopping (DC) and reducing a dispensed line.</summary>
+    /// <summary>Pharmacy: stopping (DC) and reducing a dispensed line.</summary>
     [Collection("Program")]
-    public class Area15PharmacyTests : System.IDisposable
+    public class PharmacyTests : System.IDisposable
     {
-        public Area15PharmacyTests() => Dispose();
+        public PharmacyTests() => Dispose();
         public void Dispose() => Sql($"DELETE FROM {Tbl} WHERE ch_chart = '{Chart}'");
 
         const string Chart = "12000015";

@@ -5,9 +5,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Area 11, visits and orders: a physical-therapy order saved and stopped as the echart screens do.</summary>
+    /// <summary>Visits and orders: a physical-therapy order saved and stopped as the echart screens do.</summary>
     [Collection("Program")]
-    public class Area11OrderTests : System.IDisposable
+    public class OrderTests : System.IDisposable
     {
         const string Chart = "12000011", Jin = "jin01";
         static readonly string Ymd = Y + "0105";
@@ -16,7 +16,7 @@ namespace lanviNix.Tests
 
         static long Count(string db, string sql) => modCommon.DpQueryFirst<long>(modCommon.myCon, sql, null, db);
 
-        public Area11OrderTests() => Dispose();
+        public OrderTests() => Dispose();
         public void Dispose()
         {
             foreach (var (db, t, c) in new[] { (Jin, $"jr{Y}01", "jr_chart"), (Jin, $"jy{Y}01", "jy_chart"), (Jin, $"sy{Y}01", "sy_chart"), (Jin, $"ji{Y}01", "jy_chart"),

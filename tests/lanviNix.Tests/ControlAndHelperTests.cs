@@ -15,9 +15,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 24-31, continued: tab helpers, editors, dialogs, grid helpers, messages, files.</summary>
+    /// <summary>Tab helpers, editors, dialogs, grid helpers, messages, files.</summary>
     [Collection("Program")]
-    public class Area24to31MoreTests
+    public class ControlAndHelperTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
 

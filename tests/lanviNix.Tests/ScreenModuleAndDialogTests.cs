@@ -13,9 +13,9 @@ using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 24-31: screen modules, dialogs, controls, TClick hub, licence checks.</summary>
+    /// <summary>Screen modules, dialogs, controls, TClick hub, licence checks.</summary>
     [Collection("Program")]
-    public class Area24to31Tests
+    public class ScreenModuleAndDialogTests
     {
         static readonly userRecord User = new userRecord { ID = "t14_user", Name = "t14", Bu = "06", Part = "9" };
 

@@ -8,7 +8,7 @@ using static lanviNix.Tests.TestDb;
 namespace lanviNix.Tests
 {
     [Collection("Program")]
-    public class Area19NursingTests
+    public class NursingTests
     {
         [Fact]
         public void SaveInsertsANewRowWhenNoneExistsAndUpdatesItNextTime()

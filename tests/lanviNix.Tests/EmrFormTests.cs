@@ -7,7 +7,7 @@ using static lanviNix.Tests.TestDb;
 namespace lanviNix.Tests
 {
     [Collection("Program")]
-    public class Area16EmrFormTests
+    public class EmrFormTests
     {
         [Fact]
         public void HtmlSaveStoresTheHeaderBodyAndIndexedFieldsAndDeleteRemovesThem()

@@ -6,9 +6,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Sweep of inventory group 1: jobs that had no test yet (no faults found on these paths).</summary>
+    /// <summary>Patient record look-ups: psychiatric drugs, chuna submissions, discharges, meals, insurance records, SMS and blood-out.</summary>
     [Collection("Program")]
-    public class SweepGroup1Tests
+    public class PatientRecordLookupTests
     {
         static readonly string Ch = "ch" + Y + "01";
 

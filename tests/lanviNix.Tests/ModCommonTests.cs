@@ -5,11 +5,11 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Sweep over the modCommon jobs (inventory group 5) not yet covered elsewhere. Rows use chart/code prefix 22 / T22.</summary>
+    /// <summary>modCommon jobs. Rows use chart/code prefix 22 / T22.</summary>
     [Collection("Program")]
-    public class SweepModCommonTests
+    public class ModCommonTests
     {
-        /// <summary>J17: a new program name is registered under the next A0AA code (the schema's pronew now has the
+        /// <summary>A new program name is registered under the next A0AA code (the schema's pronew now has the
         /// 18 columns in the order of the positional REPLACE INTO), then found with its code.</summary>
         [Fact]
         public void ProgramExist_RegistersNewNameThenFindsIt()
@@ -23,7 +23,7 @@ namespace lanviNix.Tests
             Sql("DELETE FROM pronew WHERE pro_myung = 'T22prog'");
         }
 
-        /// <summary>J25: jrInfoAdd (order save) writes the dental-department flags to jr_etc21 and the eight
+        /// <summary>jrInfoAdd (order save) writes the dental-department flags to jr_etc21 and the eight
         /// billing flags (a,b,d,e,c,f,g,h) to jr_etc22 of the visit's live detail rows.</summary>
         [Fact]
         public void JrInfoAdd_WritesFlagsFromSummaryNotesOrdersAndRebilling()
@@ -51,8 +51,8 @@ namespace lanviNix.Tests
             Clean();
         }
 
-        /// <summary>J45: the latest patientstate on or before the date, one entry per character; a latest
-        /// value of NULL gives no entries (it threw on the DBNull before the mend in modCommon.16.cs).</summary>
+        /// <summary>The latest patientstate on or before the date, one entry per character; a latest
+        /// value of NULL gives no entries (not a DBNull error).</summary>
         [Fact]
         public void GetDic_PState_TakesLatestStateAndNullAsEmpty()
         {

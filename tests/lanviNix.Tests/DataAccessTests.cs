@@ -6,9 +6,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 2 to 5: database access, schema checks, baselist settings, audit logs.</summary>
+    /// <summary>Database access, schema checks, baselist settings, audit logs.</summary>
     [Collection("Program")]
-    public class Area01to05DataTests
+    public class DataAccessTests
     {
         [Fact]
         public void ExistenceChecksGiveFalseWhenNoRowComesBack()

@@ -7,11 +7,11 @@ using Xunit;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 10-15, the last jobs: herbal pilot data, standard prescriptions, ingredient master and prescription
+    /// <summary>Herbal pilot data, standard prescriptions, ingredient master and prescription
     /// headers; dispensing rows; medication time slots and acting saves; the visit/order/promise-code data classes;
     /// the calculation's check-list and review-error lookups; the refusals of the saved-visit check.</summary>
     [Collection("Program")]
-    public class Area10to15FinalTests
+    public class PrescriptionAndActingTests
     {
         const string Chart = "20000001", Jin = "jin01";
         static readonly string Ym = DateTime.Now.ToString("yyyyMM"), Ymd = Ym + "05";

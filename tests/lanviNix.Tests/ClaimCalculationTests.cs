@@ -4,9 +4,9 @@ using Xunit;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Area 12, claims calculation (clsCalcModule, clsStructure): one test per rule family.</summary>
+    /// <summary>Claims calculation (clsCalcModule, clsStructure): one test per rule family.</summary>
     [Collection("Program")]
-    public class Area12CalcTests
+    public class ClaimCalculationTests
     {
         // hmCodeSeek as the calculation calls it; returns "hCode/mCode/ehCode/emCode".
         static string Seek(string yuhyung, string ymd, string hCode, string mCode, string gu, string sw5 = "", string sw18 = "", string npyn = "", string tusuk = "", string npAdd = "0")

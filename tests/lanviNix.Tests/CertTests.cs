@@ -7,7 +7,7 @@ using static lanviNix.Tests.TestDb;
 namespace lanviNix.Tests
 {
     [Collection("Program")]
-    public class Area17CertTests
+    public class CertTests
     {
         [Fact]
         public void CertificateGateSignsInThroughTheModuleAndRequestStoresTheSignedDocument()

@@ -8,9 +8,9 @@ using Xunit;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 8 and 9, the jobs the earlier area tests leave out: code masters, code colours and texts, doctor seeks and combos.</summary>
+    /// <summary>Code masters, code colours and texts, doctor seeks and combos.</summary>
     [Collection("Program")]
-    public class Area06to09FinalTests
+    public class CodeMasterTests
     {
         private static void Exec(string sql) => modCommon.My_EXECUTE(modCommon.myCon, sql, "cs2002");
 

@@ -5,9 +5,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Area 14, herbal medicine: purchases and the upper price, prescription lines.</summary>
+    /// <summary>Herbal medicine: purchases and the upper price, prescription lines.</summary>
     [Collection("Program")]
-    public class Area14HerbsTests
+    public class HerbsTests
     {
         [Fact]
         public void PurchasesSavedThroughHerbsInFeedTheUpperPrice()

@@ -7,7 +7,7 @@ using static lanviNix.Tests.TestDb;
 namespace lanviNix.Tests
 {
     [Collection("Program")]
-    public class Area20to23Tests
+    public class TabletBirthAndOptometryTests
     {
         [Fact]
         public void TabletCallsComeAndGoByMachineAndDirection()

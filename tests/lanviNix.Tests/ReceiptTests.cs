@@ -3,9 +3,9 @@ using Xunit;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Area 13, receipts and closing: the waiting-payment row, reservations, the treatment-period status.</summary>
+    /// <summary>Receipts and closing: the waiting-payment row, reservations, the treatment-period status.</summary>
     [Collection("Program")]
-    public class Area13ReceiptTests
+    public class ReceiptTests
     {
         const string Chart = "12000013";
 

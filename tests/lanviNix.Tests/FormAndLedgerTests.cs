@@ -9,9 +9,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Sweep of jobs-inventory group 4 (J1-J62): slips confirmed by running them, and jobs no other test reaches.</summary>
+    /// <summary>Form entries, insurance periods, dialysis notes, named lists, transactions, chart memos, fee classes and disease names.</summary>
     [Collection("Program")]
-    public class SweepGroup4Tests
+    public class FormAndLedgerTests
     {
         [Fact]
         public void FormEntryIsSavedUpdatedLoggedAndSoftDeleted()

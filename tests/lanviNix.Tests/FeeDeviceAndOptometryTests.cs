@@ -8,9 +8,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Final sweep over jobs-inventory group 3 (infrastructure, fee/ledger, clinical data).</summary>
+    /// <summary>Infrastructure, fee/ledger and clinical data.</summary>
     [Collection("Program")]
-    public class SweepGroup3Tests
+    public class FeeDeviceAndOptometryTests
     {
         [Fact]
         public void FeeFindKeepsYangbangAndHanbangRowsApart()

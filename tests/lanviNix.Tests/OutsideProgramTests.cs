@@ -16,9 +16,9 @@ using static cspVarSetup.clsVarSetup;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 24-31 through the stand-ins: updates, windows, printing, other programs, sockets, files, tablet.</summary>
+    /// <summary>Through the stand-ins: updates, windows, printing, other programs, sockets, files, tablet.</summary>
     [Collection("Program")]
-    public class Area24to31StandInTests
+    public class OutsideProgramTests
     {
         static readonly string Dir = Path.Combine(Path.GetTempPath(), "t19_standins");
         static readonly userRecord User = new userRecord { ID = "t19_user", Name = "t19", MeditongId = "" };

@@ -3,9 +3,9 @@ using Xunit;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Area 10, admissions, wards and beds: admission lookups and the bed history.</summary>
+    /// <summary>Admissions, wards and beds: admission lookups and the bed history.</summary>
     [Collection("Program")]
-    public class Area10WardTests
+    public class WardTests
     {
         const string Chart = "12000001";
 

@@ -11,7 +11,7 @@ using static lanviNix.Tests.TestDb;
 namespace lanviNix.Tests
 {
     [Collection("Program")]
-    public class Area16to23MoreTests
+    public class EmrRecordTests
     {
         static readonly cspVarSetup.clsVarSetup.userRecord User = new cspVarSetup.clsVarSetup.userRecord { ID = "t18_doc", Name = "Doc18" };
 

@@ -9,9 +9,9 @@ using Xunit;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Sweep of inventory group 2 (herbs, EMR forms, orders, hubs, grid helpers): slips found by running them.</summary>
+    /// <summary>The TClick hub with linked screens, and the code search helpers.</summary>
     [Collection("Program")]
-    public class SweepGroup2Tests
+    public class HubAndCodeSearchTests
     {
         [Fact]
         public void TClickCallThatOpensOrClosesALinkedScreenKeepsTheHubWorking()

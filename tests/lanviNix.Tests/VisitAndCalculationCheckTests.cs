@@ -6,13 +6,13 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 10-15, the jobs the first pass left: ward lists, first/repeat visits, calculation families,
+    /// <summary>Ward lists, first/repeat visits, calculation families,
     /// closing checks, receipt statistics, herbal codes and prices, pharmacy checks.</summary>
     [Collection("Program")]
-    public class Area10to15MoreTests : IDisposable
+    public class VisitAndCalculationCheckTests : IDisposable
     {
         // Each test starts and ends without the rows of this class's charts and codes.
-        public Area10to15MoreTests() => Dispose();
+        public VisitAndCalculationCheckTests() => Dispose();
         public void Dispose()
         {
             foreach (var t in new[] { "patientgroup WHERE pg_chart", "patientstate WHERE ps_chart", "jsd WHERE jsd_chart", "stayoverlist WHERE sol_chart", "it WHERE it_chart",

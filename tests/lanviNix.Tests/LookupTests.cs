@@ -5,9 +5,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 6 to 9 (and the look-ups named in issue 11): text, patients, doctors, code masters.</summary>
+    /// <summary>Look-ups: text, patients, doctors, code masters.</summary>
     [Collection("Program")]
-    public class Area06to09LookupTests
+    public class LookupTests
     {
         [Fact]
         public void TextHelpersCutByBytesAndDropTheLastRtfBreak()

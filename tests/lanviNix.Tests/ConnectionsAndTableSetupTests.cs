@@ -6,9 +6,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Areas 2 to 9, the jobs Area01to05DataTests and Area06to09LookupTests leave out.</summary>
+    /// <summary>Connections, schema routines, table setup, local settings and the error log.</summary>
     [Collection("Program")]
-    public class Area01to09MoreTests
+    public class ConnectionsAndTableSetupTests
     {
         [Fact]
         public void PerCallConnectionsReachTheHospitalServerFromTheClientSettings()

@@ -6,9 +6,9 @@ using static lanviNix.Tests.TestDb;
 
 namespace lanviNix.Tests
 {
-    /// <summary>Sweep of the cls*/clsCalcModule jobs that had no test: review-format claim codes, stay lookups, dispensing checks, nursing scores.</summary>
+    /// <summary>cls*/clsCalcModule jobs: review-format claim codes, stay lookups, dispensing checks, nursing scores.</summary>
     [Collection("Program")]
-    public class SweepClsTests
+    public class ClaimReviewAndStayTests
     {
         const string C = "23000001";
 
