@@ -627,7 +627,7 @@ namespace lanviNix
         }
 
         /// <summary>
-        /// This overload takes the same inputs without the supervision, date and npNot options.
+        /// This overload takes the same inputs without the date and hemoNot options, which it passes as "" and "0".
         /// </summary>
         public static void EDITusukHMCodeSeek(
              string dbSde, string Yuhyung, string Gongsang
