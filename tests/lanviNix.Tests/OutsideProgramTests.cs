@@ -221,6 +221,7 @@ namespace lanviNix.Tests
             string[] keys = { uninstall + @"\{6031457b-1e35-46a2-9ae4-516ac306286b}", uninstall + @"\t19_vc2022x64" };
             string folder = Path.Combine(Application.StartupPath, "InstallProgram"), rec = Path.Combine(Dir, "vc.txt");
             string[] installers = { "vcredist_x86.exe", "vcredist_x64.exe", "vc_redist.x86.exe", "vc_redist.x64.exe" };
+            Directory.CreateDirectory(Dir);
             File.Delete(rec);
             try
             {
