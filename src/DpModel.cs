@@ -48,19 +48,18 @@ namespace lanviNix
         }
 
         /// <summary>
-        /// REPLACE deletes any row with the same key and inserts a new one, so columns not listed
-        /// here, such as chamgo, homepage, id, password and the etc fields, end up with their
-        /// defaults instead of being kept.
+        /// Inserts the row, or updates the number and name of the row with the same key; its other
+        /// columns (chamgo, homepage, id, password, the etc fields) are kept.
         /// </summary>
         public void Save()
         {
             // Null fields are written as empty strings.
             string query = $@"
-REPLACE INTO dp(
+INSERT INTO dp(
   dp_gubun, dp_code, dp_yoyangkiho, dp_myung
 ) VALUES (
   '{MySqlHelper.EscapeString(gubun ?? string.Empty)}', '{MySqlHelper.EscapeString(code ?? string.Empty)}', '{MySqlHelper.EscapeString(yoyangkiho ?? string.Empty)}', '{MySqlHelper.EscapeString(myung ?? string.Empty)}'
-)";
+) ON DUPLICATE KEY UPDATE dp_yoyangkiho = VALUES(dp_yoyangkiho), dp_myung = VALUES(dp_myung)";
             modCommon.My_EXECUTE(modCommon.myCon, query, modCommon.WSREC.DBDir);
         }
 

@@ -226,6 +226,23 @@ namespace lanviNix.Tests
         }
 
         [Fact]
+        public void InstitutionsAreNumberedAndASaveKeepsTheColumnsItDoesNotWrite()
+        {
+            Exec("DELETE FROM dp WHERE dp_gubun = 'T25'");
+            var dp = new DpModel { gubun = "T25", yoyangkiho = "11100025", myung = "수탁기관" };
+            dp.code = dp.GetNextCode("T25");
+            dp.Save();
+            Exec("UPDATE dp SET dp_chamgo = '15', dp_homepage = 'www.t25' WHERE dp_gubun = 'T25'");
+            var saved = DpModel.GetModel("T25", "00001");
+            saved.myung = "검사센터";
+            saved.Save();
+            Assert.Equal("11100025|검사센터|15|www.t25", TestDb.One("SELECT CONCAT_WS('|', dp_yoyangkiho, dp_myung, dp_chamgo, dp_homepage) FROM dp WHERE dp_gubun = 'T25' AND dp_code = '00001'"));
+            Assert.Equal("00002", dp.GetNextCode("T25"));
+            saved.Delete();
+            Assert.Equal(0, TestDb.Count("SELECT COUNT(*) FROM dp WHERE dp_gubun = 'T25'"));
+        }
+
+        [Fact]
         public void DoctorAndCodeCombosListEachEntryOnce()
         {
             Exec("DELETE FROM doctor WHERE doctor_code LIKE 'T21%'");
