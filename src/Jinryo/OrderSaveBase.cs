@@ -340,7 +340,7 @@ AND sd_yuhyung = '{Escape(this.jr.Yuhyung)}' AND sd_jinchal = '{Escape(this.jr.J
                 WjModel model = WjData.GetModel(this.jr.Chart, " * ", null, false);
                 if (Decimal.Compare(decimal.Add(decimal.Add(decimal.Add(decimal.Add(cash, card), misu), dcKumak), cashYong), decimal.Zero) > 0)
                 {
-                    if (Operators.CompareString(Strings.Trim(model.etc1), "1", false) != 0)
+                    if (Operators.CompareString(Strings.Trim(model.etc1), "1", false) == 0)
                     {
                         decimal paid = decimal.Add(decimal.Add(decimal.Add(decimal.Add(cash, card), misu), dcKumak), cashYong);
                         decimal remain = yongsuKum;

@@ -20,7 +20,7 @@ namespace lanviNix.Tests
         public void Dispose()
         {
             foreach (var (db, t, c) in new[] { (Jin, $"jr{Y}01", "jr_chart"), (Jin, $"jy{Y}01", "jy_chart"), (Jin, $"sy{Y}01", "sy_chart"), (Jin, $"ji{Y}01", "jy_chart"),
-                                               ("cs2002", $"ch{Y}01", "ch_chart"), ("cs2002", "gd04", "gd_chart"), ("cs2002", "sd", "sd_chart"), ("cs2002", "wj", "wj_chart"), ("cs2002", "ich", "ch_chart"), ("cs2002", "it", "it_chart") })
+                                               ("cs2002", $"ch{Y}01", "ch_chart"), ("cs2002", "gd04", "gd_chart"), ("cs2002", "sd", "sd_chart"), ("cs2002", $"sn{Y}", "sn_chart"), ("cs2002", "wj", "wj_chart"), ("cs2002", "ich", "ch_chart"), ("cs2002", "it", "it_chart") })
                 modCommon.My_EXECUTE(modCommon.myCon, $"DELETE FROM {t} WHERE {c} = '{Chart}'", db);
             modCommon.My_EXECUTE(modCommon.myCon, "DELETE FROM yj WHERE ys_code = 'T12PT'", "cs2002");
             modCommon.My_EXECUTE(modCommon.myCon, "DELETE FROM ys WHERE ys_code = 'T12PT'", "cs2002");
@@ -60,6 +60,13 @@ namespace lanviNix.Tests
             modCommon.My_EXECUTE(modCommon.myCon, $"DELETE FROM sd WHERE sd_chart = '{Chart}'", "cs2002");
             new OrderSave(OrderLocation.물리치료실, new OrderRow(), user, "01", Ymd, Chart, "2", "00", "T12D", "T12PT", "").SaveSd();
             Assert.Equal(1500, Count("cs2002", $"SELECT sd_chongkumak FROM sd WHERE sd_chart = '{Chart}'"));
+            // After a payment, the outpatient discount leaves 비급여 out of its base, as before one: (1500 - 500) / 2 + 1000.
+            modCommon.My_EXECUTE(modCommon.myCon, $"UPDATE wj SET wj_wedc = '50' WHERE wj_chart = '{Chart}'", "cs2002");
+            modCommon.My_EXECUTE(modCommon.myCon, $"INSERT INTO jy{Y}01 (jy_jrauto, jy_chart, jy_gu, jy_kumak, jy_dc) SELECT jy_jrauto, jy_chart, '2', 1000, '0' FROM jy{Y}01 WHERE jy_auto = {jyAuto}", Jin);
+            modCommon.My_EXECUTE(modCommon.myCon, $@"INSERT INTO sn{Y} (sn_saup, sn_weibgu, sn_chart, sn_yuhyung, sn_jymd, sn_jinchal, sn_sunapgu, sn_cash)
+                SELECT jr_saup, jr_weibgu, jr_chart, jr_yuhyung, jr_ymd, jr_jinchal, '1', 500 FROM {Jin}.jr{Y}01 WHERE jr_chart = '{Chart}'", "cs2002");
+            new OrderSave(OrderLocation.물리치료실, new OrderRow(), user, "01", Ymd, Chart, "2", "00", "T12D", "T12PT", "").SaveSd();
+            Assert.Equal(1500, Count("cs2002", $"SELECT sd_sunapkumak FROM sd WHERE sd_chart = '{Chart}'"));
 
             new OrderDelete(OrderLocation.물리치료실, new OrderRow(), user, "01", Ymd, Chart, "2", "00", "T12D", "T12PT", jyAuto, "").Delete();
             Assert.Equal("1", modCommon.DpQueryFirst<string>(modCommon.myCon, $"SELECT jy_dc FROM jy{Y}01 WHERE jy_auto = {jyAuto}", null, Jin));
