@@ -262,6 +262,7 @@ namespace lanviNix {
             Bitmap rotatedImg = new Bitmap(currentImg);
             rotatedImg.RotateFlip(rotateType);
             AddImage(rotatedImg, true);
+            rotatedImg.Dispose();
             pic.Refresh();
         }
 
@@ -309,9 +310,9 @@ namespace lanviNix {
             if (img.imgArr == null) {
                 SetClear();
             } else if (img.imgArr != null) {
-                // In normal mode the control takes the base image size, so the control and image
-                // coordinates are the same.
-                pic.Size = (img.imgArr[0]?.Size).Value;
+                // In normal mode the control takes the base image size (it keeps its own while there
+                // is none), so the control and image coordinates are the same.
+                pic.Size = (img.imgArr[0]?.Size) ?? pic.Size;
             }
             pic.SizeMode = PictureBoxSizeMode.Normal;
             // A ratio of 1 and a zero offset make all the Scaled* values equal to the raw mouse
@@ -389,6 +390,7 @@ namespace lanviNix {
                 // so the stroke lands on the new step and the earlier one stays untouched for
                 // going back.
                 AddImage(copyImage);
+                copyImage.Dispose();
                 img.FirstClick = true;
             }
         }
@@ -493,6 +495,7 @@ namespace lanviNix {
                                         g.DrawLine(_pen, img.X, img.Y, img.X2, img.Y2);
                                         break;
                                 }
+                                g.Dispose();
                                 DrawingEventHandler drawingEvent = DrawingEvent;
                                 if (drawingEvent != null) {
                                     drawingEvent();
@@ -542,7 +545,7 @@ namespace lanviNix {
                         drawEndedEvent();
                     }
                     img.DrawCheck = false;
-                } else if (img.Index > 0) {
+                } else if (_drawMode != DrawMode.None && img.Index > 0) {
                     ref int index = ref img.Index;
                     ref int reference = ref index;
                     index = checked(reference - 1);

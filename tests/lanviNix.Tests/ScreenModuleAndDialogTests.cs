@@ -129,7 +129,7 @@ namespace lanviNix.Tests
         }
 
         [Fact]
-        public void PictureBoxDrawControllerKeepsTheImageAlreadyInThePicture()
+        public void PictureBoxDrawControllerKeepsTheImageAndTheStepsDrawnOnIt()
         {
             var bmp = new Bitmap(40, 30);
             using (var g = Graphics.FromImage(bmp)) g.Clear(Color.Red);
@@ -139,6 +139,17 @@ namespace lanviNix.Tests
             Assert.NotNull(img);
             Assert.Equal(new Size(40, 30), img.Size);
             Assert.Equal(Color.Red.ToArgb(), img.GetPixel(5, 5).ToArgb());
+            // A pen stroke is a step; a later click with no draw mode keeps it.
+            Action<string, int> mouse = (name, at) => typeof(Control).GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(pic, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at, at, 0) });
+            ctl.SetDrawMode(PictureBoxDrawController.DrawMode.Pen);
+            mouse("OnMouseDown", 5); mouse("OnMouseMove", 10); mouse("OnMouseUp", 10);
+            ctl.SetDrawMode(PictureBoxDrawController.DrawMode.None);
+            mouse("OnMouseDown", 12); mouse("OnMouseUp", 12);
+            Assert.Equal(1, ctl.SelectedIndex);
+            // Normal size after a clear that left no base picture.
+            ctl.SetClear();
+            ctl.SetSizeModeToNormal();
         }
 
         [Fact]
