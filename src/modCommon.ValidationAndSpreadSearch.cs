@@ -185,14 +185,14 @@ namespace lanviNix
             long fltLength = 0, i;
 
             lineCount = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_GETLINECOUNT, IntPtr.Zero, IntPtr.Zero);
-            // Each line's length is added to fltLength, and a CRLF is inserted at that point. The
-            // inserted characters are not added to fltLength.
+            // A CRLF is inserted at the end of each line: the line's start (EM_LINEINDEX, asked after
+            // the earlier inserts) plus its length.
             for (i = 0; i <= lineCount - 1; i++)
             {
                 nLine = SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINEINDEX, (IntPtr)i, IntPtr.Zero);
                 lpBuffer = Strings.Space(Conversion.Int(SendMessage((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), EM_LINELENGTH, (IntPtr)nLine, IntPtr.Zero)));
                 SendMessageStr((IntPtr)NewLateBinding.LateGet(Obj, null, "Handle", new object[] { }, null, null, null), (IntPtr)EM_GETLINE, (IntPtr)i, ref lpBuffer);
-                fltLength = fltLength + Strings.Len(lpBuffer);
+                fltLength = nLine + Strings.Len(lpBuffer);
                 NewLateBinding.LateSet(Obj, null, "SelectionStart", new object[] { fltLength }, null, null);
                 NewLateBinding.LateSet(Obj, null, "SelectedText", new object[] { "\r\n" }, null, null);
             }
